@@ -1,0 +1,40 @@
+using UnityEngine;
+
+
+public class GoGame : MonoBehaviour
+{
+
+    public void OnGame()
+    {
+        ToGame();
+    }
+
+    void ToGame()
+    {
+
+        Player player = Player.GetInstance();
+        player.SetGuankaID(player.UpGuankaID);
+        string sctname = GetGuankaName(player.UpGuankaID);
+        player.loadingname = sctname;
+
+        // 日志交互 -- 开始关卡
+        SingletonNoMono<SystemCaller>.Instance.OnEvent("useract", "selectlevel", "2");
+        SingletonNoMono<SystemCaller>.Instance.StartLevel(player.UpGuankaID.ToString());
+
+        Application.LoadLevel("Loading");
+    }
+
+    string GetGuankaName(int id)
+    {
+        Player player = Player.GetInstance();
+        string btType = string.Empty;
+        for (int i = 0; i < 99; i++)
+        {
+            if (id == player.guankadate[i].id)
+            {
+                btType = player.guankadate[i].guankaName;
+            }
+        }
+        return btType;
+    }
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using cn.sharesdk.unity3d;
+using System;
+
+public class LiBaoOk_12 : MonoBehaviour {
+
+    public void OnLibao12(string str)
+    {
+        if (str == "false")
+        {
+            return;
+        }
+
+        Player.GetInstance().AddZuan(300);
+        GameObject.Find("LiBao").transform.Find("LiBao12").gameObject.SetActive(false);
+        GameObject.Find("LiBao").transform.Find("Tishi").GetComponent<PremptLerp>().IsLerp("购买成功");
+        if (!Player.GetInstance()._danji)
+        {
+            SetUmeng(20);
+            Umeng.Analytics.Event("ok012");
+        }
+    }
+    private void SetUmeng(double gold)
+    {
+        String sim = String.Empty;
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        {
+            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                sim = jo.Call<String>("getType");
+            }
+        }
+        if (sim == "1")
+        {
+            Umeng.GA.Pay(gold, Umeng.GA.PaySource.移动, 0);
+        }
+        else if (sim == "2")
+        {
+            Umeng.GA.Pay(gold, Umeng.GA.PaySource.联通, 0);
+        }
+        else if (sim == "3")
+        {
+            Umeng.GA.Pay(gold, Umeng.GA.PaySource.电信, 0);
+        }
+        else if (sim == "4")
+        {
+            Umeng.GA.Pay(gold, Umeng.GA.PaySource.不知道, 0);
+        }
+        else if (sim == String.Empty)
+        {
+            Umeng.GA.Pay(gold, Umeng.GA.PaySource.不知道, 0);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LibaoShow : MonoBehaviour {
+
+    void OnEnable()
+    {  
+    }
+}

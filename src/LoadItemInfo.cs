@@ -1,0 +1,75 @@
+using UnityEngine;
+/// <summary>
+/// 宝箱道具表格的读取类
+/// </summary>
+public class LoadItemInfo: MonoBehaviour
+{
+    private string[][] Array;
+    // Use this for initialization
+    void Start()
+    {
+        TextAsset bindata = Resources.Load("txt/ItemDate", typeof(TextAsset)) as TextAsset;
+        // Rows are split on '\r' only, so with CRLF files every row after the first starts with
+        // '\n'. Row 0 holds the column names.
+        string[] data = bindata.text.Split(new char[] { '\r' });
+        Array = new string[data.Length][];
+        for (int i = 0; i < data.Length; i++)
+        {
+            Array[i] = data[i].Split(new char[] { ',' });
+        }
+    }
+    //获取指定行列
+    public string GetDataByRowAndCol(int nRow, int nCol)
+    {
+        // Rows out of range return an empty string. Columns are checked against the header width,
+        // so a shorter row can still throw, and negative indices are not checked.
+        if (Array.Length <= 0 || nRow >= Array.Length)
+        {
+            return string.Empty;
+        }
+        if (nCol >= Array[0].Length)
+        {
+            return string.Empty;
+        }
+        return Array[nRow][nCol];
+    }
+    //根据Id、名字获取某行某列
+    public string GetDataByIdAndName(int nId, string strName)
+    {
+        if (Array.Length <= 0)
+        {
+            return string.Empty;
+        }
+        int nRow = Array.Length;
+        int nCol = Array[0].Length;
+        for (int i = 1; i < nRow; i++)
+        {
+            // The lookup must match the leading '\n' left by the split. Example: ID 500029 matches
+            // the cell "\n500029".
+            string s = string.Format("\n{0}", nId);
+            if (Array[i][0] == s)
+            {
+                for (int j = 0; j < nCol; j++)
+                {
+                    if (Array[0][j] == strName)
+                    {
+                        return Array[i][j];
+                    }
+                }
+            }
+
+        }
+        return string.Empty;
+    }
+
+    public string GetName(int num)
+    {
+        // This returns the array's type name, not the row's text.
+        return Array[num].ToString();
+    }
+
+    public int GetSize()
+    {
+        return Array.Length;
+    }
+}

@@ -1,0 +1,269 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using Game;
+using DG.Tweening;
+public class Skill3_1 : Skill
+{
+    public float time;
+    public Image mimage;
+    public Text mtext;
+    public GameObject _mtext;
+    int number=0;
+    float Timenum=0;
+    // Use this for initialization
+
+    //技能的MOBUffID
+    void Awake()
+    {
+        Player player = Player.GetInstance();
+        // Only skills whose rune index is above zero look up a buff; otherwise SkillBuffid and
+        // mojingidtemp keep their inherited values.
+        if (player.SkillIDBuffIDIndexs[player.roleinfo[2].role_skillID_1] > 0)
+        {
+            // A skill ID missing from skilldate gives -1, and Awake stops before indexing with it.
+            SkillidIndextemp = this.GetSkillIDIndex(player.roleinfo[2].role_skillID_1);
+            if (SkillidIndextemp == -1)
+            {
+                return;
+            }
+            // Rune index 1 to 4 selects MoShiID2 to MoShiID5; any other value matches no case and
+            // leaves the buff unset.
+            switch (player.SkillIDBuffIDIndexs[player.roleinfo[2].role_skillID_1])
+            {
+                case 1:
+                    SkillBuffid = player.mojingdatas[player.skilldate[SkillidIndextemp].MoShiID2].buffid;
+                    mojingidtemp = player.skilldate[SkillidIndextemp].MoShiID2;
+                    break;
+                case 2:
+                    SkillBuffid = player.mojingdatas[player.skilldate[SkillidIndextemp].MoShiID3].buffid;
+                    mojingidtemp = player.skilldate[SkillidIndextemp].MoShiID3;
+                    break;
+                case 3:
+                    SkillBuffid = player.mojingdatas[player.skilldate[SkillidIndextemp].MoShiID4].buffid;
+                    mojingidtemp = player.skilldate[SkillidIndextemp].MoShiID4;
+                    break;
+                case 4:
+                    SkillBuffid = player.mojingdatas[player.skilldate[SkillidIndextemp].MoShiID5].buffid;
+                    mojingidtemp = player.skilldate[SkillidIndextemp].MoShiID5;
+                    break;
+            }
+
+        }
+    }
+
+    //获取技能的内存index
+    int GetSkillIDIndex(int skillid)
+    {
+        Player player = Player.GetInstance();
+        for (int i = 0; i < player.skilldate.Length; i++)
+        {
+            if (player.skilldate[i].ID == skillid)
+            {
+                return i;
+            }
+        }
+        return -1;
+    }
+
+    /// <summary>
+    /// False while the cooldown overlay is counting down; DateTime sets it back to true at zero.
+    /// </summary>
+    bool isstarttime = true;
+
+    /// <summary>
+    /// Each guard returns before any state changes, so a rejected press plays no sound and starts
+    /// no timers.
+    /// </summary>
+    public void StartSkill()
+    {
+        //计时器
+        if (!isstarttime)
+        {
+            return;
+        }
+        //技能进入CD中
+        if (!Getrestore())
+        {
+            return;
+        }
+        //人物大技能开启状态
+        if (!Player.GetInstance().skillRole)
+        {
+            return;
+        }
+        //播放音效
+        music.SetMusic3(2);
+        //减少中毒时间
+        CloseTx();
+        //智能方程技能处理
+        SkillBuffDeal();
+        /*
+         * 连续使用两次技能进入CD
+         * 
+         * */
+        if (soldier.ISSkillUseCountAdd)
+        {
+            SkillUsecount++;
+            if (SkillUsecount >= 2)
+            {
+                _mtext.SetActive(true);
+
+                // The doubled-use cooldown is 1.5 times longer, e.g. time 10 gives 15 seconds of
+                // countdown, while the label first shows 10.
+                Timenum = time * 1.5f;
+
+                isstarttime = false;
+
+
+                mtext.text = time.ToString();
+
+                mimage.fillAmount = 1;
+
+                SkillUsecount = 0;
+            }
+        }
+        else
+        {
+            _mtext.SetActive(true);
+
+            Timenum = time;
+
+            isstarttime = false;
+
+
+            mtext.text = time.ToString();
+
+            mimage.fillAmount = 1;
+        }
+
+        texiao.SetSkill1(true);
+
+        // Cleared here and set again by Restore after SkillTime, which blocks other big skills
+        // meanwhile.
+        Player.GetInstance().skillRole = false;
+
+        StartSkillAnimation(this.name);
+
+        StopAiBehavior();
+
+        this.Invoke("Sethure",huerTime);
+
+        this.Invoke("Restore",SkillTime);
+
+        // Starts the 0.1-second countdown chain that DateTime keeps rescheduling.
+        this.Invoke("DateTime",0.1f);
+
+
+
+        //把可攻击范围内的怪全部都吸引过来
+        System.Collections.ArrayList monsterList = aoi.GetAOIList();
+
+        // An empty AOI list triggers one rescan before giving up, so a fresh area still gets
+        // pulled.
+        if (monsterList.Count == 0)
+        {
+            aoi.Scanning();
+            monsterList = aoi.GetAOIList();
+        }
+
+
+        GameObject player = this.GetPlayerObject();
+
+        for (int i = 0; i < monsterList.Count; i++)
+        {
+            GameObject gameObj = monsterList[i] as GameObject;
+            // Monsters within 10 units are tweened over 2 seconds to the Gettest1 anchor.
+            if (Vector3.Distance(player.transform.position, gameObj.transform.position) < 10f)
+            {
+
+                gameObj.transform.DOMove(test.Gettest1().transform.position, 2f);
+
+            }
+        }
+
+    }
+
+
+    void Restore()
+    {
+
+        RestoreAiBehavior();
+        //结束技能引导
+        texiao.SetSkill1(false);
+        Player.GetInstance().skillRole = true;
+    }
+
+    //计算技能输出
+    void SetPower()
+    {
+        Player player = Player.GetInstance();
+        // Roledata is indexed by role ID offset from 1001, e.g. role 1003 reads index 2.
+        int Power = player.player_roleID - 1001;
+        int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_2 * (1 + soldier.AtkAddper));
+        // With atk 100 this gives MinPower 110 and Maxower 90.
+        MinPower = (int)(atk * 1.1f);
+        Maxower = (int)(atk * 0.9f);
+
+    }
+    /// <summary>
+    /// Deals one hit per call and reschedules itself, so hureNum hits land in all. For example,
+    /// hureNum 3 hits at huerTime, 2×huerTime and 3×huerTime.
+    /// </summary>
+    void Sethure()
+    {
+        number++;
+        if (number >= hureNum)
+        {
+            SetPower();
+            // Passes -1 as the buff ID when ISDebuff is off.
+            harm.Skillround(test.Gettest().transform.position, MinPower, Maxower, DoubleHurtper, EnemyKillPer, ISDebuff ? SkillBuffid : -1);
+
+            // Reset so the next cast starts counting from zero.
+            number = 0;
+
+            return;
+        }
+        SetPower();
+        harm.Skillround(test.Gettest().transform.position, MinPower, Maxower, DoubleHurtper, EnemyKillPer,ISDebuff?SkillBuffid:-1);
+
+        this.Invoke("Sethure", huerTime);
+
+
+    }
+
+    /// <summary>
+    /// Ticks every 0.1 seconds. It shows one decimal and shrinks the fill by Timenum / time until
+    /// 0.1 or less remains.
+    /// </summary>
+    void DateTime()
+    {
+        if (Timenum > 0.1f)
+        {
+
+            string a = Timenum.ToString("F1");
+
+            mtext.text = a;
+
+            Timenum -= 0.1f;
+
+            mimage.fillAmount = Timenum / time;
+
+            this.Invoke("DateTime", 0.1f);
+        }
+        else
+        {
+            mtext.text = "0.0";
+
+            isstarttime = true;
+
+            Timenum = 0;
+
+            mimage.fillAmount = 0;
+
+            _mtext.SetActive(false);
+            return;
+        }
+    }
+
+}
