@@ -1,0 +1,453 @@
+// Stand-in for Unity's UI (UnityEngine.UI, UnityEngine.EventSystems, UnityEngine.Events): the
+// widgets keep their values and raise their events as Unity does; nothing is drawn.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent
+    {
+        readonly List<UnityAction> calls = new List<UnityAction>();
+
+        public void AddListener(UnityAction call)
+        {
+            calls.Add(call);
+        }
+
+        public void RemoveListener(UnityAction call)
+        {
+            calls.Remove(call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            calls.Clear();
+        }
+
+        public void Invoke()
+        {
+            foreach (UnityAction c in calls.ToArray())
+            {
+                c();
+            }
+        }
+    }
+
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call)
+        {
+            calls.Add(call);
+        }
+
+        public void RemoveListener(UnityAction<T0> call)
+        {
+            calls.Remove(call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            calls.Clear();
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> c in calls.ToArray())
+            {
+                c(arg0);
+            }
+        }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class BaseEventData
+    {
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public Vector2 position;
+        public Vector2 delta;
+        public Vector2 pressPosition;
+        public GameObject pointerPress;
+    }
+
+    public interface IEventSystemHandler
+    {
+    }
+
+    public interface IPointerClickHandler : IEventSystemHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+
+    public interface IPointerDownHandler : IEventSystemHandler
+    {
+        void OnPointerDown(PointerEventData eventData);
+    }
+
+    public interface IPointerUpHandler : IEventSystemHandler
+    {
+        void OnPointerUp(PointerEventData eventData);
+    }
+
+    public interface IDragHandler : IEventSystemHandler
+    {
+        void OnDrag(PointerEventData eventData);
+    }
+
+    public class UIBehaviour : MonoBehaviour
+    {
+        public virtual bool IsActive()
+        {
+            return isActiveAndEnabled;
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    using UnityEngine.EventSystems;
+    using UnityEngine.Events;
+
+    public enum TextAnchor
+    {
+        UpperLeft = 0,
+        UpperCenter = 1,
+        UpperRight = 2,
+        MiddleLeft = 3,
+        MiddleCenter = 4,
+        MiddleRight = 5,
+        LowerLeft = 6,
+        LowerCenter = 7,
+        LowerRight = 8,
+    }
+
+    [RequireComponent(typeof(RectTransform))]
+    public class Graphic : UIBehaviour
+    {
+        public Color color = Color.white;
+        public Material material;
+        public bool raycastTarget = true;
+
+        public float crossFadeAlpha { get; private set; } = 1f;
+
+        public RectTransform rectTransform
+        {
+            get { return transform as RectTransform; }
+        }
+
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
+        {
+            crossFadeAlpha = alpha;
+        }
+
+        public virtual void SetVerticesDirty()
+        {
+        }
+
+        public virtual void SetNativeSize()
+        {
+        }
+    }
+
+    public class MaskableGraphic : Graphic
+    {
+    }
+
+    public class Image : MaskableGraphic
+    {
+        public Sprite sprite;
+        public Sprite overrideSprite;
+        public float fillAmount = 1f;
+        public bool preserveAspect;
+    }
+
+    public class RawImage : MaskableGraphic
+    {
+        public Texture texture;
+        public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
+    }
+
+    public class Text : MaskableGraphic
+    {
+        public string text = string.Empty;
+        public int fontSize = 14;
+        public TextAnchor alignment;
+        public bool supportRichText = true;
+    }
+
+    public class Selectable : UIBehaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsActive() && interactable)
+            {
+                onClick.Invoke();
+            }
+        }
+    }
+
+    public class Toggle : Selectable, IPointerClickHandler
+    {
+        public class ToggleEvent : UnityEvent<bool>
+        {
+        }
+
+        public ToggleEvent onValueChanged = new ToggleEvent();
+
+        [SerializeField]
+        bool m_IsOn = true;
+
+        public bool isOn
+        {
+            get { return m_IsOn; }
+            set
+            {
+                if (m_IsOn == value)
+                {
+                    return;
+                }
+                m_IsOn = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsActive() && interactable)
+            {
+                isOn = !isOn;
+            }
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+
+        public SliderEvent onValueChanged = new SliderEvent();
+        public float minValue;
+        public float maxValue = 1f;
+        public bool wholeNumbers;
+
+        [SerializeField]
+        float m_Value;
+
+        public float value
+        {
+            get { return m_Value; }
+            set
+            {
+                float v = Mathf.Clamp(value, minValue, maxValue);
+                if (wholeNumbers)
+                {
+                    v = Mathf.RoundToInt(v);
+                }
+                if (m_Value == v)
+                {
+                    return;
+                }
+                m_Value = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    public class Scrollbar : Selectable
+    {
+        public class ScrollEvent : UnityEvent<float>
+        {
+        }
+
+        public ScrollEvent onValueChanged = new ScrollEvent();
+        public float size = 0.2f;
+
+        [SerializeField]
+        float m_Value;
+
+        public float value
+        {
+            get { return m_Value; }
+            set
+            {
+                float v = Mathf.Clamp01(value);
+                if (m_Value == v)
+                {
+                    return;
+                }
+                m_Value = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    public class ScrollRect : UIBehaviour
+    {
+        public RectTransform content;
+        public bool horizontal = true;
+        public bool vertical = true;
+        public float horizontalNormalizedPosition;
+        public float verticalNormalizedPosition;
+    }
+
+    public class InputField : Selectable
+    {
+        public class OnChangeEvent : UnityEvent<string>
+        {
+        }
+
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
+
+        [SerializeField]
+        string m_Text = string.Empty;
+
+        public string text
+        {
+            get { return m_Text; }
+            set
+            {
+                string v = value ?? string.Empty;
+                if (m_Text == v)
+                {
+                    return;
+                }
+                m_Text = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    public struct UIVertex
+    {
+        public Vector3 position;
+        public Vector3 normal;
+        public Color color;
+        public Vector2 uv0;
+    }
+
+    /// <summary>A mesh's vertices and triangle indices, as VertexHelper reads and writes them.</summary>
+    public sealed class VertexHelper : IDisposable
+    {
+        readonly List<UIVertex> verts = new List<UIVertex>();
+        readonly List<int> indices = new List<int>();
+
+        public VertexHelper()
+        {
+        }
+
+        public VertexHelper(Mesh m)
+        {
+            verts.AddRange(m.verts);
+            indices.AddRange(m.indices);
+        }
+
+        public int currentVertCount
+        {
+            get { return verts.Count; }
+        }
+
+        public int currentIndexCount
+        {
+            get { return indices.Count; }
+        }
+
+        public void Clear()
+        {
+            verts.Clear();
+            indices.Clear();
+        }
+
+        public void AddVert(UIVertex v)
+        {
+            verts.Add(v);
+        }
+
+        public void AddTriangle(int idx0, int idx1, int idx2)
+        {
+            indices.Add(idx0);
+            indices.Add(idx1);
+            indices.Add(idx2);
+        }
+
+        public void PopulateUIVertex(ref UIVertex vertex, int i)
+        {
+            vertex = verts[i];
+        }
+
+        public void SetUIVertex(UIVertex vertex, int i)
+        {
+            verts[i] = vertex;
+        }
+
+        public void GetUIVertexStream(List<UIVertex> stream)
+        {
+            stream.Clear();
+            foreach (int i in indices)
+            {
+                stream.Add(verts[i]);
+            }
+        }
+
+        public void AddUIVertexTriangleStream(List<UIVertex> stream)
+        {
+            foreach (UIVertex v in stream)
+            {
+                indices.Add(verts.Count);
+                verts.Add(v);
+            }
+        }
+
+        public void FillMesh(Mesh mesh)
+        {
+            mesh.verts.Clear();
+            mesh.verts.AddRange(verts);
+            mesh.indices.Clear();
+            mesh.indices.AddRange(indices);
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public abstract class BaseMeshEffect : UIBehaviour
+    {
+        public Graphic graphic
+        {
+            get { return GetComponent<Graphic>(); }
+        }
+
+        public abstract void ModifyMesh(VertexHelper vh);
+
+        public virtual void ModifyMesh(Mesh mesh)
+        {
+            using (VertexHelper vh = new VertexHelper(mesh))
+            {
+                ModifyMesh(vh);
+                vh.FillMesh(mesh);
+            }
+        }
+    }
+}
