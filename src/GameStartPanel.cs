@@ -1,4 +1,3 @@
-using ObneLix;
 using DG.Tweening;
 using System;
 using UnityEngine;

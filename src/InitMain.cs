@@ -1,8 +1,6 @@
 using DG.Tweening;
 using System;
-using UI;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 

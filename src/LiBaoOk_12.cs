@@ -1,5 +1,4 @@
 using UnityEngine;
-using cn.sharesdk.unity3d;
 using System;
 
 public class LiBaoOk_12 : MonoBehaviour {

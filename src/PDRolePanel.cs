@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
-using UnityEngine.Rendering;
 
 /// <summary>
 /// Role browser: cycles GengHuanID through role ids 1001 to 1005, shows the browsed role as a 3D

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
-using UnityEngine.Rendering;
 
 /// <summary>
 /// Settings panel: a music on/off toggle, a volume slider, a close button and a quit-game button.

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
-using UnityEngine.Rendering;
 
 /// <summary>
 /// Shop panel. While it is shown, the shared achievement effects point at this panel's own objects.

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
-using UnityEngine.Rendering;
 
 /// <summary>
 /// Confirm dialog with a single-button layout (Confirm, Buy) and a two-button layout

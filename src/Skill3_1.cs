@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using Game;
 using DG.Tweening;
 public class Skill3_1 : Skill
 {

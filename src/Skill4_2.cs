@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using DG.Tweening;
-using Game;
 public class Skill4_2 : Skill
 {
     public float time;

@@ -1,0 +1,6 @@
+public struct AchievementSaveInfo
+{
+    public int id;
+    public int completeNum;
+    public int isComplete;
+}

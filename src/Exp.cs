@@ -1,0 +1,5 @@
+public struct Exp
+{
+    public int _Lv;
+    public int _Exp;
+}

@@ -1,0 +1,6 @@
+public struct GuankaType
+{
+    public int ID;
+    public bool suo;
+    public bool tongguan;
+}

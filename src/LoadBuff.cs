@@ -1,0 +1,3 @@
+public class LoadBuff : LoadTable {
+	protected override string TablePath { get { return "txt/Buff"; } }
+}

@@ -1,0 +1,3 @@
+public class LoadGuanka : LoadTable {
+	protected override string TablePath { get { return "txt/Guanka"; } }
+}

@@ -1,0 +1,8 @@
+public class LoadMoJingData : LoadTable {
+	protected override string TablePath { get { return "txt/MoJingData"; } }
+
+	public int GetSize()
+	{
+		return Array.Length;
+	}
+}

@@ -1,0 +1,3 @@
+public class LoadMonsterDate : LoadTable {
+	protected override string TablePath { get { return "txt/MonsterDate"; } }
+}

@@ -1,0 +1,3 @@
+public class LoadMonsterInfo : LoadTable {
+	protected override string TablePath { get { return "txt/MonsterInfo"; } }
+}

@@ -1,0 +1,3 @@
+public class LoadMonsterNum : LoadTable {
+	protected override string TablePath { get { return "txt/MonsterNum"; } }
+}

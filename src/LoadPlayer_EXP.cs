@@ -1,0 +1,3 @@
+public class LoadPlayer_EXP : LoadTable {
+	protected override string TablePath { get { return "txt/Player_EXP"; } }
+}

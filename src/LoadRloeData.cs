@@ -1,0 +1,3 @@
+public class LoadRloeData : LoadTable {
+	protected override string TablePath { get { return "txt/RoleData"; } }
+}

@@ -1,0 +1,3 @@
+public class LoadSkillDate : LoadTable {
+	protected override string TablePath { get { return "txt/SkillDate"; } }
+}
