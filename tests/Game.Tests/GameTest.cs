@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts on a reset stand-in engine whose save folder is a new temporary one.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string Folder;
+
+    protected GameTest()
+    {
+        Host.Reset();
+        Folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Folder);
+        Host.SetFolders(Path.Combine(Folder, "Assets"), Path.Combine(Folder, "Persistent"), Resources());
+    }
+
+    static string Resources()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(dir, "Assets", "Resources")))
+        {
+            dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+        }
+        return Path.Combine(dir, "Assets", "Resources");
+    }
+
+    /// <summary>Starts the game as the host does and steps past the tables' load.</summary>
+    protected Player Boot()
+    {
+        new GameObject("InitGame").AddComponent<InitGame>();
+        Host.Run(0.6f);
+        return Player.GetInstance();
+    }
+
+    protected string SaveFile
+    {
+        get { return Path.Combine(Folder, "config.xml"); }
+    }
+
+    protected GameData Saved()
+    {
+        XmlSaver xs = new XmlSaver();
+        return (GameData)xs.DeserializeObject(xs.LoadXML(SaveFile), typeof(GameData));
+    }
+
+    public void Dispose()
+    {
+        Host.Reset();
+        Directory.Delete(Folder, true);
+    }
+}
