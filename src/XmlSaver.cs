@@ -11,11 +11,12 @@ public class XmlSaver
     public string SerializeObject(object pObject, Type ty)
     {
         XmlSerializer xs = new XmlSerializer(ty);
-        using (StringWriter writer = new StringWriter())
+        MemoryStream stream = new MemoryStream();
+        using (StreamWriter writer = new StreamWriter(stream, new UTF8Encoding(false)))
         {
             xs.Serialize(writer, pObject);
-            return writer.ToString();
         }
+        return Encoding.UTF8.GetString(stream.ToArray());
     }
 
     public object DeserializeObject(string pXmlizedString, Type ty)

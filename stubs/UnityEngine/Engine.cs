@@ -691,7 +691,7 @@ namespace UnityEngine
                 }
                 return n;
             }
-            if (t.IsSerializable && !(v is Delegate) && t.Namespace == null)
+            if (t.IsDefined(typeof(SerializableAttribute), false) && t.Namespace == null)
             {
                 object n = Activator.CreateInstance(t, true);
                 CopyFields(v, n, map);
