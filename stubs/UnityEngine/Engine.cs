@@ -636,7 +636,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.Name == "parentT" || f.Name == "children" || f.IsInitOnly || f.IsNotSerialized)
+                    if (f.Name == "parentT" || f.Name == "children" || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false))
                     {
                         continue;
                     }
