@@ -19,7 +19,6 @@ public class GoGame : MonoBehaviour
 
         // 日志交互 -- 开始关卡
         SingletonNoMono<SystemCaller>.Instance.OnEvent("useract", "selectlevel", "2");
-        SingletonNoMono<SystemCaller>.Instance.StartLevel(player.UpGuankaID.ToString());
 
         Application.LoadLevel("Loading");
     }

@@ -237,7 +237,7 @@ public class PDMainPanel : CarUIBase
 
 			Hide();
 			SingletonNoMono<SystemCaller>.Instance.OnEvent ("useract", "selectlevel", "1");
-			UnityEngine.SceneManagement.SceneManager.LoadScene ("Guanka");
+			UnityEngine.SceneManagement.SceneManager.LoadScene ("GuanKa");
 
 		} else if (go == mBtnShop.gameObject) {
 			PDShopPanel go1=UIManager.Instance.CreateUIManagerPanel<PDShopPanel>("PDShopPanel");
