@@ -17,9 +17,10 @@ namespace UnityEngine
 
         public bool isPlaying { get; private set; }
 
+        /// <summary>As in Unity, a source without a clip, or a disabled one, does not start playing.</summary>
         public void Play()
         {
-            isPlaying = true;
+            isPlaying = clip != null && isActiveAndEnabled;
         }
 
         public void Stop()
