@@ -28,6 +28,7 @@ public class InitMain : MonoBehaviour
     public GameObject _object_xinshou2;
     public GameObject _object_xinshou3;
     public GameObject zhaohuan;
+    private int actionNum;//播放待机动画的角色
 
     /// <summary>
     /// Unity creates this component itself, so callers reach it through Instance, never through
@@ -322,6 +323,7 @@ public class InitMain : MonoBehaviour
     /// <summary>设置角色动态</summary>
     public void SetAction(int num)
     {
+        actionNum = num;
         // The upper bound is exclusive for ints, so this yields 1 or 2.
         int randomnum = UnityEngine.Random.Range(1, 3);
         if (randomnum == 1)
@@ -339,19 +341,22 @@ public class InitMain : MonoBehaviour
     }
     private void StopAction1()
     {
-        // The hero is taken from GengHuanID, so it must point at the hero whose animation
-        // SetAction started.
-        int num = Player.GetInstance().GengHuanID - 1001;
+        // The hero is the one whose animation SetAction started last.
+        int num = actionNum;
         ation[num].SetBool("Daiji1", false);
         // The next idle animation starts after 4 to 7 seconds.
         int randomnum = UnityEngine.Random.Range(4, 8);
-        Invoke("SetAction", randomnum);
+        Invoke("SetActionAgain", randomnum);
     }
     private void StopAction2()
     {
-        int num = Player.GetInstance().GengHuanID - 1001;
+        int num = actionNum;
         ation[num].SetBool("Daiji2", false);
         int randomnum = UnityEngine.Random.Range(4, 8);
-        Invoke("SetAction", randomnum);
+        Invoke("SetActionAgain", randomnum);
+    }
+    private void SetActionAgain()
+    {
+        SetAction(actionNum);
     }
 }
