@@ -26,18 +26,18 @@ public class SDKHuoDong : MonoBehaviour
     public void HuoDongItem2(string str)
     {
         int a = int.Parse(str);
-        Player.GetInstance().AddItem(5000022, a);
+        Player.GetInstance().AddItem(500022, a);
     }
 
     public void HuoDongItem3(string str)
     {
         int a = int.Parse(str);
-        Player.GetInstance().AddItem(5000025, a);
+        Player.GetInstance().AddItem(500025, a);
     }
     public void HuoDongItem4(string str)
     {
         int a = int.Parse(str);
-        Player.GetInstance().AddItem(5000029, a);
+        Player.GetInstance().AddItem(500029, a);
     }
     public void HuoDongItem5(string str)
 
