@@ -126,6 +126,7 @@ public class HostMessageTests : GameTest
     public void MusicOffStopsItAndOnPlaysIt()
     {
         Player player = Boot();
+        player._Music.clip = Resources.Load<AudioClip>("Music/MainBgm");
         player._Music.Play();
 
         UICommunicator.instance.TurnOffMusic("1");
