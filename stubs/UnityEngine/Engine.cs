@@ -251,7 +251,7 @@ namespace UnityEngine
             foreach (Behaviour b in behaviours.ToArray())
             {
                 MonoBehaviour mb = b as MonoBehaviour;
-                if (mb != null && !mb.started && mb.onEnableCalled && !mb.destroyed)
+                if (mb != null && !mb.started && mb.onEnableCalled && !mb.destroyed && !DestroyAsked(mb))
                 {
                     mb.started = true;
                     IEnumerator r = CallMessage(mb, "Start") as IEnumerator;
@@ -487,6 +487,24 @@ namespace UnityEngine
         internal static void ScheduleDestroy(Object obj, float t)
         {
             destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+            obj.destroyAsked |= t <= 0f;
+        }
+
+        // As in Unity, a script whose object was destroyed before its first frame never starts.
+        static bool DestroyAsked(MonoBehaviour mb)
+        {
+            if (mb.destroyAsked)
+            {
+                return true;
+            }
+            for (Transform t = mb.transform; t != null; t = t.parent)
+            {
+                if (t.gameObject.destroyAsked)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         internal static void DestroyNow(Object obj)

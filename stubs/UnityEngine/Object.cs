@@ -14,6 +14,7 @@ namespace UnityEngine
         readonly int instanceId = ++nextId;
         string objectName = string.Empty;
         internal bool destroyed;
+        internal bool destroyAsked;
 
         public virtual string name
         {
