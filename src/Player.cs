@@ -389,9 +389,11 @@ public class Player : MonoBehaviour {
         oldTime_month = data.gameData.oldTime_month;
         oldTime_year = data.gameData.oldTime_year;
 
-        CurDay_Net = 0;
-        CurMouth_Net = 0;
-        CurYear_Net = 0;
+        // No time server is reached: the device clock gives the date.
+        System.DateTime today = System.DateTime.Today;
+        CurDay_Net = today.Day;
+        CurMouth_Net = today.Month;
+        CurYear_Net = today.Year;
 
         // The online-time achievement is ticked once a minute. If the achievement system is not
         // ready yet, this retries every 5 seconds.
@@ -1377,8 +1379,7 @@ public class Player : MonoBehaviour {
     public void UpdataTime()
     {
         data.Load();
-        // Stores the network date that was fetched. All three fields stay 0 until the caller sets
-        // them.
+        // Stores the date LoadPlayer took from the device clock.
         oldTime_day = CurDay_Net;
         oldTime_month = CurMouth_Net;
         oldTime_year = CurYear_Net;
