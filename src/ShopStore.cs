@@ -230,7 +230,7 @@ public class ShopStore : MonoBehaviour
             premptLerp.gameObject.SetActive(true);
 
             // 判断背包是否已满
-            if (player.FingItemNum(num) == 0 && player.CheckItem() || player.CheckItem() && player.FingItemNum(num) > 99 - num)
+            if (player.FingItemNum(id) == 0 && player.CheckItem() || player.CheckItem() && player.FingItemNum(id) > 99 - num)
             {
                 string temp = "物品栏已满！";
                 premptLerp.IsLerp(temp);
