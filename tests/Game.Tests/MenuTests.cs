@@ -226,6 +226,12 @@ public class MenuTests : GameTest
         }
         Add<Image>(main, "JingYan/Exp_tiao");
 
+        // A new day opens the check-in panel with the menu.
+        GameObject check = Panel("PDCheckDayPanel").gameObject;
+        check.AddComponent<PDCheckDayPanel>();
+        UiTree.Prompt(check, "BG/Prompt");
+        UiTree.Node(check, "BG/Btn_Close");
+
         Transform shop = Panel("PDShopPanel");
         shop.gameObject.AddComponent<PDShopPanel>();
         Node(shop, "BG/Image");
