@@ -480,11 +480,11 @@ public class PDGiftPanel : CarUIBase, IPurchase
             }
             else
             {
-                // Free claim: rewards are granted right away with no purchase round-trip.
+                // Free claim: rewards are granted right away with no purchase round-trip, and
+                // PaymentSuccess shows the next queued gift.
                 if (x_list != null && x_list.Count > 0)
                 {
                     PaymentSuccess();
-                    Setdata(x_list, SAction);
                 }
                 else
                 {
@@ -559,7 +559,9 @@ public class PDGiftPanel : CarUIBase, IPurchase
          (type == 9 && mGiftIndex == 9) || (type == 10 && mGiftIndex == 10) || (type == 11 && mGiftIndex == 11) || (type == 12 && mGiftIndex == 12)
          || (type == 13 && mGiftIndex == 13) || (type == 14 && mGiftIndex == 14))
         {
-            Hide();
+            // The panel stays shown (and registered) when PaymentSuccess will show a queued gift.
+            if (x_list == null || x_list.Count == 0)
+                Hide();
             Player.GetInstance().SetGiftLimitData(mGiftIndex);
             PaymentSuccess();
         }
@@ -603,7 +605,7 @@ public class PDGiftPanel : CarUIBase, IPurchase
         }
         // Only an empty queue fires SAction. A non-empty queue has just shown its next gift, and
         // SAction fires when that one finishes.
-        if (x_list != null && x_list.Count == 0)
+        else if (x_list != null && x_list.Count == 0)
         {
             if (SAction != null)
                 SAction(true);

@@ -52,7 +52,7 @@ public class PurchaseManager : SystemBase
     {
         base.OnSystemInit();
         GameObject bListenObject = new GameObject("UICommunicator");
-        bListenObject.AddComponent<UICommunicator>();
+        mCommunicator = bListenObject.AddComponent<UICommunicator>();
         GameObject.DontDestroyOnLoad(bListenObject);
     }
 
