@@ -479,6 +479,8 @@ public class MoJingPanel : MonoBehaviour {
 	public void Close()
 	{
 		wlwskillbuffnameinit.Init();
+		// As in HideMoJingPanel, a later Show with this skill opens the panel rather than closing it.
+		curskillid="0";
 		target.localPosition=to;
 		// Deactivation waits for the slide back to finish, so the tween stays visible.
 		target.DOLocalMove(from,0.2f,true).onComplete=HidePanel;

@@ -13,7 +13,7 @@ public class XinShou_Libao : MonoBehaviour
         _shengji.SetActive(true);
         // The grant applies to the role in GengHuanID, whose view is then redrawn to show the new
         // level.
-        Player.GetInstance().AddWLWExpLv_10(0);
+        Player.GetInstance().AddWLWExpLv_10(Player.GetInstance().GengHuanID - 1001);
         wlw.InitWLWData(Player.GetInstance().GengHuanID);
         GameObject.Find("LiBao").transform.Find("LiBao_XinShou").gameObject.SetActive(false);
         GameObject.Find("LiBao").transform.Find("Tishi").GetComponent<PremptLerp>().IsLerp("领取成功");
