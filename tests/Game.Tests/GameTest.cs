@@ -51,6 +51,15 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        // PurchaseManager outlives a test: a gift panel left open must not hear the next one's bills.
+        GameObject ui = GameObject.Find("PDUIPanel");
+        if (ui != null)
+        {
+            foreach (PDGiftPanel panel in ui.GetComponentsInChildren<PDGiftPanel>(true))
+            {
+                PurchaseManager.Instance.UnRegisterNotify(panel);
+            }
+        }
         Host.Reset();
         Directory.Delete(Folder, true);
     }
