@@ -90,6 +90,16 @@ namespace UnityEngine
             objects.Add(go);
         }
 
+        internal static void IntoAsset(GameObject go)
+        {
+            foreach (Transform t in go.transform.Walk())
+            {
+                t.gameObject.isAsset = true;
+                objects.Remove(t.gameObject);
+                behaviours.RemoveAll(b => b.go == t.gameObject);
+            }
+        }
+
         internal static void Reset()
         {
             foreach (GameObject go in objects.ToArray())

@@ -96,6 +96,13 @@ namespace UnityEngine
                 position = pos;
                 rotation = rot;
             }
+            // A child put under a prefab asset is part of that prefab, as when it is built in the
+            // editor: out of the scene, its components not awake, copied by Instantiate.
+            if (p != null && p.root.gameObject.isAsset)
+            {
+                Engine.IntoAsset(gameObject);
+                return;
+            }
             Engine.ActiveChanged(gameObject, before);
         }
 
