@@ -60,6 +60,7 @@ public class Harm : MonoBehaviour {
                 if(shanbirandom < shanbiuppper)
                 {
                     //闪避
+                    hp = monster.GetComponent<HpSoldier>();
                     hp.SetHarmShanbi();
                     // A dodge ends the whole pass, so later monsters in the list are not hit this
                     // call.
@@ -170,6 +171,7 @@ public class Harm : MonoBehaviour {
         if (shanbirandom < shanbiuppper)
         {
             //闪避
+            hp = player.GetComponent<HpSoldier>();
             hp.SetHarmShanbi();
             return;
         }
@@ -214,7 +216,7 @@ public class Harm : MonoBehaviour {
         {
             float fanshang = Player.GetInstance().buff_fanshang * harm;
             int fanshangHarm = (int)(fanshang);
-            entity.life -= fanshangHarm;
+            BeHarm(fanshangHarm);
         }
 
 

@@ -1,0 +1,186 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// What a level scene and the hero and monster prefabs hold for the battle code: the objects and
+/// components it looks up by name, with their wired fields.
+/// </summary>
+public static class BattleScene
+{
+    public static GameObject Child(GameObject parent, string name, bool active = true)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        go.SetActive(active);
+        return go;
+    }
+
+    public static T Child<T>(GameObject parent, string name) where T : Component
+    {
+        return Child(parent, name).AddComponent<T>();
+    }
+
+    static GameObject Unit(string path, float speed, float radius)
+    {
+        GameObject u = Resources.Load(path) as GameObject;
+        u.AddComponent<Soldier>().AtkTime = 1;
+        u.AddComponent<Animator>();
+        u.AddComponent<NavMeshAgent>().speed = speed;
+        u.AddComponent<BattleEntityAOI>().radius = radius;
+        u.AddComponent<SoldierAI_Controller>();
+        u.AddComponent<SoldierAI_IDLE>();
+        u.AddComponent<SoldierAI_Chase>();
+        u.AddComponent<SoldierAI_Attack>();
+        u.AddComponent<SoldierAI_Dead>();
+        u.AddComponent<RoleAnimation>();
+        u.AddComponent<Harm>();
+        HpSoldier hp = u.AddComponent<HpSoldier>();
+        hp.hpObject = Child(u, "Hp", false);
+        hp.hpImage = Child<Image>(hp.hpObject, "HpBar");
+        hp.hudunImage = Child<Image>(hp.hpObject, "HuDunBar");
+        hp.harmText = Child<Text>(u, "Harm");
+        hp.pingxue = Child(u, "PingXue", false);
+        OnTestPosition test = u.AddComponent<OnTestPosition>();
+        test.HitPosition = Child(u, "HitPosition");
+        test._test = Child(u, "Test");
+        test._test1 = Child(u, "Test1");
+        test.LV = Child<Text>(u, "LV");
+        test.buffText = Child(u, "BuffText");
+        test.buffString = Child<Text>(test.buffText, "String");
+        return u;
+    }
+
+    /// <summary>The prefab of Player.player_roleID: fast, and sees the whole map.</summary>
+    public static GameObject Hero()
+    {
+        GameObject h = Unit("Roles/Heros/" + Player.GetInstance().player_roleID, 6, 100);
+        h.tag = "Player";
+        Child(h, "Canvas");
+        SetXianShi x = h.AddComponent<SetXianShi>();
+        x.Skill1 = Child(h, "Skill1", false);
+        x.Skill2 = Child(h, "Skill2", false);
+        x.Skull3 = Child(h, "Skill3", false);
+        x.Attck = Child(h, "Attck", false);
+        h.AddComponent<WinGame>();
+        h.AddComponent<LoseGame>();
+        h.AddComponent<RoleAttck>();
+        Role_Buff buff = h.AddComponent<Role_Buff>();
+        buff.zhengshang = Child(h, "ZhengShang", false);
+        buff.zhenggong = Child(h, "ZhengGong", false);
+        buff.hudun = Child(h, "HuDun", false);
+        buff.wudi = Child(h, "WuDi", false);
+        return h;
+    }
+
+    /// <summary>A monster kind's prefab: slow, and sees only what is near.</summary>
+    public static GameObject Monster(int kind)
+    {
+        GameObject m = Unit("Roles/Monsters/" + kind, 1, 8);
+        Child(m, "Hit", false);
+        Child(m, "xiaoguaijiaoxia");
+        Child(m, "mingzhong1", false);
+        MusicMonster music = Child<MusicMonster>(m, "Music");
+        music.movAudio = music.gameObject.AddComponent<AudioSource>();
+        MostDead most = m.AddComponent<MostDead>();
+        most.most = Child(m, "Most");
+        most.hp = Child(m, "HpRoot");
+        most.texiao = Child(m, "DeadTeXiao", false);
+        most.wuqi = Child(m, "WuQi");
+        most.yinying = Child(m, "YinYing");
+        most.UI = Child(m, "UI");
+        most.atk = Child(m, "Atk");
+        OnGold gold = m.AddComponent<OnGold>();
+        gold.gold = Child(m, "Gold", false);
+        gold.music = m.AddComponent<MusicGold>();
+        gold.music.movAudio = m.AddComponent<AudioSource>();
+        return m;
+    }
+
+    /// <summary>
+    /// Loads the level's scene and builds it: rooms R_0..R_8 five units apart, the sound objects,
+    /// the HUD, the boss warning, the tutorial steps, the buffs and the "BattleManger", whose
+    /// Awake starts the battle (the hero appears; the first wave comes a second later).
+    /// </summary>
+    public static BattleManager Build()
+    {
+        Player p = Player.GetInstance();
+        Application.LoadLevel(p.guankadate[p.GuankaID - 1].guankaName);
+        Host.Step();
+        for (int i = 0; i < 9; i++)
+        {
+            new GameObject("R_" + i).transform.position = new Vector3(i * 5, 0, 0);
+        }
+        Music music = new GameObject("Music").AddComponent<Music>();
+        music.movAudio = music.gameObject.AddComponent<AudioSource>();
+        music.role1 = music.role2 = music.role3 = music.role4 = music.role5 = new AudioClip[3];
+        Music2 music2 = new GameObject("Music2").AddComponent<Music2>();
+        music2.movAudio = music2.gameObject.AddComponent<AudioSource>();
+        music2.music2 = new AudioClip[8];
+
+        GameObject gameui = new GameObject("Gameui");
+        Child(gameui, "TousuButton");
+        GameObject yun = Child(gameui, "Yun");
+        Child(yun, "Yun1", false);
+        Child(yun, "Yun2", false);
+        Child(gameui, "Win", false);
+        Child(gameui, "Lose", false);
+        GameObject ui = new GameObject("UI");
+        BossTishi boss = ui.AddComponent<BossTishi>();
+        boss.image = Child<Image>(ui, "Boss");
+        boss.image.transform.localScale = Vector3.zero;
+
+        XinShou_LvUp lvup = new GameObject("XinShou").AddComponent<XinShou_LvUp>();
+        lvup.xinshou5 = Child(lvup.gameObject, "5", false);
+        lvup.xinshou6 = Child(lvup.gameObject, "6", false);
+        lvup.xinshou7 = Child(lvup.gameObject, "7", false);
+        lvup.xinshou8 = Child(lvup.gameObject, "8", false);
+        lvup.xinshou9 = Child(lvup.gameObject, "9", false);
+
+        AchievementStatic achievement = new GameObject("Achievement").AddComponent<AchievementStatic>();
+        achievement.effect = Child(achievement.gameObject, "Effect");
+        achievement.success = Child(achievement.gameObject, "Success");
+        Child<Image>(achievement.success, "Image");
+        Child<Text>(achievement.success, "Text");
+
+        InfoGameDate date = new GameObject("InitDate").AddComponent<InfoGameDate>();
+        date.player_lv = Child<Text>(date.gameObject, "Lv");
+        date.player_gold = Child<Text>(date.gameObject, "Gold");
+        date.player_zuan = Child<Text>(date.gameObject, "Zuan");
+        date.player_exp = Child<Image>(date.gameObject, "Exp");
+        date.GuankaNumber = Child<Text>(date.gameObject, "Guanka");
+        date.player_expText = Child<Text>(date.gameObject, "ExpText");
+        date.gold_sprite = Child<Image>(date.gameObject, "GoldSprite");
+        date.skillobject = new GameObject[5];
+        for (int i = 0; i < 5; i++)
+        {
+            date.skillobject[i] = Child(gameui, "Skills" + (i + 1));
+        }
+
+        GameObject initBuff = new GameObject("InitBuff");
+        initBuff.AddComponent<Buff>();
+
+        GameObject manager = new GameObject("BattleManger");
+        manager.SetActive(false);
+        BattleManager battle = manager.AddComponent<BattleManager>();
+        battle._maxRoom = 9;
+        battle.xinshou = Child(manager, "XinShouPanel", false);
+        manager.SetActive(true);
+        return battle;
+    }
+
+    /// <summary>Steps 0.05 s frames until done or the seconds of real time are over.</summary>
+    public static bool RunUntil(Func<bool> done, float seconds)
+    {
+        for (float t = 0f; t < seconds && !done(); t += 0.05f)
+        {
+            Host.Step(0.05f);
+        }
+        return done();
+    }
+
+    public static GameObject Hero(BattleManager battle)
+    {
+        return battle.getPlayer()[0] as GameObject;
+    }
+}
