@@ -157,8 +157,24 @@ public static class BattleScene
             date.skillobject[i] = Child(gameui, "Skills" + (i + 1));
         }
 
+        TiShi tishi = new GameObject("GoldPosition").AddComponent<TiShi>();
+        tishi.tishi = Child(tishi.gameObject, "TiShi", false);
+        tishi.number = Child<Text>(tishi.tishi, "Number");
+
         GameObject initBuff = new GameObject("InitBuff");
+        initBuff.SetActive(false);
+        InitBuff slots = initBuff.AddComponent<InitBuff>();
+        slots.buffbutton = new GameObject[3];
+        slots.itemnum = new Text[3];
+        slots.sprite = new Image[3];
+        for (int i = 0; i < 3; i++)
+        {
+            slots.buffbutton[i] = Child(gameui, "Buff" + i);
+            slots.itemnum[i] = Child<Text>(slots.buffbutton[i], "Num");
+            slots.sprite[i] = slots.buffbutton[i].AddComponent<Image>();
+        }
         initBuff.AddComponent<Buff>();
+        initBuff.SetActive(true);
 
         GameObject manager = new GameObject("BattleManger");
         manager.SetActive(false);
@@ -182,5 +198,20 @@ public static class BattleScene
     public static GameObject Hero(BattleManager battle)
     {
         return battle.getPlayer()[0] as GameObject;
+    }
+
+    // Right after the first wave's Start: the hero and one monster side by side, the other away.
+    public static GameObject Fight(out GameObject hero)
+    {
+        BattleManager battle = Build();
+        RunUntil(() => battle.getMonsters().Count == 2, 1.2f);
+        Host.Step();
+        hero = Hero(battle);
+        GameObject monster = battle.getMonsters()[0] as GameObject;
+        monster.transform.position = hero.transform.position + new Vector3(1, 0, 0);
+        (battle.getMonsters()[1] as GameObject).transform.position = hero.transform.position + new Vector3(30, 0, 0);
+        monster.GetComponent<Soldier>().life = 10000;
+        monster.GetComponent<Soldier>().Armor = 10;
+        return monster;
     }
 }

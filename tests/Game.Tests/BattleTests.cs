@@ -80,21 +80,6 @@ public class BattleTests : GameTest
         Assert.False(Saved().guanka[0].tongguan);
     }
 
-    // Right after the first wave's Start: the hero and one monster side by side, the other away.
-    GameObject Fight(Player p, out GameObject hero)
-    {
-        BattleManager battle = BattleScene.Build();
-        BattleScene.RunUntil(() => battle.getMonsters().Count == 2, 1.2f);
-        Host.Step();
-        hero = BattleScene.Hero(battle);
-        GameObject monster = battle.getMonsters()[0] as GameObject;
-        monster.transform.position = hero.transform.position + new Vector3(1, 0, 0);
-        (battle.getMonsters()[1] as GameObject).transform.position = hero.transform.position + new Vector3(30, 0, 0);
-        monster.GetComponent<Soldier>().life = 10000;
-        monster.GetComponent<Soldier>().Armor = 10;
-        return monster;
-    }
-
     static string Shown(GameObject unit)
     {
         return unit.GetComponent<HpSoldier>().harmText.text;
@@ -105,7 +90,7 @@ public class BattleTests : GameTest
     {
         Player p = Start();
         GameObject hero;
-        GameObject monster = Fight(p, out hero);
+        GameObject monster = BattleScene.Fight(out hero);
         Soldier s = monster.GetComponent<Soldier>();
         Harm harm = hero.GetComponent<Harm>();
 
@@ -131,7 +116,7 @@ public class BattleTests : GameTest
     {
         Player p = Start();
         GameObject hero;
-        GameObject monster = Fight(p, out hero);
+        GameObject monster = BattleScene.Fight(out hero);
         Soldier h = hero.GetComponent<Soldier>();
         Harm harm = monster.GetComponent<Harm>();
         p.monsterdate[0].MonsterBaoJi = 0;
