@@ -304,9 +304,14 @@ namespace UnityEngine
             rng = new System.Random(seed);
         }
 
+        // As Unity: max is exclusive; with max below min the result lies in (max, min].
         public static int Range(int min, int max)
         {
-            return max <= min ? min : rng.Next(min, max);
+            if (max < min)
+            {
+                return rng.Next(max + 1, min + 1);
+            }
+            return max == min ? min : rng.Next(min, max);
         }
 
         public static float Range(float min, float max)
