@@ -217,6 +217,7 @@ public class Harm : MonoBehaviour {
             float fanshang = Player.GetInstance().buff_fanshang * harm;
             int fanshangHarm = (int)(fanshang);
             BeHarm(fanshangHarm);
+            hp = player.GetComponent<HpSoldier>();
         }
 
 
