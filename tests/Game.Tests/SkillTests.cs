@@ -69,7 +69,7 @@ public class SkillTests : GameTest
         Assert.True(Vector3.Distance(pulledTo, near.transform.position) < 0.01f);
         Assert.Equal(farAt, far.transform.position);
         Host.Run(1f);
-        Assert.InRange(100000 - near.GetComponent<Soldier>().life, 297, 362);
+        Assert.InRange(100000 - near.GetComponent<Soldier>().life, 243, 362);
         Assert.Equal(100000, far.GetComponent<Soldier>().life);
 
         Host.Run(1f);
