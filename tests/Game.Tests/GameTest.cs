@@ -38,6 +38,16 @@ public abstract class GameTest : IDisposable
         return Player.GetInstance();
     }
 
+    /// <summary>Steps frames (0.05 s unless given) until done or the seconds of real time are over.</summary>
+    public static bool RunUntil(Func<bool> done, float seconds, float frame = 0.05f)
+    {
+        for (float t = 0f; t < seconds && !done(); t += frame)
+        {
+            Host.Step(frame);
+        }
+        return done();
+    }
+
     protected string SaveFile
     {
         get { return Path.Combine(Folder, "config.xml"); }

@@ -1,14 +1,19 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
 /// Builds in a test what the scenes and prefabs would hold: nodes by path, the components on them,
-/// the prefabs the grids clone, the achievement popup and a save file written before the start.
+/// the panels, the prefabs the grids clone, the popups and a save file written before the start;
+/// and clicks a button as a touch would.
 /// </summary>
 public static class UiTree
 {
-    public static GameObject Node(GameObject root, string path)
+    /// <summary>The object at path below root, each missing step made a child; given these components.</summary>
+    public static GameObject Node(GameObject root, string path, params Type[] components)
     {
         Transform t = root.transform;
         foreach (string part in path.Split('/'))
@@ -21,7 +26,24 @@ public static class UiTree
             }
             t = child;
         }
+        foreach (Type c in components)
+        {
+            t.gameObject.AddComponent(c);
+        }
         return t.gameObject;
+    }
+
+    public static GameObject Node(Transform root, string path, params Type[] components)
+    {
+        return Node(root.gameObject, path, components);
+    }
+
+    /// <summary>The object at path, set active or (a part that waits to be shown) inactive.</summary>
+    public static GameObject Node(GameObject root, string path, bool active)
+    {
+        GameObject go = Node(root, path);
+        go.SetActive(active);
+        return go;
     }
 
     public static T Add<T>(GameObject root, string path) where T : Component
@@ -29,12 +51,91 @@ public static class UiTree
         return Node(root, path).AddComponent<T>();
     }
 
+    public static T Add<T>(Transform root, string path) where T : Component
+    {
+        return Node(root, path).AddComponent<T>();
+    }
+
+    /// <summary>The panel UIManager cloned under PDUIPanel (still hidden).</summary>
+    public static GameObject Panel(string name)
+    {
+        return GameObject.Find("PDUIPanel").transform.Find(name).gameObject;
+    }
+
     /// <summary>The panel UIManager cloned under PDUIPanel (still hidden), given its script.</summary>
     public static GameObject Panel<T>(string name) where T : Component
     {
-        GameObject panel = GameObject.Find("PDUIPanel").transform.Find(name).gameObject;
+        GameObject panel = Panel(name);
         panel.AddComponent<T>();
         return panel;
+    }
+
+    public static void Click(Transform root, string path)
+    {
+        root.Find(path).GetComponent<CarUIButton>().OnPointerClick(null);
+    }
+
+    /// <summary>The scene's click sound that every CarUIButton plays; it starts on the next step.</summary>
+    public static SoundsControl Sounds()
+    {
+        SoundsControl sounds = new GameObject("Sounds").AddComponent<SoundsControl>();
+        sounds.audioSource2 = sounds.gameObject.AddComponent<AudioSource>();
+        sounds.sounds = new[] { Resources.Load<AudioClip>("Sounds/OnClick") };
+        return sounds;
+    }
+
+    /// <summary>Gives each widget, object and object-array field its own child, as the inspector does.</summary>
+    public static void Wire(Component owner)
+    {
+        foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+        {
+            if (typeof(UIBehaviour).IsAssignableFrom(f.FieldType))
+            {
+                f.SetValue(owner, Node(owner.transform, f.Name).AddComponent(f.FieldType));
+            }
+            else if (f.FieldType == typeof(GameObject))
+            {
+                f.SetValue(owner, Node(owner.transform, f.Name));
+            }
+            else if (f.FieldType == typeof(GameObject[]))
+            {
+                f.SetValue(owner, Enumerable.Range(0, 5).Select(i => Node(owner.transform, f.Name + i)).ToArray());
+            }
+        }
+    }
+
+    /// <summary>The main menu panel's buttons and figures, on its clone, with its script.</summary>
+    public static GameObject MainPanel()
+    {
+        GameObject main = Panel<PDMainPanel>("PDMainPanel");
+        foreach (string path in new[] { "Button", "Button_ShangCheng", "Button_BeiBao", "Button_Chengjiu", "Button_Player", "ButtonYou",
+            "ButtonZhuo/Image", "Btn_Checkday", "Xinshou", "Xinshou2", "Xinshou3", "JieSuoButton", "Button_SheZhi", "TousuButton", "Btn_Activity" })
+        {
+            Node(main, path);
+        }
+        foreach (string path in new[] { "LV/LV_Number", "Gold/Gold_Number", "Zuan/Zuan_Number", "JingYan/Text" })
+        {
+            Add<Text>(main, path);
+        }
+        Add<Image>(main, "JingYan/Exp_tiao");
+        return main;
+    }
+
+    /// <summary>The parts of the gift pop-up (on its clone under PDUIPanel) that offering a gift fills, and its script.</summary>
+    public static GameObject GiftPanel()
+    {
+        GameObject p = Panel<PDGiftPanel>("PDGiftPanel");
+        foreach (string image in new[] { "Button_Close", "Button_Buy", "Button_Buy/BtnBuy_ban", "Button_Buy/BtnBuy_full",
+            "Button_Buy/Button_Default", "bj", "biaoti", "zifei", "PropContent/Items/item/Image", "PropContent/Items/item/Image (1)",
+            "PropContent/Zifei/Image", "RoleContent/RoleImg", "RoleContent/Image/Name" })
+        {
+            Add<Image>(p, "Content/" + image);
+        }
+        foreach (string text in new[] { "PropContent/Items/item/Text", "Text1", "Text2", "Text3", "Text4" })
+        {
+            Add<Text>(p, "Content/" + text);
+        }
+        return p;
     }
 
     /// <summary>A prefab: kept under an inactive holder, so only its clones run.</summary>
