@@ -1,6 +1,6 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
+using static UiTree;
 
 /// <summary>
 /// What a level scene and the hero and monster prefabs hold for the battle code: the objects and
@@ -8,19 +8,6 @@ using UnityEngine.UI;
 /// </summary>
 public static class BattleScene
 {
-    public static GameObject Child(GameObject parent, string name, bool active = true)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent.transform, false);
-        go.SetActive(active);
-        return go;
-    }
-
-    public static T Child<T>(GameObject parent, string name) where T : Component
-    {
-        return Child(parent, name).AddComponent<T>();
-    }
-
     static GameObject Unit(string path, float speed, float radius)
     {
         GameObject u = Resources.Load(path) as GameObject;
@@ -36,18 +23,18 @@ public static class BattleScene
         u.AddComponent<RoleAnimation>();
         u.AddComponent<Harm>();
         HpSoldier hp = u.AddComponent<HpSoldier>();
-        hp.hpObject = Child(u, "Hp", false);
-        hp.hpImage = Child<Image>(hp.hpObject, "HpBar");
-        hp.hudunImage = Child<Image>(hp.hpObject, "HuDunBar");
-        hp.harmText = Child<Text>(u, "Harm");
-        hp.pingxue = Child(u, "PingXue", false);
+        hp.hpObject = Node(u, "Hp", false);
+        hp.hpImage = Add<Image>(hp.hpObject, "HpBar");
+        hp.hudunImage = Add<Image>(hp.hpObject, "HuDunBar");
+        hp.harmText = Add<Text>(u, "Harm");
+        hp.pingxue = Node(u, "PingXue", false);
         OnTestPosition test = u.AddComponent<OnTestPosition>();
-        test.HitPosition = Child(u, "HitPosition");
-        test._test = Child(u, "Test");
-        test._test1 = Child(u, "Test1");
-        test.LV = Child<Text>(u, "LV");
-        test.buffText = Child(u, "BuffText");
-        test.buffString = Child<Text>(test.buffText, "String");
+        test.HitPosition = Node(u, "HitPosition");
+        test._test = Node(u, "Test");
+        test._test1 = Node(u, "Test1");
+        test.LV = Add<Text>(u, "LV");
+        test.buffText = Node(u, "BuffText");
+        test.buffString = Add<Text>(test.buffText, "String");
         return u;
     }
 
@@ -56,20 +43,20 @@ public static class BattleScene
     {
         GameObject h = Unit("Roles/Heros/" + Player.GetInstance().player_roleID, 6, 100);
         h.tag = "Player";
-        Child(h, "Canvas");
+        Node(h, "Canvas");
         SetXianShi x = h.AddComponent<SetXianShi>();
-        x.Skill1 = Child(h, "Skill1", false);
-        x.Skill2 = Child(h, "Skill2", false);
-        x.Skull3 = Child(h, "Skill3", false);
-        x.Attck = Child(h, "Attck", false);
+        x.Skill1 = Node(h, "Skill1", false);
+        x.Skill2 = Node(h, "Skill2", false);
+        x.Skull3 = Node(h, "Skill3", false);
+        x.Attck = Node(h, "Attck", false);
         h.AddComponent<WinGame>();
         h.AddComponent<LoseGame>();
         h.AddComponent<RoleAttck>();
         Role_Buff buff = h.AddComponent<Role_Buff>();
-        buff.zhengshang = Child(h, "ZhengShang", false);
-        buff.zhenggong = Child(h, "ZhengGong", false);
-        buff.hudun = Child(h, "HuDun", false);
-        buff.wudi = Child(h, "WuDi", false);
+        buff.zhengshang = Node(h, "ZhengShang", false);
+        buff.zhenggong = Node(h, "ZhengGong", false);
+        buff.hudun = Node(h, "HuDun", false);
+        buff.wudi = Node(h, "WuDi", false);
         return h;
     }
 
@@ -77,21 +64,21 @@ public static class BattleScene
     public static GameObject Monster(int kind)
     {
         GameObject m = Unit("Roles/Monsters/" + kind, 1, 8);
-        Child(m, "Hit", false);
-        Child(m, "xiaoguaijiaoxia");
-        Child(m, "mingzhong1", false);
-        MusicMonster music = Child<MusicMonster>(m, "Music");
+        Node(m, "Hit", false);
+        Node(m, "xiaoguaijiaoxia");
+        Node(m, "mingzhong1", false);
+        MusicMonster music = Add<MusicMonster>(m, "Music");
         music.movAudio = music.gameObject.AddComponent<AudioSource>();
         MostDead most = m.AddComponent<MostDead>();
-        most.most = Child(m, "Most");
-        most.hp = Child(m, "HpRoot");
-        most.texiao = Child(m, "DeadTeXiao", false);
-        most.wuqi = Child(m, "WuQi");
-        most.yinying = Child(m, "YinYing");
-        most.UI = Child(m, "UI");
-        most.atk = Child(m, "Atk");
+        most.most = Node(m, "Most");
+        most.hp = Node(m, "HpRoot");
+        most.texiao = Node(m, "DeadTeXiao", false);
+        most.wuqi = Node(m, "WuQi");
+        most.yinying = Node(m, "YinYing");
+        most.UI = Node(m, "UI");
+        most.atk = Node(m, "Atk");
         OnGold gold = m.AddComponent<OnGold>();
-        gold.gold = Child(m, "Gold", false);
+        gold.gold = Node(m, "Gold", false);
         gold.music = m.AddComponent<MusicGold>();
         gold.music.movAudio = m.AddComponent<AudioSource>();
         return m;
@@ -119,47 +106,47 @@ public static class BattleScene
         music2.music2 = new AudioClip[8];
 
         GameObject gameui = new GameObject("Gameui");
-        Child(gameui, "TousuButton");
-        GameObject yun = Child(gameui, "Yun");
-        Child(yun, "Yun1", false);
-        Child(yun, "Yun2", false);
-        Child(gameui, "Win", false);
-        Child(gameui, "Lose", false);
+        Node(gameui, "TousuButton");
+        GameObject yun = Node(gameui, "Yun");
+        Node(yun, "Yun1", false);
+        Node(yun, "Yun2", false);
+        Node(gameui, "Win", false);
+        Node(gameui, "Lose", false);
         GameObject ui = new GameObject("UI");
         BossTishi boss = ui.AddComponent<BossTishi>();
-        boss.image = Child<Image>(ui, "Boss");
+        boss.image = Add<Image>(ui, "Boss");
         boss.image.transform.localScale = Vector3.zero;
 
         XinShou_LvUp lvup = new GameObject("XinShou").AddComponent<XinShou_LvUp>();
-        lvup.xinshou5 = Child(lvup.gameObject, "5", false);
-        lvup.xinshou6 = Child(lvup.gameObject, "6", false);
-        lvup.xinshou7 = Child(lvup.gameObject, "7", false);
-        lvup.xinshou8 = Child(lvup.gameObject, "8", false);
-        lvup.xinshou9 = Child(lvup.gameObject, "9", false);
+        lvup.xinshou5 = Node(lvup.gameObject, "5", false);
+        lvup.xinshou6 = Node(lvup.gameObject, "6", false);
+        lvup.xinshou7 = Node(lvup.gameObject, "7", false);
+        lvup.xinshou8 = Node(lvup.gameObject, "8", false);
+        lvup.xinshou9 = Node(lvup.gameObject, "9", false);
 
         AchievementStatic achievement = new GameObject("Achievement").AddComponent<AchievementStatic>();
-        achievement.effect = Child(achievement.gameObject, "Effect");
-        achievement.success = Child(achievement.gameObject, "Success");
-        Child<Image>(achievement.success, "Image");
-        Child<Text>(achievement.success, "Text");
+        achievement.effect = Node(achievement.gameObject, "Effect");
+        achievement.success = Node(achievement.gameObject, "Success");
+        Add<Image>(achievement.success, "Image");
+        Add<Text>(achievement.success, "Text");
 
         InfoGameDate date = new GameObject("InitDate").AddComponent<InfoGameDate>();
-        date.player_lv = Child<Text>(date.gameObject, "Lv");
-        date.player_gold = Child<Text>(date.gameObject, "Gold");
-        date.player_zuan = Child<Text>(date.gameObject, "Zuan");
-        date.player_exp = Child<Image>(date.gameObject, "Exp");
-        date.GuankaNumber = Child<Text>(date.gameObject, "Guanka");
-        date.player_expText = Child<Text>(date.gameObject, "ExpText");
-        date.gold_sprite = Child<Image>(date.gameObject, "GoldSprite");
+        date.player_lv = Add<Text>(date.gameObject, "Lv");
+        date.player_gold = Add<Text>(date.gameObject, "Gold");
+        date.player_zuan = Add<Text>(date.gameObject, "Zuan");
+        date.player_exp = Add<Image>(date.gameObject, "Exp");
+        date.GuankaNumber = Add<Text>(date.gameObject, "Guanka");
+        date.player_expText = Add<Text>(date.gameObject, "ExpText");
+        date.gold_sprite = Add<Image>(date.gameObject, "GoldSprite");
         date.skillobject = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {
-            date.skillobject[i] = Child(gameui, "Skills" + (i + 1));
+            date.skillobject[i] = Node(gameui, "Skills" + (i + 1));
         }
 
         TiShi tishi = new GameObject("GoldPosition").AddComponent<TiShi>();
-        tishi.tishi = Child(tishi.gameObject, "TiShi", false);
-        tishi.number = Child<Text>(tishi.tishi, "Number");
+        tishi.tishi = Node(tishi.gameObject, "TiShi", false);
+        tishi.number = Add<Text>(tishi.tishi, "Number");
 
         GameObject initBuff = new GameObject("InitBuff");
         initBuff.SetActive(false);
@@ -169,8 +156,8 @@ public static class BattleScene
         slots.sprite = new Image[3];
         for (int i = 0; i < 3; i++)
         {
-            slots.buffbutton[i] = Child(gameui, "Buff" + i);
-            slots.itemnum[i] = Child<Text>(slots.buffbutton[i], "Num");
+            slots.buffbutton[i] = Node(gameui, "Buff" + i);
+            slots.itemnum[i] = Add<Text>(slots.buffbutton[i], "Num");
             slots.sprite[i] = slots.buffbutton[i].AddComponent<Image>();
         }
         initBuff.AddComponent<Buff>();
@@ -180,19 +167,9 @@ public static class BattleScene
         manager.SetActive(false);
         BattleManager battle = manager.AddComponent<BattleManager>();
         battle._maxRoom = 9;
-        battle.xinshou = Child(manager, "XinShouPanel", false);
+        battle.xinshou = Node(manager, "XinShouPanel", false);
         manager.SetActive(true);
         return battle;
-    }
-
-    /// <summary>Steps 0.05 s frames until done or the seconds of real time are over.</summary>
-    public static bool RunUntil(Func<bool> done, float seconds)
-    {
-        for (float t = 0f; t < seconds && !done(); t += 0.05f)
-        {
-            Host.Step(0.05f);
-        }
-        return done();
     }
 
     public static GameObject Hero(BattleManager battle)
@@ -204,7 +181,7 @@ public static class BattleScene
     public static GameObject Fight(out GameObject hero)
     {
         BattleManager battle = Build();
-        RunUntil(() => battle.getMonsters().Count == 2, 1.2f);
+        GameTest.RunUntil(() => battle.getMonsters().Count == 2, 1.2f);
         Host.Step();
         hero = Hero(battle);
         GameObject monster = battle.getMonsters()[0] as GameObject;

@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -28,7 +27,7 @@ public class BattleTests : GameTest
         BattleManager battle = BattleScene.Build();
         Assert.Equal(1000, BattleScene.Hero(battle).GetComponent<Soldier>().life);
 
-        Assert.True(BattleScene.RunUntil(() => battle.getMonsters().Count == 2, 1.2f));
+        Assert.True(RunUntil(() => battle.getMonsters().Count == 2, 1.2f));
         Vector3 room = GameObject.Find("R_" + p.Player_Position).transform.position;
         foreach (GameObject monster in battle.getMonsters())
         {
@@ -39,7 +38,7 @@ public class BattleTests : GameTest
             Assert.InRange(d.z, 0.9f, 10.1f);
         }
 
-        Assert.True(BattleScene.RunUntil(() => battle.GetBossCount() == 0, 120));
+        Assert.True(RunUntil(() => battle.GetBossCount() == 0, 120));
         Assert.Equal(0, battle.GetlistCount());
         Soldier boss = (battle.getMonsters()[0] as GameObject).GetComponent<Soldier>();
         Assert.True(boss.ISBoss);
@@ -47,7 +46,7 @@ public class BattleTests : GameTest
         Host.Run(0.5f);
         Assert.Equal(Vector3.one, GameObject.Find("UI/Boss").transform.localScale);
 
-        Assert.True(BattleScene.RunUntil(() => GameObject.Find("Gameui/Win") != null, 60));
+        Assert.True(RunUntil(() => GameObject.Find("Gameui/Win") != null, 60));
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(7, battle.KillMonsterCount);
         Assert.Equal(77, p.MoniGold);
@@ -72,7 +71,7 @@ public class BattleTests : GameTest
         p.GuankaCoefficient = 10;
         BattleManager battle = BattleScene.Build();
 
-        Assert.True(BattleScene.RunUntil(() => GameObject.Find("Gameui/Lose") != null, 60));
+        Assert.True(RunUntil(() => GameObject.Find("Gameui/Lose") != null, 60));
         Assert.True(BattleScene.Hero(battle).GetComponent<Soldier>().life < 1);
         Assert.Equal(0f, Time.timeScale);
         Assert.Null(GameObject.Find("Gameui/Win"));
@@ -196,7 +195,7 @@ public class BattleTests : GameTest
         Player p = Start();
         BattleScene.Build();
         GameZanTing pause = GameObject.Find("Gameui").AddComponent<GameZanTing>();
-        pause.ui = BattleScene.Child(pause.gameObject, "ZanTing", false);
+        pause.ui = UiTree.Node(pause.gameObject, "ZanTing", false);
 
         pause.OpenZanting();
         Assert.Equal(0f, Time.timeScale);

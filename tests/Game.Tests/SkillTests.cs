@@ -28,7 +28,7 @@ public class SkillTests : GameTest
         BattleScene.Hero().GetComponent<NavMeshAgent>().speed = 0;
         BattleScene.Monster(1).GetComponent<NavMeshAgent>().speed = 0;
         BattleManager battle = BattleScene.Build();
-        BattleScene.RunUntil(() => battle.getMonsters().Count == 2, 1.2f);
+        RunUntil(() => battle.getMonsters().Count == 2, 1.2f);
         hero = BattleScene.Hero(battle);
         near = battle.getMonsters()[0] as GameObject;
         far = battle.getMonsters()[1] as GameObject;
@@ -37,13 +37,13 @@ public class SkillTests : GameTest
         near.transform.position = hero.transform.position + new Vector3(4, 0, 0);
         near.GetComponent<Soldier>().life = far.GetComponent<Soldier>().life = 100000;
 
-        Skill2_1 skill = BattleScene.Child<Skill2_1>(GameObject.Find("Gameui"), "Skill2_1");
+        Skill2_1 skill = UiTree.Add<Skill2_1>(GameObject.Find("Gameui"), "Skill2_1");
         skill.name = "Skill1";
         skill.time = 6;
         skill.SkillTime = 4;
         skill.hureNum = 3;
         skill.huerTime = 1;
-        skill._mtext = BattleScene.Child(skill.gameObject, "CD", false);
+        skill._mtext = UiTree.Node(skill.gameObject, "CD", false);
         skill.mtext = skill._mtext.AddComponent<Text>();
         skill.mimage = skill.gameObject.AddComponent<Image>();
         Host.Step();
@@ -79,7 +79,7 @@ public class SkillTests : GameTest
         Assert.True(p.skillRole);
         Assert.False(hero.GetComponent<SetXianShi>().Skill1.activeSelf);
 
-        Assert.True(BattleScene.RunUntil(() => !skill._mtext.activeSelf, 2.5f));
+        Assert.True(RunUntil(() => !skill._mtext.activeSelf, 2.5f));
         Assert.Equal(0f, skill.mimage.fillAmount);
         skill.StartSkill();
         Assert.False(p.skillRole);
@@ -174,35 +174,6 @@ public class SkillTests : GameTest
         Assert.Equal(1, p.GameBuffUseNumber);
     }
 
-    static GameObject Path(GameObject root, string path)
-    {
-        GameObject go = root;
-        foreach (string part in path.Split('/'))
-        {
-            Transform t = go.transform.Find(part);
-            go = t != null ? t.gameObject : BattleScene.Child(go, part);
-        }
-        return go;
-    }
-
-    // The parts of the gift pop-up (on its clone under "PDUIPanel") that offering a gift fills.
-    static GameObject GiftPanel()
-    {
-        GameObject panel = GameObject.Find("PDUIPanel").transform.Find("PDGiftPanel").gameObject;
-        foreach (string image in new[] { "Button_Close", "Button_Buy", "Button_Buy/BtnBuy_ban", "Button_Buy/BtnBuy_full",
-            "Button_Buy/Button_Default", "bj", "biaoti", "PropContent/Items/item/Image", "PropContent/Items/item/Image (1)",
-            "PropContent/Zifei/Image", "zifei", "RoleContent/RoleImg", "RoleContent/Image/Name" })
-        {
-            Path(panel, "Content/" + image).AddComponent<Image>();
-        }
-        foreach (string text in new[] { "PropContent/Items/item/Text", "Text1", "Text2", "Text3", "Text4" })
-        {
-            Path(panel, "Content/" + text).AddComponent<Text>();
-        }
-        panel.AddComponent<PDGiftPanel>();
-        return panel;
-    }
-
     [Fact]
     public void UpgradingASkillCostsItsLevelTimesItsGoldOrOffersGift10()
     {
@@ -210,10 +181,10 @@ public class SkillTests : GameTest
         BattleScene.Build();
         Host.Step();
         GameObject gameui = GameObject.Find("Gameui");
-        Skill_Button bag = BattleScene.Child<Skill_Button>(gameui, "Button_beibao");
-        bag._object = BattleScene.Child(gameui, "Buttons");
-        bag.button = new[] { BattleScene.Child(gameui, "Button1001") };
-        bag.image = BattleScene.Child<Image>(gameui, "Beibao");
+        Skill_Button bag = UiTree.Add<Skill_Button>(gameui, "Button_beibao");
+        bag._object = UiTree.Node(gameui, "Buttons");
+        bag.button = new[] { UiTree.Node(gameui, "Button1001") };
+        bag.image = UiTree.Add<Image>(gameui, "Beibao");
         bag.Sprite = new Image[3];
         bag.sprite_gold = new Image[3];
         bag.name = new Text[3];
@@ -223,21 +194,21 @@ public class SkillTests : GameTest
         bag.weili = new Text[3];
         for (int i = 0; i < 3; i++)
         {
-            GameObject slot = BattleScene.Child(bag.image.gameObject, "Skill" + i);
-            bag.Sprite[i] = BattleScene.Child<Image>(slot, "Sprite");
-            bag.sprite_gold[i] = BattleScene.Child<Image>(slot, "GoldSprite");
-            bag.name[i] = BattleScene.Child<Text>(slot, "Name");
-            bag.jieshao[i] = BattleScene.Child<Text>(slot, "JieShao");
-            bag.gold_Text[i] = BattleScene.Child<Text>(slot, "Gold");
-            bag.lv_text[i] = BattleScene.Child<Text>(slot, "Lv");
-            bag.weili[i] = BattleScene.Child<Text>(slot, "WeiLi");
+            GameObject slot = UiTree.Node(bag.image.gameObject, "Skill" + i);
+            bag.Sprite[i] = UiTree.Add<Image>(slot, "Sprite");
+            bag.sprite_gold[i] = UiTree.Add<Image>(slot, "GoldSprite");
+            bag.name[i] = UiTree.Add<Text>(slot, "Name");
+            bag.jieshao[i] = UiTree.Add<Text>(slot, "JieShao");
+            bag.gold_Text[i] = UiTree.Add<Text>(slot, "Gold");
+            bag.lv_text[i] = UiTree.Add<Text>(slot, "Lv");
+            bag.weili[i] = UiTree.Add<Text>(slot, "WeiLi");
         }
         SkillLV up = bag.image.transform.Find("Skill0").gameObject.AddComponent<SkillLV>();
         up.gameObject.AddComponent<Image>();
         up.type = 1;
         up.skillDate = bag;
         up.gamedate = GameObject.Find("InitDate").GetComponent<InfoGameDate>();
-        up.texiao = BattleScene.Child(up.gameObject, "TeXiao", false);
+        up.texiao = UiTree.Node(up.gameObject, "TeXiao", false);
         p.AddGold(250);
 
         bag.OnBeibao();
@@ -251,7 +222,7 @@ public class SkillTests : GameTest
         Assert.Equal(".2", bag.lv_text[0].text);
         Assert.Equal("200", bag.gold_Text[0].text);
 
-        GameObject gift = GiftPanel();
+        GameObject gift = UiTree.GiftPanel();
         up.SkillLv();
         Assert.True(gift.activeSelf);
         Assert.Equal(ConfigDataT<GiftData>.dataMap[10].giftTitleId, gift.transform.Find("Content/biaoti").GetComponent<Image>().overrideSprite.name);
