@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class CheckDayTests : GameTest
@@ -23,17 +22,7 @@ public class CheckDayTests : GameTest
     /// <summary>The main menu shown as InitMain shows it, with the check-in panel it may open.</summary>
     static GameObject ShowMainMenu()
     {
-        GameObject main = UiTree.Panel<PDMainPanel>("PDMainPanel");
-        foreach (string path in new[] { "Button", "Button_ShangCheng", "Button_BeiBao", "Button_Chengjiu", "Button_Player", "ButtonYou",
-            "ButtonZhuo/Image", "Btn_Checkday", "Xinshou", "Xinshou2", "Xinshou3", "JieSuoButton", "Button_SheZhi", "TousuButton", "Btn_Activity" })
-        {
-            UiTree.Node(main, path);
-        }
-        foreach (string path in new[] { "LV/LV_Number", "Gold/Gold_Number", "Zuan/Zuan_Number", "JingYan/Text" })
-        {
-            UiTree.Add<Text>(main, path);
-        }
-        UiTree.Add<Image>(main, "JingYan/Exp_tiao");
+        UiTree.MainPanel();
         GameObject checkDay = UiTree.Panel<PDCheckDayPanel>("PDCheckDayPanel");
         UiTree.Node(checkDay, "BG/Btn_Close");
         UiTree.Prompt(checkDay, "BG/Prompt");

@@ -2,6 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static UiTree;
 
 /// <summary>
 /// The level map, starting a level through the loading screen, and the battle loadout.
@@ -13,37 +14,9 @@ public class LevelSelectTests : GameTest
     GameObject xinshou;
     ScrollRect scroll;
 
-    static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent.transform, false);
-        return go;
-    }
-
-    static T Add<T>(GameObject parent, string name) where T : Component
-    {
-        return Child(parent, name).AddComponent<T>();
-    }
-
-    /// <summary>The child at a path below root, made where missing.</summary>
-    static GameObject Path(GameObject root, string path)
-    {
-        foreach (string name in path.Split('/'))
-        {
-            Transform t = root.transform.Find(name);
-            root = t != null ? t.gameObject : Child(root, name);
-        }
-        return root;
-    }
-
     static void Set(object o, string field, object value)
     {
         o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, value);
-    }
-
-    static GameObject Panel(string name)
-    {
-        return GameObject.Find("PDUIPanel").transform.Find(name).gameObject;
     }
 
     /// <summary>The "GuanKa" scene's map: a scroll view whose grid holds a hidden row of nine levels.</summary>
@@ -52,17 +25,16 @@ public class LevelSelectTests : GameTest
         GameObject view = new GameObject("LevelSelect");
         scroll = view.AddComponent<ScrollRect>();
         scroll.verticalNormalizedPosition = 1f;
-        grid = new GameObject("Grid", typeof(RectTransform));
-        grid.transform.SetParent(view.transform, false);
-        GameObject row = Child(grid, "Row");
+        grid = Node(view, "Grid");
+        GameObject row = Node(grid, "Row");
         GuanKaItem[] items = new GuanKaItem[9];
         for (int i = 0; i < 9; i++)
         {
             GuanKaItem item = items[i] = Add<GuanKaItem>(row, "Level" + i);
-            item.Tonguanbtn = Child(item.gameObject, "Tonguan");
-            item.UnlockMask = Child(item.gameObject, "Unlock");
-            item.CurMaxbtn = Child(item.gameObject, "CurMax");
-            item.CurGuankaSelectMark = Child(item.gameObject, "Select");
+            item.Tonguanbtn = Node(item.gameObject, "Tonguan");
+            item.UnlockMask = Node(item.gameObject, "Unlock");
+            item.CurMaxbtn = Node(item.gameObject, "CurMax");
+            item.CurGuankaSelectMark = Node(item.gameObject, "Select");
             Set(item, "TonguanbtnText", item.Tonguanbtn.AddComponent<Text>());
             Set(item, "UnlockMaskText", item.UnlockMask.AddComponent<Text>());
             Set(item, "CurMaxBtnText", item.CurMaxbtn.AddComponent<Text>());
@@ -70,8 +42,8 @@ public class LevelSelectTests : GameTest
         Set(row.AddComponent<GuanKaItemPartent>(), "items", items);
         row.SetActive(false);
 
-        xinshou = Child(view, "Xinshou");
-        xinshou.AddComponent<IsXinshouEvent>().xinshou1 = Child(xinshou, "Tip");
+        xinshou = Node(view, "Xinshou");
+        xinshou.AddComponent<IsXinshouEvent>().xinshou1 = Node(xinshou, "Tip");
         xinshou.SetActive(false);
 
         LevelSelectScrollView map = view.AddComponent<LevelSelectScrollView>();
@@ -143,19 +115,12 @@ public class LevelSelectTests : GameTest
     {
         Player player = ClearedUpTo(Boot(), 4);
         player.SetXinShou();
-        new GameObject("Sounds").AddComponent<SoundsControl>().sounds = new AudioClip[0];
-        GameObject menu = Panel("PDMainPanel");
-        menu.AddComponent<PDMainPanel>();
-        foreach (string path in new[] { "Button", "Button_ShangCheng", "Button_BeiBao", "Button_Chengjiu", "Button_Player",
-            "ButtonYou", "ButtonZhuo/Image", "Btn_Checkday", "Xinshou", "Xinshou2", "Xinshou3", "JieSuoButton", "Button_SheZhi",
-            "TousuButton", "Btn_Activity", "LV/LV_Number", "Gold/Gold_Number", "Zuan/Zuan_Number", "JingYan/Text", "JingYan/Exp_tiao" })
-        {
-            Path(menu, path);
-        }
+        Sounds();
+        GameObject menu = MainPanel();
         UIManager.Instance.CreateUIManagerPanel<PDMainPanel>("PDMainPanel");
         Host.Step();
 
-        menu.transform.Find("Button").GetComponent<CarUIButton>().OnPointerClick(null);
+        Click(menu.transform, "Button");
         Host.Step();
         Assert.Equal("GuanKa", Application.loadedLevelName);
 
@@ -184,18 +149,17 @@ public class LevelSelectTests : GameTest
     /// <summary>The bag panel's children, on its clone under "PDUIPanel"; its slots are clones of a tagged prefab.</summary>
     static GridItem Bag()
     {
-        GameObject panel = Panel("PDPackagePanel");
-        panel.AddComponent<PDPackagePanel>();
-        Path(panel, "Bg/Close");
-        Path(panel, "AchievementEffect");
-        Path(panel, "Success");
-        GameObject pane = Path(panel, "Bg/ScrollRect");
+        GameObject panel = Panel<PDPackagePanel>("PDPackagePanel");
+        Node(panel, "Bg/Close");
+        Node(panel, "AchievementEffect");
+        Node(panel, "Success");
+        GameObject pane = Node(panel, "Bg/ScrollRect");
         ItemDateTiShi detail = pane.AddComponent<ItemDateTiShi>();
         detail.itemIcon = Add<Image>(pane, "Icon");
         detail.itemName = Add<Text>(pane, "Name");
         detail.itemDes = Add<Text>(pane, "Des");
-        detail.useButton = Child(pane, "Use");
-        detail.noUseButton = Child(pane, "NoUse");
+        detail.useButton = Node(pane, "Use");
+        detail.noUseButton = Node(pane, "NoUse");
         GridItem grid = Add<GridItem>(pane, "Grid");
 
         GameObject prefab = (GameObject)Resources.Load("Tests/Item", typeof(GameObject));
@@ -230,8 +194,8 @@ public class LevelSelectTests : GameTest
             slots.image[i] = Add<Image>(bar, "Icon" + i);
             slots.text[i] = Add<Text>(bar, "Num" + i);
         }
-        slots.effect = new[] { Child(bar, "Effect0"), Child(bar, "Effect1") };
-        slots.success = new[] { Child(bar, "Success0"), Child(bar, "Success1") };
+        slots.effect = new[] { Node(bar, "Effect0"), Node(bar, "Effect1") };
+        slots.success = new[] { Node(bar, "Success0"), Node(bar, "Success1") };
         return slots;
     }
 
@@ -245,7 +209,7 @@ public class LevelSelectTests : GameTest
         buffs.sprite = new Image[3];
         for (int i = 0; i < 3; i++)
         {
-            buffs.buffbutton[i] = Child(bar, "Buff" + i);
+            buffs.buffbutton[i] = Node(bar, "Buff" + i);
             buffs.sprite[i] = buffs.buffbutton[i].AddComponent<Image>();
             buffs.itemnum[i] = Add<Text>(buffs.buffbutton[i], "Num");
         }

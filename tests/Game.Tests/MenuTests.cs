@@ -1,9 +1,7 @@
-using System;
-using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static UiTree;
 
 /// <summary>
 /// Title, loading screen, main menu and its settings, about and complaint panels. The scenes and
@@ -52,7 +50,7 @@ public class MenuTests : GameTest
         MainMenu();
         Host.Step();
 
-        Transform main = Panel("PDMainPanel");
+        Transform main = Panel("PDMainPanel").transform;
         Assert.Equal("2", main.Find("LV/LV_Number").GetComponent<Text>().text);
         Assert.Equal("2.50万", main.Find("Gold/Gold_Number").GetComponent<Text>().text);
         Assert.Equal("30", main.Find("Zuan/Zuan_Number").GetComponent<Text>().text);
@@ -74,7 +72,7 @@ public class MenuTests : GameTest
         player.Xinshou2 = true;
         SoundsControl sounds = MainMenu();
         Host.Step();
-        Transform main = Panel("PDMainPanel");
+        Transform main = Panel("PDMainPanel").transform;
 
         Click(main, "ButtonYou");
         Assert.Equal(1002, player.player_roleID);
@@ -113,8 +111,8 @@ public class MenuTests : GameTest
         Animator hero = init.ation[2];
         Assert.Equal(1003, player.NewQieHuanID);
         Assert.True(Idle(hero));
-        Assert.True(Within(1.1f, () => !Idle(hero)));
-        Assert.True(Within(7.1f, () => Idle(hero)));
+        Assert.True(RunUntil(() => !Idle(hero), 1.1f, 1f / 60f));
+        Assert.True(RunUntil(() => Idle(hero), 7.1f, 1f / 60f));
     }
 
     [Fact]
@@ -125,20 +123,18 @@ public class MenuTests : GameTest
         player._Music.clip = Resources.Load<AudioClip>("Music/MainBgm");
         MainMenu();
         Host.Step();
-        Transform set = Panel("PDSetPanel");
-        set.gameObject.AddComponent<PDSetPanel>();
+        Transform set = Panel<PDSetPanel>("PDSetPanel").transform;
         Add<Toggle>(set, "Toggle");
         Add<Slider>(set, "Slider");
         Node(set, "Close");
         Node(set, "backGame");
-        Transform tip = Panel("PDTipPanel");
-        tip.gameObject.AddComponent<PDTipPanel>();
+        Transform tip = Panel<PDTipPanel>("PDTipPanel").transform;
         Node(tip, "BtnConfirm");
         Node(tip, "BtnCancel");
         Add<Text>(tip, "BtnConfirmSingel/Text");
         Add<Text>(tip, "JieShao/Text");
 
-        Click(Panel("PDMainPanel"), "Button_SheZhi");
+        Click(Panel("PDMainPanel").transform, "Button_SheZhi");
         Toggle toggle = set.Find("Toggle").GetComponent<Toggle>();
         toggle.OnPointerClick(null);
         Assert.True(player.StopMusic);
@@ -169,12 +165,10 @@ public class MenuTests : GameTest
         Player player = Boot();
         player.Xinshou = true;
         Sounds();
-        Transform about = Panel("PDAboutPanel");
-        about.gameObject.AddComponent<PDAboutPanel>();
+        Transform about = Panel<PDAboutPanel>("PDAboutPanel").transform;
         Node(about, "GuanYu/Button_Close");
         Add<Text>(about, "GuanYu/Text");
-        Transform complaint = Panel("PDComplaintPanel");
-        complaint.gameObject.AddComponent<PDComplaintPanel>();
+        Transform complaint = Panel<PDComplaintPanel>("PDComplaintPanel").transform;
         Node(complaint, "Button_Close");
         Add<Text>(complaint, "Image (2)/Email");
         InputField content = Add<InputField>(complaint, "InputField");
@@ -182,8 +176,8 @@ public class MenuTests : GameTest
         Node(complaint, "No/Image");
         Node(complaint, "OK/Image (1)");
         GameObject title = new GameObject("PDStartPanel");
-        Node(title.transform, "TousuButton");
-        Node(title.transform, "Image/GuanYu");
+        Node(title, "TousuButton");
+        Node(title, "Image/GuanYu");
         title.AddComponent<PDStartPanel>();
         Host.Step();
 
@@ -213,51 +207,38 @@ public class MenuTests : GameTest
         Host.Step();
         SoundsControl sounds = Sounds();
 
-        Transform main = Panel("PDMainPanel");
-        main.gameObject.AddComponent<PDMainPanel>();
-        foreach (string b in new[] { "Button", "Button_ShangCheng", "Button_BeiBao", "Button_Chengjiu", "Button_Player", "ButtonYou",
-            "ButtonZhuo/Image", "Btn_Checkday", "Xinshou", "Xinshou2", "Xinshou3", "JieSuoButton", "Button_SheZhi", "TousuButton", "Btn_Activity" })
-        {
-            Node(main, b);
-        }
-        foreach (string t in new[] { "LV/LV_Number", "Gold/Gold_Number", "Zuan/Zuan_Number", "JingYan/Text" })
-        {
-            Add<Text>(main, t);
-        }
-        Add<Image>(main, "JingYan/Exp_tiao");
+        MainPanel();
 
         // A new day opens the check-in panel with the menu.
-        GameObject check = Panel("PDCheckDayPanel").gameObject;
-        check.AddComponent<PDCheckDayPanel>();
-        UiTree.Prompt(check, "BG/Prompt");
-        UiTree.Node(check, "BG/Btn_Close");
+        GameObject check = Panel<PDCheckDayPanel>("PDCheckDayPanel");
+        Prompt(check, "BG/Prompt");
+        Node(check, "BG/Btn_Close");
 
-        Transform shop = Panel("PDShopPanel");
-        shop.gameObject.AddComponent<PDShopPanel>();
+        Transform shop = Panel<PDShopPanel>("PDShopPanel").transform;
         Node(shop, "BG/Image");
         Node(shop, "AchievementEffect");
         Node(shop, "Success");
         ShopStore store = Add<ShopStore>(shop, "BG/Goods");
         store.zuanText = Add<Text>(shop, "BG/Zuan");
-        store.recommendedGrid = Grid(shop, "BG/Goods/Tuijian/Grid");
-        store.fightingGrid = Grid(shop, "BG/Goods/Zhandou/Grid");
-        store.bagGrid = Grid(shop, "BG/Goods/Libao/Grid");
-        store.diamondGrid = Grid(shop, "BG/Goods/Zuanshi/Grid");
+        store.recommendedGrid = Node(shop, "BG/Goods/Tuijian/Grid");
+        store.fightingGrid = Node(shop, "BG/Goods/Zhandou/Grid");
+        store.bagGrid = Node(shop, "BG/Goods/Libao/Grid");
+        store.diamondGrid = Node(shop, "BG/Goods/Zuanshi/Grid");
         ShopItem item = Add<ShopItem>(shop, "BG/Item");
-        Wire(item, item.transform);
+        Wire(item);
         item.buyPriceText = Add<Text>(item.transform, "Buy/Price/Text");
         store.shop = item.gameObject;
 
         GameObject scene = new GameObject("scene");
         for (int i = 1; i <= 5; i++)
         {
-            Add<Animator>(scene.transform, "Roles/W100" + i);
+            Add<Animator>(scene, "Roles/W100" + i);
         }
         // The hero view waits inactive: its Awake would take its widgets from the role panel.
         GameObject view = new GameObject("WLW");
         view.SetActive(false);
         UpDataWLW wlw = view.AddComponent<UpDataWLW>();
-        Wire(wlw, view.transform);
+        Wire(wlw);
 
         GameObject ui = new GameObject("InitUI");
         ui.tag = "InitUI";
@@ -267,87 +248,8 @@ public class MenuTests : GameTest
         return sounds;
     }
 
-    static SoundsControl Sounds()
-    {
-        SoundsControl sounds = new GameObject("Sounds").AddComponent<SoundsControl>();
-        sounds.audioSource2 = sounds.gameObject.AddComponent<AudioSource>();
-        sounds.sounds = new[] { Resources.Load<AudioClip>("Sounds/OnClick") };
-        return sounds;
-    }
-
-    /// <summary>Gives each widget, object and object-array field its own child, as the inspector does.</summary>
-    static void Wire(Component owner, Transform parent)
-    {
-        foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-        {
-            if (typeof(Component).IsAssignableFrom(f.FieldType))
-            {
-                f.SetValue(owner, Node(parent, f.Name).AddComponent(f.FieldType));
-            }
-            else if (f.FieldType == typeof(GameObject))
-            {
-                f.SetValue(owner, Node(parent, f.Name));
-            }
-            else if (f.FieldType == typeof(GameObject[]))
-            {
-                f.SetValue(owner, Enumerable.Range(0, 5).Select(i => Node(parent, f.Name + i)).ToArray());
-            }
-        }
-    }
-
-    static GameObject Grid(Transform root, string path)
-    {
-        GameObject grid = Node(root, path);
-        grid.AddComponent<RectTransform>();
-        return grid;
-    }
-
-    static Transform Panel(string name)
-    {
-        return GameObject.Find("PDUIPanel").transform.Find(name);
-    }
-
-    static GameObject Node(Transform root, string path)
-    {
-        Transform t = root;
-        foreach (string part in path.Split('/'))
-        {
-            Transform child = t.Find(part);
-            if (child == null)
-            {
-                child = new GameObject(part).transform;
-                child.SetParent(t, false);
-            }
-            t = child;
-        }
-        return t.gameObject;
-    }
-
-    static T Add<T>(Transform root, string path) where T : Component
-    {
-        return Node(root, path).AddComponent<T>();
-    }
-
-    static void Click(Transform root, string path)
-    {
-        root.Find(path).GetComponent<CarUIButton>().OnPointerClick(null);
-    }
-
     static bool Idle(Animator hero)
     {
         return hero.GetBool("Daiji1") || hero.GetBool("Daiji2");
-    }
-
-    static bool Within(float seconds, Func<bool> done)
-    {
-        for (float t = 0f; t < seconds; t += 1f / 60f)
-        {
-            Host.Step();
-            if (done())
-            {
-                return true;
-            }
-        }
-        return false;
     }
 }

@@ -29,22 +29,6 @@ public class ShopBagTests : GameTest
         return grid.transform.GetChild(row).GetComponent<ShopItem>();
     }
 
-    static GameObject GiftPanel()
-    {
-        GameObject p = UiTree.Panel<PDGiftPanel>("PDGiftPanel");
-        foreach (string path in new[] { "Content/Button_Close", "Content/Button_Buy/BtnBuy_ban", "Content/Button_Buy/BtnBuy_full",
-            "Content/Button_Buy/Button_Default", "Content/bj", "Content/biaoti", "Content/zifei", "Content/PropContent/Items/item/Image",
-            "Content/PropContent/Items/item/Image (1)", "Content/PropContent/Zifei/Image", "Content/RoleContent/RoleImg", "Content/RoleContent/Image/Name" })
-        {
-            UiTree.Add<Image>(p, path);
-        }
-        foreach (string path in new[] { "Content/PropContent/Items/item/Text", "Content/Text1", "Content/Text2", "Content/Text3", "Content/Text4" })
-        {
-            UiTree.Add<Text>(p, path);
-        }
-        return p;
-    }
-
     /// <summary>The bag panel opened from the main screen; the first slot is selected.</summary>
     static ItemDateTiShi OpenBag()
     {
@@ -111,7 +95,7 @@ public class ShopBagTests : GameTest
         Player player = Boot();
         player.AddZuan(5);
         ShopStore store = OpenShop();
-        GameObject gift = GiftPanel();
+        GameObject gift = UiTree.GiftPanel();
         Image title = gift.transform.Find("Content/biaoti").GetComponent<Image>();
 
         Goods(store.fightingGrid, 0).OnClick();
