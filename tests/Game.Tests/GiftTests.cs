@@ -3,61 +3,17 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static UiTree;
 
 public class GiftTests : GameTest
 {
-    /// <summary>Finds or makes the object at path below root (each step a child) with these components.</summary>
-    internal static GameObject Make(Transform root, string path, params Type[] components)
+    /// <summary>The gift panel, and the click sound its buttons play, started.</summary>
+    static Transform GiftPanel()
     {
-        Transform t = root;
-        foreach (string name in path.Split('/'))
-        {
-            Transform next = t.Find(name);
-            if (next == null)
-            {
-                next = new GameObject(name).transform;
-                next.SetParent(t, false);
-            }
-            t = next;
-        }
-        foreach (Type c in components)
-        {
-            t.gameObject.AddComponent(c);
-        }
-        return t.gameObject;
-    }
-
-    /// <summary>The scene's click sound that every CarUIButton plays.</summary>
-    internal static void Sounds()
-    {
-        new GameObject("Sounds").AddComponent<SoundsControl>().sounds = new AudioClip[0];
-        Host.Step();
-    }
-
-    /// <summary>The gift prefab's layout on the PDGiftPanel clone.</summary>
-    internal static Transform GiftPanel()
-    {
-        Transform p = GameObject.Find("PDUIPanel").transform.Find("PDGiftPanel");
-        p.gameObject.AddComponent<PDGiftPanel>();
-        foreach (string image in new[] { "Button_Close", "Button_Buy", "Button_Buy/Button_Default", "bj", "biaoti", "zifei",
-            "PropContent/Items/item/Image", "PropContent/Items/item/Image (1)", "PropContent/Zifei/Image",
-            "RoleContent/RoleImg", "RoleContent/Image/Name" })
-        {
-            Make(p, "Content/" + image, typeof(Image));
-        }
-        Make(p, "Content/Button_Buy/BtnBuy_ban");
-        Make(p, "Content/Button_Buy/BtnBuy_full");
-        foreach (string text in new[] { "Text1", "Text2", "Text3", "Text4", "PropContent/Items/item/Text" })
-        {
-            Make(p, "Content/" + text, typeof(Text));
-        }
+        Transform panel = UiTree.GiftPanel().transform;
         Sounds();
-        return p;
-    }
-
-    internal static void Click(Transform panel, string path)
-    {
-        panel.Find(path).GetComponent<CarUIButton>().OnPointerClick(null);
+        Host.Step();
+        return panel;
     }
 
     static string Title(Transform panel)
@@ -73,7 +29,7 @@ public class GiftTests : GameTest
         GameObject test = new GameObject("GiftTest");
         for (int i = 1; i <= 9; i++)
         {
-            Make(test.transform, i.ToString(), typeof(Image));
+            Node(test.transform, i.ToString(), typeof(Image));
         }
         test.AddComponent<PDGiftTest>();
 

@@ -1,27 +1,11 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static UiTree;
 
 public class HostMessageTests : GameTest
 {
-    static GameObject Child(GameObject parent, string path)
-    {
-        GameObject node = parent;
-        foreach (string name in path.Split('/'))
-        {
-            Transform found = node.transform.Find(name);
-            if (found == null)
-            {
-                found = new GameObject(name).transform;
-                found.SetParent(node.transform);
-            }
-            node = found.gameObject;
-        }
-        return node;
-    }
-
     /// <summary>The host's UnitySendMessage: an exception of the receiver is logged, as Unity does.</summary>
     static void Send(Action message)
     {
@@ -59,10 +43,8 @@ public class HostMessageTests : GameTest
     {
         GameObject libao = new GameObject("LiBao");
         libao.SetActive(false);
-        Child(libao, popup);
-        PremptLerp tishi = Child(libao, "Tishi").AddComponent<PremptLerp>();
-        tishi.image = Child(libao, "Tishi/Image");
-        tishi.text = Child(libao, "Tishi/Text").AddComponent<Text>();
+        Node(libao, popup);
+        PremptLerp tishi = Prompt(libao, "Tishi");
         libao.SetActive(true);
         return tishi;
     }
@@ -72,12 +54,12 @@ public class HostMessageTests : GameTest
         GameObject go = new GameObject("IsZiFei");
         go.SetActive(false);
         ZiFei zifei = go.AddComponent<ZiFei>();
-        zifei.tousuButton = Child(go, "TousuButton");
-        zifei.zifeiText = Child(go, "Zifei").AddComponent<Text>();
-        zifei.zifeiTishi = new[] { Child(go, "Tishi1"), Child(go, "Tishi2"), Child(go, "Tishi3") };
-        zifei.libaoButton = Child(go, "LibaoButton").AddComponent<Image>();
+        zifei.tousuButton = Node(go, "TousuButton");
+        zifei.zifeiText = Add<Text>(go, "Zifei");
+        zifei.zifeiTishi = new[] { Node(go, "Tishi1"), Node(go, "Tishi2"), Node(go, "Tishi3") };
+        zifei.libaoButton = Add<Image>(go, "LibaoButton");
         zifei.buttonSprite = new[] { Resources.Load<Sprite>("Button/1"), Resources.Load<Sprite>("Button/2"), Resources.Load<Sprite>("Button/3") };
-        zifei.ui = Child(go, "UI").transform;
+        zifei.ui = Node(go, "UI").transform;
         zifei.xiaYi = 100;
         go.SetActive(true);
         Host.Step();
@@ -89,10 +71,10 @@ public class HostMessageTests : GameTest
     {
         GameObject package = (GameObject)Resources.Load("PigDream/NewUIPanel/PDPackagePanel", typeof(GameObject));
         package.AddComponent<PDPackagePanel>();
-        Child(package, "Bg/Close");
-        Child(package, "Bg/ScrollRect/Grid").AddComponent<GridItem>().prepab = new GameObject("Item");
-        Child(package, "AchievementEffect");
-        Child(package, "Success");
+        Node(package, "Bg/Close");
+        Add<GridItem>(package, "Bg/ScrollRect/Grid").prepab = new GameObject("Item");
+        Node(package, "AchievementEffect");
+        Node(package, "Success");
         Player player = Boot();
         int gold = player.gold;
 
@@ -153,20 +135,8 @@ public class HostMessageTests : GameTest
     [Fact]
     public void ContinueInBattleKeepsThePauseWhileTheGiftPanelIsOpen()
     {
-        GameObject gift = (GameObject)Resources.Load("PigDream/NewUIPanel/PDGiftPanel", typeof(GameObject));
-        gift.AddComponent<PDGiftPanel>();
-        foreach (string path in new[] { "Content/Button_Close", "Content/Button_Buy/BtnBuy_ban", "Content/Button_Buy/BtnBuy_full",
-            "Content/Button_Buy/Button_Default", "Content/bj", "Content/biaoti", "Content/PropContent/Items/item/Image",
-            "Content/PropContent/Items/item/Image (1)", "Content/PropContent/Zifei/Image", "Content/zifei",
-            "Content/RoleContent/RoleImg", "Content/RoleContent/Image/Name" })
-        {
-            Child(gift, path);
-        }
-        for (int i = 1; i <= 4; i++)
-        {
-            Child(gift, "Content/Text" + i).AddComponent<Text>();
-        }
         Boot();
+        GiftPanel();
         LoadScene("1001");
 
         UICommunicator.instance.GamePause("");
@@ -275,15 +245,7 @@ public class HostMessageTests : GameTest
         view.SetActive(false);
         LiBaoOk_4 ok = view.AddComponent<LiBaoOk_4>();
         ok.wlw = view.AddComponent<UpDataWLW>();
-        foreach (FieldInfo f in typeof(UpDataWLW).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-        {
-            if (f.FieldType == typeof(GameObject))
-                f.SetValue(ok.wlw, new GameObject(f.Name));
-            else if (f.FieldType == typeof(GameObject[]))
-                f.SetValue(ok.wlw, new[] { new GameObject(), new GameObject(), new GameObject(), new GameObject(), new GameObject() });
-            else
-                f.SetValue(ok.wlw, new GameObject(f.Name).AddComponent(f.FieldType));
-        }
+        Wire(ok.wlw);
 
         Send(() => ok.OnLibao4("true"));
 

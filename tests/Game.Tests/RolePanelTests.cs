@@ -1,29 +1,13 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static UiTree;
 
 public class RolePanelTests : GameTest
 {
     Player player;
     Transform panel;
     MoJingPanel mojing;
-
-    /// <summary>Gives each public Image, Text or GameObject field of c a new child of that name.</summary>
-    static void Wire(Component c)
-    {
-        foreach (FieldInfo f in c.GetType().GetFields())
-        {
-            if (f.FieldType == typeof(Image) || f.FieldType == typeof(Text))
-            {
-                f.SetValue(c, GiftTests.Make(c.transform, f.Name, f.FieldType).GetComponent(f.FieldType));
-            }
-            else if (f.FieldType == typeof(GameObject))
-            {
-                f.SetValue(c, GiftTests.Make(c.transform, f.Name));
-            }
-        }
-    }
 
     /// <summary>
     /// Boots, builds the role prefab on the PDRolePanel clone, the main scene's heroes and its
@@ -33,36 +17,38 @@ public class RolePanelTests : GameTest
     public RolePanelTests()
     {
         player = Boot();
-        panel = GiftTests.GiftPanel().parent.Find("PDRolePanel");
+        panel = GiftPanel().transform.parent.Find("PDRolePanel");
+        Sounds();
+        Host.Step();
         foreach (string button in new[] { "BG/WulingWei/Button_Close", "Content/ButtonYou", "Content/ButtonZuo/Image",
             "BG/WulingWei/JieSuoButton", "BG/WulingWei/ChuZhanButton", "BG/WulingWei/LibaoLV", "BG/WulingWei/YiChuZhanSprite",
             "BG/WulingWei/role_text", "Xinshou3", "Xinshou4" })
         {
-            GiftTests.Make(panel, button);
+            Node(panel, button);
         }
         foreach (string text in new[] { "BG/WulingWei/RoleNames", "Content/Power/Power_Num", "Content/Hudun/Hudun_Num",
             "Content/Hp/Hp_Num", "BG/WulingWei/JingYan/Image/LV", "BG/WulingWei/JingYan/Image/Lv_text", "BG/WulingWei/JieSuoButton/JieSuoGold" })
         {
-            GiftTests.Make(panel, text, typeof(Text));
+            Node(panel, text, typeof(Text));
         }
-        GiftTests.Make(panel, "BG/WulingWei/Name", typeof(Image));
-        GiftTests.Make(panel, "BG/WulingWei/JingYan/JingYan_Tiao", typeof(Image));
-        GiftTests.Make(panel, "RawImage", typeof(RawImage));
+        Node(panel, "BG/WulingWei/Name", typeof(Image));
+        Node(panel, "BG/WulingWei/JingYan/JingYan_Tiao", typeof(Image));
+        Node(panel, "RawImage", typeof(RawImage));
 
-        mojing = GiftTests.Make(panel, "Content/mojingpanel").AddComponent<MoJingPanel>();
+        mojing = Node(panel, "Content/mojingpanel").AddComponent<MoJingPanel>();
         Wire(mojing);
         mojing.target = mojing.transform;
         mojing.from = new Vector3(0f, -400f, 0f);
         mojing.Colors = new Color[6];
         foreach (Image slot in new[] { mojing.Buff1Partent, mojing.Buff2Partent, mojing.Buff3Partent, mojing.Buff4Partent, mojing.Buff5Partent })
         {
-            GiftTests.Make(slot.transform, "NameText", typeof(Text));
-            GiftTests.Make(slot.transform, "Image", typeof(Image));
-            GiftTests.Make(slot.transform, "Selected");
+            Node(slot.transform, "NameText", typeof(Text));
+            Node(slot.transform, "Image", typeof(Image));
+            Node(slot.transform, "Selected");
         }
         for (int i = 1; i <= 5; i++)
         {
-            WlWSkillBuffNameInit names = GiftTests.Make(panel, "Content/RoleSkill" + i).AddComponent<WlWSkillBuffNameInit>();
+            WlWSkillBuffNameInit names = Node(panel, "Content/RoleSkill" + i).AddComponent<WlWSkillBuffNameInit>();
             Wire(names);
             names.mojingpanel = mojing;
             names.Skill1id = i * 100 + 1;
@@ -74,7 +60,7 @@ public class RolePanelTests : GameTest
         Transform scene = new GameObject("scene").transform;
         for (int i = 1; i <= 5; i++)
         {
-            GiftTests.Make(scene, "Roles/W100" + i);
+            Node(scene, "Roles/W100" + i);
         }
         GameObject initUI = new GameObject("InitUI");
         initUI.tag = "InitUI";
@@ -86,7 +72,7 @@ public class RolePanelTests : GameTest
 
     void Click(string button)
     {
-        GiftTests.Click(panel, button);
+        UiTree.Click(panel, button);
     }
 
     string Text(string path)
@@ -97,7 +83,7 @@ public class RolePanelTests : GameTest
     /// <summary>Buys the gift panel's offer and plays the host's paid bill for it.</summary>
     void Pay(string code)
     {
-        GiftTests.Click(panel.parent.Find("PDGiftPanel"), "Content/Button_Buy");
+        UiTree.Click(panel.parent.Find("PDGiftPanel"), "Content/Button_Buy");
         Host.Step();
         UICommunicator.instance.OnBillingFinish(code + "@20240101000000000042");
     }
@@ -189,9 +175,8 @@ public class RolePanelTests : GameTest
         player.GengHuanID = 1002;
         GameObject libao = new GameObject("LiBao");
         libao.SetActive(false);
-        GiftTests.Make(libao.transform, "LiBao_XinShou");
-        PremptLerp tip = GiftTests.Make(libao.transform, "Tishi").AddComponent<PremptLerp>();
-        Wire(tip);
+        Node(libao, "LiBao_XinShou");
+        PremptLerp tip = Prompt(libao, "Tishi");
         libao.SetActive(true);
         LiBaoLV free = libao.AddComponent<LiBaoLV>();
         free.xinshou3 = panel.Find("Xinshou3").gameObject;
@@ -200,7 +185,7 @@ public class RolePanelTests : GameTest
         guide.wlw = UpDataWLW.Instance;
 
         free.OnL2();
-        GiftTests.Click(panel.parent.Find("PDGiftPanel"), "Content/Button_Buy");
+        UiTree.Click(panel.parent.Find("PDGiftPanel"), "Content/Button_Buy");
         Assert.Equal(11, player.Roledata[1].Role_lv);
         Assert.Equal("领取成功", tip.text.text);
         Assert.True(panel.Find("Xinshou4").gameObject.activeSelf);
