@@ -143,6 +143,8 @@ public class BattleTests : GameTest
         int taken = 1000 - h.life;
         Assert.InRange(taken, 90, 109);
         Assert.Equal(10000 - taken / 2, monster.GetComponent<Soldier>().life);
+        Assert.Equal("-" + taken, Shown(hero));
+        Assert.Equal("-" + taken / 2, Shown(monster));
     }
 
     static int GoldAchievement(Player p, GameData saved)
