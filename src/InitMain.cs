@@ -323,6 +323,7 @@ public class InitMain : MonoBehaviour
     /// <summary>设置角色动态</summary>
     public void SetAction(int num)
     {
+        CancelInvoke();
         actionNum = num;
         // The upper bound is exclusive for ints, so this yields 1 or 2.
         int randomnum = UnityEngine.Random.Range(1, 3);

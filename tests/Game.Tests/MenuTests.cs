@@ -116,6 +116,40 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void BrowsingHeroesLeavesOneIdleLoop()
+    {
+        Player player = Boot();
+        player.Xinshou = true;
+        player.Xinshou2 = true;
+        MainMenu();
+        InitMain init = InitMain.Instance;
+        init.idie2Time = new float[] { 1f, 1f, 1f, 1f, 1f };
+        Host.Step();
+        for (int i = 0; i < 4; i++)
+        {
+            Click(Panel("PDMainPanel").transform, "ButtonYou");
+        }
+
+        // One loop idles 1 s and rests 4 to 7 s: the hero starts idling again at least 5 s later.
+        Animator hero = init.ation[player.player_roleID - 1001];
+        float last = 0f;
+        int starts = 0;
+        bool was = Idle(hero);
+        for (float t = 0f; t < 30f; t += 1f / 60f)
+        {
+            Host.Step(1f / 60f);
+            if (Idle(hero) && !was)
+            {
+                Assert.True(t - last > 4.9f, "idle again after " + (t - last) + " s");
+                last = t;
+                starts++;
+            }
+            was = Idle(hero);
+        }
+        Assert.True(starts >= 3);
+    }
+
+    [Fact]
     public void SettingsToggleTheMusicAndQuitOnlyThroughTheConfirm()
     {
         Player player = Boot();
