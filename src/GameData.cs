@@ -40,7 +40,7 @@ public class GameData
 
     public int DropC_Act;
     public int Random_Act;
-    public string[] SpecialPacks = new string[0];
+    public string[] SpecialPacks = { "17:0" };
 
     public GameData()
     {
