@@ -14,6 +14,7 @@ public class InitGame : MonoBehaviour
         GameDataManager data = playerObject.AddComponent<GameDataManager>();
         Player player = playerObject.AddComponent<Player>();
         player.data = data;
+        player._danji = true;
         player._object_xinshou = new GameObject("XinShou");
         player._Music = playerObject.AddComponent<AudioSource>();
         player._Listener = playerObject.AddComponent<AudioListener>();
