@@ -4,7 +4,7 @@ using UnityEngine;
 /// On the hero: the victory, once per battle (IsGameJiangli, set again by BattleManager). The level
 /// is cleared and the next one unlocked and made current (AgainGame.Again replays GuankaID - 1), the
 /// player and the hero gain the level's experience, the level's rewards are granted, the host is
-/// told, and time stops behind the win panel under "Gameui".
+/// told, and the win panel under "Gameui" shows.
 /// </summary>
 public class WinGame : MonoBehaviour
 {
@@ -40,7 +40,6 @@ public class WinGame : MonoBehaviour
         InfoGameDate.Instance.UpUIGold();
         InfoGameDate.Instance.UpUIJingYan();
         InfoGameDate.Instance.UpUIZuan();
-        Time.timeScale = 0;
         GameObject.Find("Gameui").transform.Find("Win").gameObject.SetActive(true);
     }
 

@@ -47,7 +47,6 @@ public class BattleTests : GameTest
         Assert.Equal(Vector3.one, GameObject.Find("UI/Boss").transform.localScale);
 
         Assert.True(RunUntil(() => GameObject.Find("Gameui/Win") != null, 60));
-        Assert.Equal(0f, Time.timeScale);
         Assert.Equal(7, battle.KillMonsterCount);
         Assert.Equal(77, p.MoniGold);
         Assert.Equal("187", HUD("Gold"));
@@ -189,6 +188,21 @@ public class BattleTests : GameTest
         Assert.Equal("MainUI", Application.loadedLevelName);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(40, GoldAchievement(p, Saved()));
+    }
+
+    [Fact]
+    public void NextLevelAfterAWinLoadsASecondLater()
+    {
+        Start();
+        BattleManager battle = BattleScene.Build();
+        Host.Step();
+        BattleScene.Hero(battle).GetComponent<WinGame>().WinGames();
+
+        GameObject.Find("Gameui/Win").AddComponent<AgainGame>().BackGame();
+        Host.Run(0.9f);
+        Assert.Equal("1001", Application.loadedLevelName);
+        Host.Run(0.2f);
+        Assert.Equal("1002", Application.loadedLevelName);
     }
 
     [Fact]
