@@ -145,7 +145,7 @@ public class Skill2_1 : Skill {
     {
         Player player = Player.GetInstance();
         int role = player.player_roleID - 1001;
-        int pos = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_2 * (1 + soldier.AtkAddper));
+        int pos = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_1 * (1 + soldier.AtkAddper));
         MinPower = (int)(pos * 1.1f);
         Maxower = (int)(pos * 0.9f);
     }

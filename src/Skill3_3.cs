@@ -295,7 +295,7 @@ public class Skill3_3 : Skill
     {
         Player player = Player.GetInstance();
         int Power = player.player_roleID - 1001;
-        int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_2 * (1 + soldier.AtkAddper));
+        int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_3 * (1 + soldier.AtkAddper));
 
         // With atk 100 this gives MinPower 110 and Maxower 90.
         MinPower = (int)(atk * 1.1f);

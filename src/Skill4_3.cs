@@ -257,7 +257,7 @@ public class Skill4_3 : Skill {
 		Player player=Player.GetInstance ();
 		// Role IDs start at 1001, so for example ID 1001 maps to Roledata[0].
 		int roleIndex=player.player_roleID-1001;
-		int temp=(int)(player.Roledata [roleIndex].data.role_Atk * player.Roledata [roleIndex].data.role_SkillXishu_2*(1+soldier.AtkAddper));
+		int temp=(int)(player.Roledata [roleIndex].data.role_Atk * player.Roledata [roleIndex].data.role_SkillXishu_3*(1+soldier.AtkAddper));
 		
 		MinPower=(int)(temp*1.1f);
 		Maxower=(int)(temp*0.9f);

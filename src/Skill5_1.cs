@@ -159,7 +159,7 @@ public class Skill5_1 : Skill {
 	private void SetPower(){
 		Player player=Player.GetInstance ();
 		int roleIndex=player.player_roleID-1001;
-		int temp=(int)(player.Roledata [roleIndex].data.role_Atk * player.Roledata [roleIndex].data.role_SkillXishu_2*(1+soldier.AtkAddper));
+		int temp=(int)(player.Roledata [roleIndex].data.role_Atk * player.Roledata [roleIndex].data.role_SkillXishu_1*(1+soldier.AtkAddper));
 		
 		MinPower=(int)(temp*1.1f);
 		Maxower=(int)(temp*0.9f);

@@ -222,6 +222,25 @@ public class SkillTests : GameTest
         Assert.Equal(".2", bag.lv_text[0].text);
         Assert.Equal("200", bag.gold_Text[0].text);
 
+        // Hero 1001's slot-1 skill is Skill1_2 and its slot-2 skill Skill1_1: their power keeps the shown ratio.
+        Skill1_2 first = UiTree.Add<Skill1_2>(gameui, "Skill1_2");
+        Skill1_1 second = UiTree.Add<Skill1_1>(gameui, "Skill1_1");
+        foreach (Skill skill in new Skill[] { first, second })
+        {
+            UiTree.Wire(skill);
+            skill.hureNum = 1;
+            skill.huerTime = 0.1f;
+            skill.SkillTime = 0.3f;
+        }
+        second.shake = second.gameObject.AddComponent<ShakeCamera>();
+        UiTree.Wire(GameObject.FindGameObjectWithTag("Player").AddComponent<Skill_Canera>());
+        Host.Step();
+        first.StartSkill();
+        Host.Run(0.5f);
+        second.StartSkill();
+        Host.Run(0.5f);
+        Assert.Equal(float.Parse(bag.weili[0].text) / float.Parse(bag.weili[1].text), (float)first.MinPower / second.MinPower, 2);
+
         GameObject gift = UiTree.GiftPanel();
         up.SkillLv();
         Assert.True(gift.activeSelf);
