@@ -49,6 +49,10 @@ public static class BattleScene
         x.Skill2 = Node(h, "Skill2", false);
         x.Skull3 = Node(h, "Skill3", false);
         x.Attck = Node(h, "Attck", false);
+        RoleScale scale = h.AddComponent<RoleScale>();
+        scale.role = Node(h, "Role");
+        scale.UI = Node(h, "UI");
+        scale.yinying = Node(h, "YinYing");
         h.AddComponent<WinGame>();
         h.AddComponent<LoseGame>();
         h.AddComponent<RoleAttck>();
@@ -100,7 +104,7 @@ public static class BattleScene
         }
         Music music = new GameObject("Music").AddComponent<Music>();
         music.movAudio = music.gameObject.AddComponent<AudioSource>();
-        music.role1 = music.role2 = music.role3 = music.role4 = music.role5 = new AudioClip[3];
+        music.role1 = music.role2 = music.role3 = music.role4 = music.role5 = new AudioClip[5];
         Music2 music2 = new GameObject("Music2").AddComponent<Music2>();
         music2.movAudio = music2.gameObject.AddComponent<AudioSource>();
         music2.music2 = new AudioClip[8];

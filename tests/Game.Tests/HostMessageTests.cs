@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -6,19 +5,6 @@ using static UiTree;
 
 public class HostMessageTests : GameTest
 {
-    /// <summary>The host's UnitySendMessage: an exception of the receiver is logged, as Unity does.</summary>
-    static void Send(Action message)
-    {
-        try
-        {
-            message();
-        }
-        catch (Exception e)
-        {
-            Debug.LogException(e);
-        }
-    }
-
     static int Count(int[] ids, int[] nums, int id)
     {
         int n = 0;
@@ -147,6 +133,20 @@ public class HostMessageTests : GameTest
     }
 
     [Fact]
+    public void SilentUserFlagIsSavedWithLaterChanges()
+    {
+        Player player = Boot();
+        new GameObject("AchievementStatic").AddComponent<AchievementStatic>();
+
+        UICommunicator.instance.WoSilentUserCheck("2");
+        player.gold += 100;
+        player.Savedata();
+
+        Assert.Equal(player.gold, Saved().gold);
+        Assert.Contains("17:2", Saved().SpecialPacks);
+    }
+
+    [Fact]
     public void ComplaintSwitchShowsTheSceneButton()
     {
         Player player = Boot();
@@ -222,13 +222,32 @@ public class HostMessageTests : GameTest
         Assert.Equal(zuan, player.zuan);
         Assert.True(popup.activeSelf);
 
-        Send(() => ok.OnLibao12("true"));
+        ok.OnLibao12("true");
 
         Assert.Equal(zuan + 300, player.zuan);
         Assert.Equal(zuan + 300, Saved().zuan);
         Assert.False(popup.activeSelf);
         Assert.True(tishi.gameObject.activeSelf);
         Assert.Equal("购买成功", tishi.text.text);
+    }
+
+    [Fact]
+    public void OlderGiftResultInTheLevelMapStartsTheChosenLevel()
+    {
+        Player player = Boot();
+        LoadScene("GuanKa");
+        BuildLiBao("LiBao7");
+        LiBaoOk_7 ok = new GameObject("LiBaoOk_7").AddComponent<LiBaoOk_7>();
+        int potions = Count(player.itemID, player.itemNum, 500006);
+        player.UpGuankaID = 3;
+
+        ok.OnLibao7("true");
+        Host.Step();
+
+        Assert.Equal(potions + 10, Count(player.itemID, player.itemNum, 500006));
+        Assert.Equal(3, player.GuankaID);
+        Assert.Equal("1003", player.loadingname);
+        Assert.Equal("Loading", Application.loadedLevelName);
     }
 
     [Fact]
@@ -247,7 +266,7 @@ public class HostMessageTests : GameTest
         ok.wlw = view.AddComponent<UpDataWLW>();
         Wire(ok.wlw);
 
-        Send(() => ok.OnLibao4("true"));
+        ok.OnLibao4("true");
 
         Assert.True(player.Roledata[2].Role_suo);
         Assert.True(Saved().roledata[2].Role_suo);
