@@ -14,12 +14,8 @@ namespace DG.Tweening
     {
         Unset,
         Linear,
-        InSine,
         OutSine,
-        InOutSine,
-        InQuad,
         OutQuad,
-        InOutQuad,
     }
 
     public abstract class Tween
@@ -67,11 +63,7 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return t;
-                case Ease.InSine: return 1f - Mathf.Cos(t * Mathf.PI / 2f);
                 case Ease.OutSine: return Mathf.Sin(t * Mathf.PI / 2f);
-                case Ease.InOutSine: return -(Mathf.Cos(Mathf.PI * t) - 1f) / 2f;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
                 default: return 1f - (1f - t) * (1f - t);
             }
         }

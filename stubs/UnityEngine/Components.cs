@@ -10,10 +10,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake = true;
 
         public bool isPlaying { get; private set; }
 
@@ -28,27 +25,15 @@ namespace UnityEngine
             isPlaying = false;
         }
 
-        public void Pause()
-        {
-            isPlaying = false;
-        }
-
-        public void PlayOneShot(AudioClip oneShot)
-        {
-        }
     }
 
     public class AudioListener : Behaviour
     {
-        public static float volume = 1f;
-        public static bool pause;
     }
 
     public struct AnimatorStateInfo
     {
         internal string state;
-
-        public float normalizedTime;
 
         public bool IsName(string name)
         {
@@ -65,26 +50,9 @@ namespace UnityEngine
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
-        public float speed = 1f;
-
         public string state { get; private set; }
 
         public void Play(string stateName)
-        {
-            state = stateName;
-        }
-
-        public void Play(string stateName, int layer)
-        {
-            state = stateName;
-        }
-
-        public void Play(string stateName, int layer, float normalizedTime)
-        {
-            state = stateName;
-        }
-
-        public void CrossFade(string stateName, float transitionDuration)
         {
             state = stateName;
         }
@@ -104,21 +72,6 @@ namespace UnityEngine
             object v;
             return parameters.TryGetValue(name, out v) && (bool)v;
         }
-
-        public void SetFloat(string name, float value)
-        {
-            parameters[name] = value;
-        }
-
-        public void SetInteger(string name, int value)
-        {
-            parameters[name] = value;
-        }
-
-        public void SetTrigger(string name)
-        {
-            parameters[name] = true;
-        }
     }
 
     public class NavMeshAgent : Behaviour
@@ -131,11 +84,6 @@ namespace UnityEngine
 
         public bool hasPath { get; private set; }
         public Vector3 destination { get; private set; }
-
-        public float remainingDistance
-        {
-            get { return hasPath ? Vector3.Distance(transform.position, destination) : 0f; }
-        }
 
         public bool SetDestination(Vector3 target)
         {
@@ -179,28 +127,11 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public float fieldOfView = 60f;
-        public float depth;
         public RenderTexture targetTexture;
-
-        public static Camera main
-        {
-            get
-            {
-                GameObject go = GameObject.FindGameObjectWithTag("MainCamera");
-                return go == null ? null : go.GetComponent<Camera>();
-            }
-        }
-
-        public void Render()
-        {
-        }
     }
 
     public class Renderer : Component
     {
-        public bool enabled = true;
-        public Material material = new Material();
         public int sortingOrder;
     }
 
@@ -208,11 +139,8 @@ namespace UnityEngine
     {
         public float startDelay;
 
-        public bool isPlaying { get; private set; }
-
         public void Pause()
         {
-            isPlaying = false;
         }
 
         public void Simulate(float t, bool withChildren, bool restart)
@@ -221,12 +149,10 @@ namespace UnityEngine
 
         public void Play()
         {
-            isPlaying = true;
         }
 
         public void Stop()
         {
-            isPlaying = false;
         }
     }
 

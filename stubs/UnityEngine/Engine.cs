@@ -189,7 +189,7 @@ namespace UnityEngine
             }
             if (stopRoutines)
             {
-                StopCoroutines(b as MonoBehaviour, null);
+                StopCoroutines(b as MonoBehaviour);
             }
         }
 
@@ -356,7 +356,6 @@ namespace UnityEngine
             objects.RemoveAll(o => o.destroyed);
             behaviours.RemoveAll(b => b.destroyed);
             Application.loadedLevelName = name;
-            Time.levelLoaded = Time.time;
         }
 
         // ---- Invoke ----
@@ -368,12 +367,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
-            invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.owner == (object)owner && i.method == method);
+            invokes.RemoveAll(i => i.owner == (object)owner && i.method == method);
         }
 
         static void RunInvokes()
@@ -417,11 +411,11 @@ namespace UnityEngine
             return new Coroutine(r);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Coroutine only)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Routine r in routines)
             {
-                if (r.owner == (object)owner && (only == null || only.routine == r))
+                if (r.owner == (object)owner)
                 {
                     r.done = true;
                 }
@@ -623,7 +617,6 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(src.name, true, src.transform is RectTransform);
             go.tag = src.tag;
-            go.layer = src.layer;
             go.active = src.active;
             map[src] = go;
             map[src.transform] = go.transform;

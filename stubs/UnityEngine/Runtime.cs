@@ -10,26 +10,17 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1f;
-        public static float fixedDeltaTime = 0.02f;
-        internal static float levelLoaded;
 
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
-
-        public static float timeSinceLevelLoad
-        {
-            get { return time - levelLoaded; }
-        }
 
         internal static void Advance(float seconds)
         {
             frameCount++;
             unscaledDeltaTime = seconds;
-            unscaledTime += seconds;
             realtimeSinceStartup += seconds;
             deltaTime = seconds * timeScale;
             time += deltaTime;
@@ -38,17 +29,13 @@ namespace UnityEngine
         internal static void Reset()
         {
             timeScale = 1f;
-            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = levelLoaded = 0f;
+            time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
             frameCount = 0;
         }
     }
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
         LinuxPlayer = 13,
@@ -65,11 +52,6 @@ namespace UnityEngine
         public static RuntimePlatform platform
         {
             get { return RuntimePlatform.LinuxPlayer; }
-        }
-
-        public static bool isPlaying
-        {
-            get { return true; }
         }
 
         public static void LoadLevel(string name)
@@ -91,11 +73,7 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly Engine.Routine routine;
 
@@ -105,7 +83,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -115,16 +93,15 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
+    public sealed class WaitForEndOfFrame
     {
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal string scene;
 
         public bool allowSceneActivation = true;
-        public int priority;
 
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
@@ -170,20 +147,12 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public int width;
-        public int height;
-    }
-
-    public class Texture2D : Texture
-    {
     }
 
     public class RenderTexture : Texture
     {
         public RenderTexture(int width, int height, int depth)
         {
-            this.width = width;
-            this.height = height;
         }
 
         public void Release()
@@ -195,17 +164,8 @@ namespace UnityEngine
     {
     }
 
-    public class Material : Object
-    {
-        public Color color = Color.white;
-    }
-
     public class AudioClip : Object
     {
-        public float length
-        {
-            get { return 0f; }
-        }
     }
 
     /// <summary>
@@ -263,9 +223,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27,
-        Space = 32,
     }
 
     public static class Input
@@ -275,17 +233,7 @@ namespace UnityEngine
             get { return Vector3.zero; }
         }
 
-        public static int touchCount
-        {
-            get { return 0; }
-        }
-
         public static bool GetKeyDown(KeyCode key)
-        {
-            return false;
-        }
-
-        public static bool GetKey(KeyCode key)
         {
             return false;
         }
@@ -299,34 +247,16 @@ namespace UnityEngine
         {
             return false;
         }
-
-        public static bool GetMouseButton(int button)
-        {
-            return false;
-        }
     }
 
     public static class Screen
     {
         public static int sleepTimeout;
-
-        public static int width
-        {
-            get { return 0; }
-        }
-
-        public static int height
-        {
-            get { return 0; }
-        }
     }
 
     public enum FullScreenMovieControlMode
     {
-        Full = 0,
-        Minimal = 1,
         CancelOnInput = 2,
-        Hidden = 3,
     }
 
     public static class Handheld
@@ -340,11 +270,6 @@ namespace UnityEngine
 
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            throw new Exception("AndroidJavaObject " + className + ": there is no Android runtime here");
-        }
-
         internal AndroidJavaObject()
         {
         }
@@ -360,11 +285,6 @@ namespace UnityEngine
 
         public void CallStatic(string methodName, params object[] args)
         {
-        }
-
-        public T CallStatic<T>(string methodName, params object[] args)
-        {
-            return default(T);
         }
 
         public T GetStatic<T>(string fieldName)
@@ -388,21 +308,11 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name;
-    }
-
     public static class SceneManager
     {
         public static void LoadScene(string sceneName)
         {
             Engine.LoadScene(sceneName);
-        }
-
-        public static Scene GetActiveScene()
-        {
-            return new Scene { name = Application.loadedLevelName };
         }
     }
 }

@@ -18,16 +18,6 @@ namespace UnityEngine.Events
             calls.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            calls.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            calls.Clear();
-        }
-
         public void Invoke()
         {
             foreach (UnityAction c in calls.ToArray())
@@ -46,16 +36,6 @@ namespace UnityEngine.Events
             calls.Add(call);
         }
 
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            calls.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            calls.Clear();
-        }
-
         public void Invoke(T0 arg0)
         {
             foreach (UnityAction<T0> c in calls.ToArray())
@@ -68,40 +48,23 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
-    public class BaseEventData
+    public class PointerEventData
     {
     }
 
-    public class PointerEventData : BaseEventData
-    {
-        public Vector2 position;
-        public Vector2 delta;
-        public Vector2 pressPosition;
-        public GameObject pointerPress;
-    }
-
-    public interface IEventSystemHandler
-    {
-    }
-
-    public interface IPointerClickHandler : IEventSystemHandler
+    public interface IPointerClickHandler
     {
         void OnPointerClick(PointerEventData eventData);
     }
 
-    public interface IPointerDownHandler : IEventSystemHandler
+    public interface IPointerDownHandler
     {
         void OnPointerDown(PointerEventData eventData);
     }
 
-    public interface IPointerUpHandler : IEventSystemHandler
+    public interface IPointerUpHandler
     {
         void OnPointerUp(PointerEventData eventData);
-    }
-
-    public interface IDragHandler : IEventSystemHandler
-    {
-        void OnDrag(PointerEventData eventData);
     }
 
     public class UIBehaviour : MonoBehaviour
@@ -135,10 +98,6 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public Material material;
-        public bool raycastTarget = true;
-
-        public float crossFadeAlpha { get; private set; } = 1f;
 
         public RectTransform rectTransform
         {
@@ -147,7 +106,6 @@ namespace UnityEngine.UI
 
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
         {
-            crossFadeAlpha = alpha;
         }
 
         public virtual void SetVerticesDirty()
@@ -159,30 +117,23 @@ namespace UnityEngine.UI
         }
     }
 
-    public class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite;
         public Sprite overrideSprite;
         public float fillAmount = 1f;
-        public bool preserveAspect;
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
         public Texture texture;
-        public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = string.Empty;
         public int fontSize = 14;
         public TextAnchor alignment;
-        public bool supportRichText = true;
     }
 
     public class Selectable : UIBehaviour
@@ -282,7 +233,6 @@ namespace UnityEngine.UI
         }
 
         public ScrollEvent onValueChanged = new ScrollEvent();
-        public float size = 0.2f;
 
         [SerializeField]
         float m_Value;
@@ -305,10 +255,6 @@ namespace UnityEngine.UI
 
     public class ScrollRect : UIBehaviour
     {
-        public RectTransform content;
-        public bool horizontal = true;
-        public bool vertical = true;
-        public float horizontalNormalizedPosition;
         public float verticalNormalizedPosition;
     }
 
@@ -342,9 +288,6 @@ namespace UnityEngine.UI
     public struct UIVertex
     {
         public Vector3 position;
-        public Vector3 normal;
-        public Color color;
-        public Vector2 uv0;
     }
 
     /// <summary>A mesh's vertices and triangle indices, as VertexHelper reads and writes them.</summary>
@@ -371,29 +314,6 @@ namespace UnityEngine.UI
         public int currentIndexCount
         {
             get { return indices.Count; }
-        }
-
-        public void Clear()
-        {
-            verts.Clear();
-            indices.Clear();
-        }
-
-        public void AddVert(UIVertex v)
-        {
-            verts.Add(v);
-        }
-
-        public void AddTriangle(int idx0, int idx1, int idx2)
-        {
-            indices.Add(idx0);
-            indices.Add(idx1);
-            indices.Add(idx2);
-        }
-
-        public void PopulateUIVertex(ref UIVertex vertex, int i)
-        {
-            vertex = verts[i];
         }
 
         public void SetUIVertex(UIVertex vertex, int i)
