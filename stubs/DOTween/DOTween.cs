@@ -168,22 +168,24 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
             return new Tweener(target, () => target.position, v => target.position = v, f => endValue, duration, Vector3.zero);
         }
 
-        public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOMoveY(this Transform target, float endValue, float duration)
         {
             return new Tweener(target, () => target.position, v => target.position = v, f => new Vector3(f.x, endValue, f.z), duration, Vector3.zero);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            return new Tweener(target, () => target.localPosition, v => target.localPosition = v, f => endValue, duration, Vector3.zero);
+            // With snapping, as DOTween does, every step lands on whole numbers.
+            Action<Vector3> set = v => target.localPosition = snapping ? new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z)) : v;
+            return new Tweener(target, () => target.localPosition, set, f => endValue, duration, Vector3.zero);
         }
 
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
             return new Tweener(target, () => target.localPosition, v => target.localPosition = v, f => new Vector3(f.x, endValue, f.z), duration, Vector3.zero);
         }
@@ -193,7 +195,7 @@ namespace DG.Tweening
             return new Tweener(target, () => target.localScale, v => target.localScale = v, f => endValue, duration, Vector3.zero);
         }
 
-        public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f, bool snapping = false)
+        public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f)
         {
             return new Tweener(target, () => target.localPosition, v => target.localPosition = v, f => f, duration, strength);
         }
