@@ -14,12 +14,8 @@ namespace DG.Tweening
     {
         Unset,
         Linear,
-        InSine,
         OutSine,
-        InOutSine,
-        InQuad,
         OutQuad,
-        InOutQuad,
     }
 
     public abstract class Tween
@@ -67,11 +63,7 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return t;
-                case Ease.InSine: return 1f - Mathf.Cos(t * Mathf.PI / 2f);
                 case Ease.OutSine: return Mathf.Sin(t * Mathf.PI / 2f);
-                case Ease.InOutSine: return -(Mathf.Cos(Mathf.PI * t) - 1f) / 2f;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
                 default: return 1f - (1f - t) * (1f - t);
             }
         }
@@ -176,22 +168,24 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
             return new Tweener(target, () => target.position, v => target.position = v, f => endValue, duration, Vector3.zero);
         }
 
-        public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOMoveY(this Transform target, float endValue, float duration)
         {
             return new Tweener(target, () => target.position, v => target.position = v, f => new Vector3(f.x, endValue, f.z), duration, Vector3.zero);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            return new Tweener(target, () => target.localPosition, v => target.localPosition = v, f => endValue, duration, Vector3.zero);
+            // With snapping, as DOTween does, every step lands on whole numbers.
+            Action<Vector3> set = v => target.localPosition = snapping ? new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z)) : v;
+            return new Tweener(target, () => target.localPosition, set, f => endValue, duration, Vector3.zero);
         }
 
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
             return new Tweener(target, () => target.localPosition, v => target.localPosition = v, f => new Vector3(f.x, endValue, f.z), duration, Vector3.zero);
         }
@@ -201,7 +195,7 @@ namespace DG.Tweening
             return new Tweener(target, () => target.localScale, v => target.localScale = v, f => endValue, duration, Vector3.zero);
         }
 
-        public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f, bool snapping = false)
+        public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f)
         {
             return new Tweener(target, () => target.localPosition, v => target.localPosition = v, f => f, duration, strength);
         }
