@@ -80,10 +80,8 @@ namespace UnityEngine
         public float radius = 0.5f;
         public float height = 2f;
         public float stoppingDistance;
-        public bool updateRotation = true;
-
-        public bool hasPath { get; private set; }
-        public Vector3 destination { get; private set; }
+        bool hasPath;
+        Vector3 destination;
 
         public bool SetDestination(Vector3 target)
         {
@@ -116,10 +114,7 @@ namespace UnityEngine
                 hasPath = false;
                 return;
             }
-            if (updateRotation)
-            {
-                transform.LookAt(target);
-            }
+            transform.LookAt(target);
             transform.position = Vector3.MoveTowards(pos, target, System.Math.Min(speed * deltaTime, left));
         }
     }

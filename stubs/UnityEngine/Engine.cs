@@ -367,7 +367,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
-            invokes.RemoveAll(i => i.owner == (object)owner && i.method == method);
+            invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
         }
 
         static void RunInvokes()

@@ -221,7 +221,6 @@ namespace UnityEngine
         public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
         public static int Min(int a, int b) { return Math.Min(a, b); }
         public static float Sin(float v) { return (float)Math.Sin(v); }
-        public static int RoundToInt(float v) { return (int)Math.Round(v, MidpointRounding.ToEven); }
     }
 
     public static class Random

@@ -5,27 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-
     public delegate void UnityAction<T0>(T0 arg0);
-
-    public class UnityEvent
-    {
-        readonly List<UnityAction> calls = new List<UnityAction>();
-
-        public void AddListener(UnityAction call)
-        {
-            calls.Add(call);
-        }
-
-        public void Invoke()
-        {
-            foreach (UnityAction c in calls.ToArray())
-            {
-                c();
-            }
-        }
-    }
 
     public class UnityEvent<T0>
     {
@@ -141,21 +121,8 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
-
-        public void OnPointerClick(PointerEventData eventData)
-        {
-            if (IsActive() && interactable)
-            {
-                onClick.Invoke();
-            }
-        }
     }
 
     public class Toggle : Selectable, IPointerClickHandler
@@ -199,40 +166,6 @@ namespace UnityEngine.UI
         }
 
         public SliderEvent onValueChanged = new SliderEvent();
-        public float minValue;
-        public float maxValue = 1f;
-        public bool wholeNumbers;
-
-        [SerializeField]
-        float m_Value;
-
-        public float value
-        {
-            get { return m_Value; }
-            set
-            {
-                float v = Mathf.Clamp(value, minValue, maxValue);
-                if (wholeNumbers)
-                {
-                    v = Mathf.RoundToInt(v);
-                }
-                if (m_Value == v)
-                {
-                    return;
-                }
-                m_Value = v;
-                onValueChanged.Invoke(v);
-            }
-        }
-    }
-
-    public class Scrollbar : Selectable
-    {
-        public class ScrollEvent : UnityEvent<float>
-        {
-        }
-
-        public ScrollEvent onValueChanged = new ScrollEvent();
 
         [SerializeField]
         float m_Value;
@@ -253,6 +186,18 @@ namespace UnityEngine.UI
         }
     }
 
+    public class Scrollbar : Selectable
+    {
+        [SerializeField]
+        float m_Value;
+
+        public float value
+        {
+            get { return m_Value; }
+            set { m_Value = Mathf.Clamp01(value); }
+        }
+    }
+
     public class ScrollRect : UIBehaviour
     {
         public float verticalNormalizedPosition;
@@ -260,28 +205,13 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public class OnChangeEvent : UnityEvent<string>
-        {
-        }
-
-        public OnChangeEvent onValueChanged = new OnChangeEvent();
-
         [SerializeField]
         string m_Text = string.Empty;
 
         public string text
         {
             get { return m_Text; }
-            set
-            {
-                string v = value ?? string.Empty;
-                if (m_Text == v)
-                {
-                    return;
-                }
-                m_Text = v;
-                onValueChanged.Invoke(v);
-            }
+            set { m_Text = value ?? string.Empty; }
         }
     }
 
