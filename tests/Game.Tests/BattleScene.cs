@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using static UiTree;
@@ -128,6 +129,13 @@ public static class BattleScene
         lvup.xinshou8 = Node(lvup.gameObject, "8", false);
         lvup.xinshou9 = Node(lvup.gameObject, "9", false);
 
+        // The in-battle gift offer (InfoGameDate.ShowGift) shows on the persistent gift panel.
+        Sounds();
+        if (Panel("PDGiftPanel").GetComponent<PDGiftPanel>() == null)
+        {
+            GiftPanel();
+        }
+
         AchievementStatic achievement = new GameObject("Achievement").AddComponent<AchievementStatic>();
         achievement.effect = Node(achievement.gameObject, "Effect");
         achievement.success = Node(achievement.gameObject, "Success");
@@ -174,6 +182,20 @@ public static class BattleScene
         battle.xinshou = Node(manager, "XinShouPanel", false);
         manager.SetActive(true);
         return battle;
+    }
+
+    /// <summary>Steps until done, closing the in-battle gift offer (it stops time 15 s in) as a player would.</summary>
+    public static bool Play(Func<bool> done, float seconds)
+    {
+        Transform gift = Panel("PDGiftPanel").transform;
+        return GameTest.RunUntil(() =>
+        {
+            if (gift.gameObject.activeSelf)
+            {
+                Click(gift, "Content/Button_Close");
+            }
+            return done();
+        }, seconds);
     }
 
     public static GameObject Hero(BattleManager battle)

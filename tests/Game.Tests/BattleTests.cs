@@ -38,7 +38,7 @@ public class BattleTests : GameTest
             Assert.InRange(d.z, 0.9f, 10.1f);
         }
 
-        Assert.True(RunUntil(() => battle.GetBossCount() == 0, 120));
+        Assert.True(BattleScene.Play(() => battle.GetBossCount() == 0, 120));
         Assert.Equal(0, battle.GetlistCount());
         Soldier boss = (battle.getMonsters()[0] as GameObject).GetComponent<Soldier>();
         Assert.True(boss.ISBoss);
@@ -46,7 +46,7 @@ public class BattleTests : GameTest
         Host.Run(0.5f);
         Assert.Equal(Vector3.one, GameObject.Find("UI/Boss").transform.localScale);
 
-        Assert.True(RunUntil(() => GameObject.Find("Gameui/Win") != null, 60));
+        Assert.True(BattleScene.Play(() => GameObject.Find("Gameui/Win") != null, 60));
         Assert.Equal(7, battle.KillMonsterCount);
         Assert.Equal(77, p.MoniGold);
         Assert.Equal("187", HUD("Gold"));
@@ -70,7 +70,7 @@ public class BattleTests : GameTest
         p.GuankaCoefficient = 10;
         BattleManager battle = BattleScene.Build();
 
-        Assert.True(RunUntil(() => GameObject.Find("Gameui/Lose") != null, 60));
+        Assert.True(BattleScene.Play(() => GameObject.Find("Gameui/Lose") != null, 60));
         Assert.True(BattleScene.Hero(battle).GetComponent<Soldier>().life < 1);
         Assert.Equal(0f, Time.timeScale);
         Assert.Null(GameObject.Find("Gameui/Win"));

@@ -132,6 +132,10 @@ public class SkillTests : GameTest
         harm.HarmPlayer(100, h);
         Assert.True(h.life < life);
 
+        // The in-battle offer stops time at 15 s until it is closed.
+        GameObject gift = UiTree.Panel("PDGiftPanel");
+        Assert.True(RunUntil(() => gift.activeSelf, 5f));
+        UiTree.Click(gift.transform, "Content/Button_Close");
         buff.SetZhengShang(26);
         Host.Run(5f);
         buff.SetZhengShang(26);
@@ -241,7 +245,7 @@ public class SkillTests : GameTest
         Host.Run(0.5f);
         Assert.Equal(float.Parse(bag.weili[0].text) / float.Parse(bag.weili[1].text), (float)first.MinPower / second.MinPower, 2);
 
-        GameObject gift = UiTree.GiftPanel();
+        GameObject gift = UiTree.Panel("PDGiftPanel");
         up.SkillLv();
         Assert.True(gift.activeSelf);
         Assert.Equal(ConfigDataT<GiftData>.dataMap[10].giftTitleId, gift.transform.Find("Content/biaoti").GetComponent<Image>().overrideSprite.name);
