@@ -19,10 +19,7 @@ public class AchievementTests : GameTest
     /// </summary>
     static AchievementSet OpenAchievements()
     {
-        GameObject p = UiTree.Panel<PDAchievePanel>("PDAchievePanel");
-        UiTree.Node(p, "BG/Close");
-        UiTree.Node(p, "AchievementEffect");
-        UiTree.Node(p, "Success");
+        GameObject p = UiTree.Panel<PDAchievePanel>("PDAchievePanel", "BG/Close");
         AchievementSet set = UiTree.Add<AchievementSet>(p, "BG/Goods");
         set.otherGrid = UiTree.Node(p, "BG/Goods/Other/Grid");
         set.fightingGrid = UiTree.Node(p, "BG/Goods/Fighting/Grid");

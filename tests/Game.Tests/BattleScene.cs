@@ -39,6 +39,16 @@ public static class BattleScene
         return u;
     }
 
+    /// <summary>The tutorial done, and the prefabs of the hero, the level's monster kind and the boss.</summary>
+    public static Player Prefabs(Player p)
+    {
+        p.SetXinShou();
+        Hero();
+        Monster((p.GuankaID - 1) % 8 + 1);
+        Monster(9);
+        return p;
+    }
+
     /// <summary>The prefab of Player.player_roleID: fast, and sees the whole map.</summary>
     public static GameObject Hero()
     {
@@ -160,20 +170,7 @@ public static class BattleScene
         tishi.tishi = Node(tishi.gameObject, "TiShi", false);
         tishi.number = Add<Text>(tishi.tishi, "Number");
 
-        GameObject initBuff = new GameObject("InitBuff");
-        initBuff.SetActive(false);
-        InitBuff slots = initBuff.AddComponent<InitBuff>();
-        slots.buffbutton = new GameObject[3];
-        slots.itemnum = new Text[3];
-        slots.sprite = new Image[3];
-        for (int i = 0; i < 3; i++)
-        {
-            slots.buffbutton[i] = Node(gameui, "Buff" + i);
-            slots.itemnum[i] = Add<Text>(slots.buffbutton[i], "Num");
-            slots.sprite[i] = slots.buffbutton[i].AddComponent<Image>();
-        }
-        initBuff.AddComponent<Buff>();
-        initBuff.SetActive(true);
+        ItemSlots().gameObject.AddComponent<Buff>();
 
         GameObject manager = new GameObject("BattleManger");
         manager.SetActive(false);
@@ -196,6 +193,14 @@ public static class BattleScene
             }
             return done();
         }, seconds);
+    }
+
+    /// <summary>The level's three battle item buttons.</summary>
+    public static InitBuff ItemSlots()
+    {
+        InitBuff slots = new GameObject("InitBuff").AddComponent<InitBuff>();
+        Wire(slots, 3);
+        return slots;
     }
 
     public static GameObject Hero(BattleManager battle)

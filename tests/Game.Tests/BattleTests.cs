@@ -4,16 +4,6 @@ using Xunit;
 
 public class BattleTests : GameTest
 {
-    Player Start()
-    {
-        Player p = Boot();
-        p.SetXinShou();
-        BattleScene.Hero();
-        BattleScene.Monster((p.GuankaID - 1) % 8 + 1);
-        BattleScene.Monster(9);
-        return p;
-    }
-
     static string HUD(string name)
     {
         return GameObject.Find("InitDate/" + name).GetComponent<Text>().text;
@@ -22,7 +12,7 @@ public class BattleTests : GameTest
     [Fact]
     public void ClearingTheWavesAndTheBossWinsTheLevel()
     {
-        Player p = Start();
+        Player p = BattleScene.Prefabs(Boot());
         p.GuankaCoefficient = 1.5f;
         BattleManager battle = BattleScene.Build();
         Assert.Equal(1000, BattleScene.Hero(battle).GetComponent<Soldier>().life);
@@ -66,7 +56,7 @@ public class BattleTests : GameTest
     [Fact]
     public void TheHerosDeathLosesTheLevel()
     {
-        Player p = Start();
+        Player p = BattleScene.Prefabs(Boot());
         p.GuankaCoefficient = 10;
         BattleManager battle = BattleScene.Build();
 
@@ -86,7 +76,7 @@ public class BattleTests : GameTest
     [Fact]
     public void TheHerosHitsAreDodgedOrCritByItsOdds()
     {
-        Player p = Start();
+        Player p = BattleScene.Prefabs(Boot());
         GameObject hero;
         GameObject monster = BattleScene.Fight(out hero);
         Soldier s = monster.GetComponent<Soldier>();
@@ -112,7 +102,7 @@ public class BattleTests : GameTest
     [Fact]
     public void ShieldInvincibilityAndReflectionGuardTheHero()
     {
-        Player p = Start();
+        Player p = BattleScene.Prefabs(Boot());
         GameObject hero;
         GameObject monster = BattleScene.Fight(out hero);
         Soldier h = hero.GetComponent<Soldier>();
@@ -161,7 +151,7 @@ public class BattleTests : GameTest
     [Fact]
     public void ResultPanelsReplayRetryOrGoBack()
     {
-        Player p = Start();
+        Player p = BattleScene.Prefabs(Boot());
         p.GuankaID = 2;
         BattleManager battle = BattleScene.Build();
         Host.Step();
@@ -193,7 +183,7 @@ public class BattleTests : GameTest
     [Fact]
     public void NextLevelAfterAWinLoadsASecondLater()
     {
-        Start();
+        BattleScene.Prefabs(Boot());
         BattleManager battle = BattleScene.Build();
         Host.Step();
         BattleScene.Hero(battle).GetComponent<WinGame>().WinGames();
@@ -208,7 +198,7 @@ public class BattleTests : GameTest
     [Fact]
     public void PauseStopsTimeUntilResumedOrLeft()
     {
-        Player p = Start();
+        Player p = BattleScene.Prefabs(Boot());
         BattleScene.Build();
         GameZanTing pause = GameObject.Find("Gameui").AddComponent<GameZanTing>();
         pause.ui = UiTree.Node(pause.gameObject, "ZanTing", false);

@@ -61,25 +61,6 @@ public class GiftTests : GameTest
     }
 
     [Fact]
-    public void AFreePackIsClaimedOnItsButton()
-    {
-        Player player = Boot();
-        Transform panel = GiftPanel();
-        player.GengHuanID = 1001;
-        int level = player.Roledata[0].Role_lv;
-        bool? called = null;
-
-        UIManager.Instance.GiftClickSingle(15, flag => called = flag);
-        Assert.False(panel.Find("Content/Button_Close").gameObject.activeSelf);
-        Click(panel, "Content/Button_Buy");
-
-        Assert.Equal(level + 10, player.Roledata[0].Role_lv);
-        Assert.Equal(level + 10, Saved().roledata[0].Role_lv);
-        Assert.False(panel.gameObject.activeSelf);
-        Assert.True(called);
-    }
-
-    [Fact]
     public void TheFilterSkipsZerosAndAnAllFilteredListOnlyCallsBack()
     {
         Player player = Boot();
@@ -125,9 +106,12 @@ public class GiftTests : GameTest
         int level = player.Roledata[0].Role_lv;
         int calls = 0;
 
+        // 15 is free: it is claimed on its button, with no close.
         UIManager.Instance.GiftClickList(new List<int> { 15, 11, 12 }, flag => calls++);
+        Assert.False(panel.Find("Content/Button_Close").gameObject.activeSelf);
         Click(panel, "Content/Button_Buy");
         Assert.Equal(level + 10, player.Roledata[0].Role_lv);
+        Assert.Equal(level + 10, Saved().roledata[0].Role_lv);
         Assert.Equal("title11", Title(panel));
 
         Click(panel, "Content/Button_Buy");

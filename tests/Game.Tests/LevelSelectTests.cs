@@ -146,76 +146,6 @@ public class LevelSelectTests : GameTest
         Assert.Equal("1003", Application.loadedLevelName);
     }
 
-    /// <summary>The bag panel's children, on its clone under "PDUIPanel"; its slots are clones of a tagged prefab.</summary>
-    static GridItem Bag()
-    {
-        GameObject panel = Panel<PDPackagePanel>("PDPackagePanel");
-        Node(panel, "Bg/Close");
-        Node(panel, "AchievementEffect");
-        Node(panel, "Success");
-        GameObject pane = Node(panel, "Bg/ScrollRect");
-        ItemDateTiShi detail = pane.AddComponent<ItemDateTiShi>();
-        detail.itemIcon = Add<Image>(pane, "Icon");
-        detail.itemName = Add<Text>(pane, "Name");
-        detail.itemDes = Add<Text>(pane, "Des");
-        detail.useButton = Node(pane, "Use");
-        detail.noUseButton = Node(pane, "NoUse");
-        GridItem grid = Add<GridItem>(pane, "Grid");
-
-        GameObject prefab = (GameObject)Resources.Load("Tests/Item", typeof(GameObject));
-        prefab.tag = "Item";
-        Item item = prefab.AddComponent<Item>();
-        item.icon = Part(prefab, "Icon").AddComponent<Image>();
-        item.numObject = Part(prefab, "Num");
-        item.text = item.numObject.AddComponent<Text>();
-        item.xuanzhong = Part(prefab, "Xuanzhong");
-        grid.prepab = prefab;
-        return grid;
-    }
-
-    static GameObject Part(GameObject prefab, string name)
-    {
-        GameObject part = (GameObject)Resources.Load("Tests/Item/" + name, typeof(GameObject));
-        part.transform.SetParent(prefab.transform, false);
-        return part;
-    }
-
-    /// <summary>The map's three loadout slots, with the popups of the slot bar (0) and of the open bag (1).</summary>
-    static ChoiceItem Slots()
-    {
-        GameObject bar = new GameObject("ChoiceItem");
-        ChoiceItem slots = bar.AddComponent<ChoiceItem>();
-        slots.image = new Image[3];
-        slots.text = new Text[3];
-        slots.bg = new Image[3];
-        for (int i = 0; i < 3; i++)
-        {
-            slots.bg[i] = Add<Image>(bar, "Bg" + i);
-            slots.image[i] = Add<Image>(bar, "Icon" + i);
-            slots.text[i] = Add<Text>(bar, "Num" + i);
-        }
-        slots.effect = new[] { Node(bar, "Effect0"), Node(bar, "Effect1") };
-        slots.success = new[] { Node(bar, "Success0"), Node(bar, "Success1") };
-        return slots;
-    }
-
-    /// <summary>The level's three battle item buttons.</summary>
-    static InitBuff Buffs()
-    {
-        GameObject bar = new GameObject("Buff");
-        InitBuff buffs = bar.AddComponent<InitBuff>();
-        buffs.buffbutton = new GameObject[3];
-        buffs.itemnum = new Text[3];
-        buffs.sprite = new Image[3];
-        for (int i = 0; i < 3; i++)
-        {
-            buffs.buffbutton[i] = Node(bar, "Buff" + i);
-            buffs.sprite[i] = buffs.buffbutton[i].AddComponent<Image>();
-            buffs.itemnum[i] = Add<Text>(buffs.buffbutton[i], "Num");
-        }
-        return buffs;
-    }
-
     [Fact]
     public void LoadoutPicksBattleItemsFromTheBagAndTheLevelShowsThem()
     {
@@ -224,13 +154,15 @@ public class LevelSelectTests : GameTest
         player.AddItem(500004, 2);
         player.AddItem(500007, 1);
         player.AddItem(500011, 3);
-        GridItem grid = Bag();
-        ItemDateTiShi detail = grid.transform.parent.GetComponent<ItemDateTiShi>();
-        GameObject bag = Panel("PDPackagePanel");
         Application.LoadLevel("GuanKa");
         Host.Step();
+        ItemDateTiShi detail = Bag();
+        GridItem grid = detail.gridItem;
+        GameObject bag = Panel("PDPackagePanel");
         new GameObject("Achievement").AddComponent<AchievementStatic>();
-        ChoiceItem slots = Slots();
+        // The map's three loadout slots, with the popups of the slot bar (0) and of the open bag (1).
+        ChoiceItem slots = new GameObject("ChoiceItem").AddComponent<ChoiceItem>();
+        Wire(slots, 3);
         Host.Step();
         Assert.False(slots.image[0].gameObject.activeSelf);
 
@@ -267,7 +199,7 @@ public class LevelSelectTests : GameTest
 
         Application.LoadLevel("1001");
         Host.Step();
-        InitBuff buffs = Buffs();
+        InitBuff buffs = BattleScene.ItemSlots();
         Host.Step();
         Assert.True(buffs.buffbutton[0].activeSelf);
         Assert.Equal("2", buffs.itemnum[0].text);

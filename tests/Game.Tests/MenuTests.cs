@@ -96,7 +96,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void HeroIdleAnimationStopsAndStartsAgainOnTheHeroItStarted()
+    public void OneIdleAnimationLoopRunsOnTheHeroStartedLast()
     {
         Player player = Boot();
         player.Xinshou = true;
@@ -113,25 +113,13 @@ public class MenuTests : GameTest
         Assert.True(Idle(hero));
         Assert.True(RunUntil(() => !Idle(hero), 1.1f, 1f / 60f));
         Assert.True(RunUntil(() => Idle(hero), 7.1f, 1f / 60f));
-    }
 
-    [Fact]
-    public void BrowsingHeroesLeavesOneIdleLoop()
-    {
-        Player player = Boot();
-        player.Xinshou = true;
-        player.Xinshou2 = true;
-        MainMenu();
-        InitMain init = InitMain.Instance;
-        init.idie2Time = new float[] { 1f, 1f, 1f, 1f, 1f };
-        Host.Step();
         for (int i = 0; i < 4; i++)
         {
             Click(Panel("PDMainPanel").transform, "ButtonYou");
         }
-
         // One loop idles 1 s and rests 4 to 7 s: the hero starts idling again at least 5 s later.
-        Animator hero = init.ation[player.player_roleID - 1001];
+        hero = init.ation[player.player_roleID - 1001];
         float last = 0f;
         int starts = 0;
         bool was = Idle(hero);
@@ -248,20 +236,7 @@ public class MenuTests : GameTest
         Prompt(check, "BG/Prompt");
         Node(check, "BG/Btn_Close");
 
-        Transform shop = Panel<PDShopPanel>("PDShopPanel").transform;
-        Node(shop, "BG/Image");
-        Node(shop, "AchievementEffect");
-        Node(shop, "Success");
-        ShopStore store = Add<ShopStore>(shop, "BG/Goods");
-        store.zuanText = Add<Text>(shop, "BG/Zuan");
-        store.recommendedGrid = Node(shop, "BG/Goods/Tuijian/Grid");
-        store.fightingGrid = Node(shop, "BG/Goods/Zhandou/Grid");
-        store.bagGrid = Node(shop, "BG/Goods/Libao/Grid");
-        store.diamondGrid = Node(shop, "BG/Goods/Zuanshi/Grid");
-        ShopItem item = Add<ShopItem>(shop, "BG/Item");
-        Wire(item);
-        item.buyPriceText = Add<Text>(item.transform, "Buy/Price/Text");
-        store.shop = item.gameObject;
+        Shop();
 
         GameObject scene = new GameObject("scene");
         for (int i = 1; i <= 5; i++)

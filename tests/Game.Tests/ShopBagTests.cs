@@ -7,19 +7,7 @@ public class ShopBagTests : GameTest
     /// <summary>The shop panel as InitMain sets it up: its goods rows cloned into the four tabs.</summary>
     static ShopStore OpenShop()
     {
-        GameObject p = UiTree.Panel<PDShopPanel>("PDShopPanel");
-        UiTree.Node(p, "BG/Image");
-        UiTree.Node(p, "AchievementEffect");
-        UiTree.Node(p, "Success");
-        ShopStore store = UiTree.Add<ShopStore>(p, "BG/Goods");
-        store.zuanText = UiTree.Add<Text>(p, "BG/Zuan");
-        store.recommendedGrid = UiTree.Node(p, "BG/Goods/Recommended/Grid");
-        store.fightingGrid = UiTree.Node(p, "BG/Goods/Fighting/Grid");
-        store.bagGrid = UiTree.Node(p, "BG/Goods/Bag/Grid");
-        store.diamondGrid = UiTree.Node(p, "BG/Goods/Diamond/Grid");
-        store.premptLerp = UiTree.Prompt(p, "BG/Prompt");
-        store.shop = UiTree.Prefab("Goods");
-        store.shop.AddComponent<ShopItem>();
+        ShopStore store = UiTree.Shop();
         UIManager.Instance.CreateUIManagerPanel<PDShopPanel>("PDShopPanel").UpdateStoreJustOnce();
         return store;
     }
@@ -33,26 +21,7 @@ public class ShopBagTests : GameTest
     static ItemDateTiShi OpenBag()
     {
         UiTree.Achievements();
-        GameObject p = UiTree.Panel<PDPackagePanel>("PDPackagePanel");
-        UiTree.Node(p, "Bg/Close");
-        UiTree.Node(p, "AchievementEffect");
-        UiTree.Node(p, "Success");
-        GridItem grid = UiTree.Add<GridItem>(p, "Bg/ScrollRect/Grid");
-        grid.prepab = UiTree.Prefab("Item");
-        grid.prepab.tag = "Item";
-        Item slot = grid.prepab.AddComponent<Item>();
-        slot.icon = UiTree.Add<Image>(grid.prepab, "Icon");
-        slot.numObject = UiTree.Node(grid.prepab, "Num");
-        slot.text = UiTree.Add<Text>(grid.prepab, "Num/Text");
-        slot.xuanzhong = UiTree.Node(grid.prepab, "Selected");
-        ItemDateTiShi pane = UiTree.Add<ItemDateTiShi>(p, "Bg/ScrollRect");
-        pane.gridItem = grid;
-        pane.itemIcon = UiTree.Add<Image>(p, "Bg/Info/Icon");
-        pane.itemName = UiTree.Add<Text>(p, "Bg/Info/Name");
-        pane.itemDes = UiTree.Add<Text>(p, "Bg/Info/Des");
-        pane.useButton = UiTree.Node(p, "Bg/Info/Use");
-        pane.noUseButton = UiTree.Node(p, "Bg/Info/NoUse");
-        pane.premptLerp = UiTree.Prompt(p, "Bg/Prompt");
+        ItemDateTiShi pane = UiTree.Bag();
         UIManager.Instance.CreateUIManagerPanel<PDPackagePanel>("PDPackagePanel").Show();
         return pane;
     }

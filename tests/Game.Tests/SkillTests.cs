@@ -4,16 +4,6 @@ using Xunit;
 
 public class SkillTests : GameTest
 {
-    Player Start()
-    {
-        Player p = Boot();
-        p.SetXinShou();
-        BattleScene.Hero();
-        BattleScene.Monster(1);
-        BattleScene.Monster(9);
-        return p;
-    }
-
     /// <summary>
     /// Hero 1002 with its first skill's button, past the first wave's arrival; nobody walks. One
     /// monster stands 4 units from the hero, the other 15. gem picks the skill's gem slot (0: none).
@@ -105,7 +95,7 @@ public class SkillTests : GameTest
     [Fact]
     public void ShieldAndInvincibilityLastTheirTimeAndAStackingBuffAddsTime()
     {
-        Player p = Start();
+        Player p = BattleScene.Prefabs(Boot());
         GameObject hero;
         GameObject monster = BattleScene.Fight(out hero);
         monster.GetComponent<Soldier>().life = 10000000;
@@ -160,7 +150,7 @@ public class SkillTests : GameTest
     [Fact]
     public void ABattleItemSlotSpendsOneItemOnItsBuff()
     {
-        Player p = Start();
+        Player p = BattleScene.Prefabs(Boot());
         p.AddItem(500008, 2);
         p.selected[0] = 500008;
         BattleScene.Build();
@@ -170,7 +160,7 @@ public class SkillTests : GameTest
         buff.OnBuffButton(0);
         Assert.Equal(1, p.FingItemNum(500008));
         Assert.Equal(1, Saved().itemNum[0]);
-        Assert.Equal("1", GameObject.Find("Gameui/Buff0/Num").GetComponent<Text>().text);
+        Assert.Equal("1", GameObject.Find("InitBuff/itemnum0").GetComponent<Text>().text);
         Assert.True(p.buff_WuDi);
         Assert.Equal(1, Achievement(p, AchievementNamespace.AchievementType.SingleBattleItemUseNum));
 
@@ -181,7 +171,7 @@ public class SkillTests : GameTest
     [Fact]
     public void UpgradingASkillCostsItsLevelTimesItsGoldOrOffersGift10()
     {
-        Player p = Start();
+        Player p = BattleScene.Prefabs(Boot());
         BattleScene.Build();
         Host.Step();
         GameObject gameui = GameObject.Find("Gameui");

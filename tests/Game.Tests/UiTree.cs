@@ -70,6 +70,55 @@ public static class UiTree
         return panel;
     }
 
+    /// <summary>The panel with its script, its close node and the achievement popup's parts.</summary>
+    public static GameObject Panel<T>(string name, string close) where T : Component
+    {
+        GameObject panel = Panel<T>(name);
+        Node(panel, close);
+        Node(panel, "AchievementEffect");
+        Node(panel, "Success");
+        return panel;
+    }
+
+    /// <summary>The shop panel's goods: four tabs whose rows are clones of a prefab of the scene.</summary>
+    public static ShopStore Shop()
+    {
+        GameObject p = Panel<PDShopPanel>("PDShopPanel", "BG/Image");
+        ShopStore store = Add<ShopStore>(p, "BG/Goods");
+        store.zuanText = Add<Text>(p, "BG/Zuan");
+        store.recommendedGrid = Node(p, "BG/Goods/Recommended/Grid");
+        store.fightingGrid = Node(p, "BG/Goods/Fighting/Grid");
+        store.bagGrid = Node(p, "BG/Goods/Bag/Grid");
+        store.diamondGrid = Node(p, "BG/Goods/Diamond/Grid");
+        store.premptLerp = Prompt(p, "BG/Prompt");
+        store.shop = Prefab("Goods");
+        store.shop.AddComponent<ShopItem>();
+        return store;
+    }
+
+    /// <summary>The bag panel's item pane and prompt; the grid's slots are clones of a tagged prefab of the scene.</summary>
+    public static ItemDateTiShi Bag()
+    {
+        GameObject p = Panel<PDPackagePanel>("PDPackagePanel", "Bg/Close");
+        GridItem grid = Add<GridItem>(p, "Bg/ScrollRect/Grid");
+        grid.prepab = Prefab("Item");
+        grid.prepab.tag = "Item";
+        Item slot = grid.prepab.AddComponent<Item>();
+        slot.icon = Add<Image>(grid.prepab, "Icon");
+        slot.numObject = Node(grid.prepab, "Num");
+        slot.text = Add<Text>(grid.prepab, "Num/Text");
+        slot.xuanzhong = Node(grid.prepab, "Selected");
+        ItemDateTiShi pane = Add<ItemDateTiShi>(p, "Bg/ScrollRect");
+        pane.gridItem = grid;
+        pane.itemIcon = Add<Image>(p, "Bg/Info/Icon");
+        pane.itemName = Add<Text>(p, "Bg/Info/Name");
+        pane.itemDes = Add<Text>(p, "Bg/Info/Des");
+        pane.useButton = Node(p, "Bg/Info/Use");
+        pane.noUseButton = Node(p, "Bg/Info/NoUse");
+        pane.premptLerp = Prompt(p, "Bg/Prompt");
+        return pane;
+    }
+
     public static void Click(Transform root, string path)
     {
         root.Find(path).GetComponent<CarUIButton>().OnPointerClick(null);
@@ -84,8 +133,8 @@ public static class UiTree
         return sounds;
     }
 
-    /// <summary>Gives each widget, object and object-array field its own child, as the inspector does.</summary>
-    public static void Wire(Component owner)
+    /// <summary>Gives each widget, object and array field its own children (count a array), as the inspector does.</summary>
+    public static void Wire(Component owner, int count = 5)
     {
         foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
         {
@@ -99,7 +148,16 @@ public static class UiTree
             }
             else if (f.FieldType == typeof(GameObject[]))
             {
-                f.SetValue(owner, Enumerable.Range(0, 5).Select(i => Node(owner.transform, f.Name + i)).ToArray());
+                f.SetValue(owner, Enumerable.Range(0, count).Select(i => Node(owner.transform, f.Name + i)).ToArray());
+            }
+            else if (f.FieldType.IsArray && typeof(UIBehaviour).IsAssignableFrom(f.FieldType.GetElementType()))
+            {
+                Array widgets = Array.CreateInstance(f.FieldType.GetElementType(), count);
+                for (int i = 0; i < count; i++)
+                {
+                    widgets.SetValue(Node(owner.transform, f.Name + i).AddComponent(f.FieldType.GetElementType()), i);
+                }
+                f.SetValue(owner, widgets);
             }
         }
     }
