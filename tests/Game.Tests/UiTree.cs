@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -133,33 +132,34 @@ public static class UiTree
         return sounds;
     }
 
-    /// <summary>Gives each widget, object and array field its own children (count a array), as the inspector does.</summary>
+    /// <summary>Gives each widget and object field its own child, and each array of them count children, as the inspector does.</summary>
     public static void Wire(Component owner, int count = 5)
     {
         foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
         {
-            if (typeof(UIBehaviour).IsAssignableFrom(f.FieldType))
+            Type part = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+            if (part != typeof(GameObject) && !typeof(UIBehaviour).IsAssignableFrom(part))
             {
-                f.SetValue(owner, Node(owner.transform, f.Name).AddComponent(f.FieldType));
+                continue;
             }
-            else if (f.FieldType == typeof(GameObject))
+            if (!f.FieldType.IsArray)
             {
-                f.SetValue(owner, Node(owner.transform, f.Name));
+                f.SetValue(owner, Part(owner, part, f.Name));
+                continue;
             }
-            else if (f.FieldType == typeof(GameObject[]))
+            Array parts = Array.CreateInstance(part, count);
+            for (int i = 0; i < count; i++)
             {
-                f.SetValue(owner, Enumerable.Range(0, count).Select(i => Node(owner.transform, f.Name + i)).ToArray());
+                parts.SetValue(Part(owner, part, f.Name + i), i);
             }
-            else if (f.FieldType.IsArray && typeof(UIBehaviour).IsAssignableFrom(f.FieldType.GetElementType()))
-            {
-                Array widgets = Array.CreateInstance(f.FieldType.GetElementType(), count);
-                for (int i = 0; i < count; i++)
-                {
-                    widgets.SetValue(Node(owner.transform, f.Name + i).AddComponent(f.FieldType.GetElementType()), i);
-                }
-                f.SetValue(owner, widgets);
-            }
+            f.SetValue(owner, parts);
         }
+    }
+
+    static object Part(Component owner, Type type, string name)
+    {
+        GameObject node = Node(owner.transform, name);
+        return type == typeof(GameObject) ? (object)node : node.AddComponent(type);
     }
 
     /// <summary>The main menu panel's buttons and figures, on its clone, with its script.</summary>
