@@ -56,9 +56,10 @@ public class GameDataManager : MonoBehaviour
     {
         get
         {
-            // Removes every "Assets" in the path, giving the project or player folder on desktop
-            // and in the editor.
-            string path = Application.dataPath.Replace("Assets", string.Empty);
+            // Removes the trailing "Assets" of the path, giving the project folder in the editor.
+            string path = Application.dataPath;
+            if (path.EndsWith("Assets"))
+                path = path.Substring(0, path.Length - "Assets".Length);
             return path;
         }
     }

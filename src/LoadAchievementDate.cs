@@ -26,8 +26,7 @@ public class LoadAchievementDate : MonoBehaviour {
         {
             return string.Empty;
         }
-        // The column check uses the header row's width, so a shorter row can still throw.
-        if (nCol >= Array[0].Length)
+        if (nCol >= Array[nRow].Length)
         {
             return string.Empty;
         }
@@ -64,8 +63,7 @@ public class LoadAchievementDate : MonoBehaviour {
 
     public string GetName(int num)
     {
-        // This returns the array's type name, not the row's contents.
-        return Array[num].ToString();
+        return string.Join(",", Array[num]);
     }
 
     public int GetSize()

@@ -21,13 +21,12 @@ public class LoadItemInfo: MonoBehaviour
     //获取指定行列
     public string GetDataByRowAndCol(int nRow, int nCol)
     {
-        // Rows out of range return an empty string. Columns are checked against the header width,
-        // so a shorter row can still throw, and negative indices are not checked.
+        // Rows and columns out of range return an empty string; negative indices are not checked.
         if (Array.Length <= 0 || nRow >= Array.Length)
         {
             return string.Empty;
         }
-        if (nCol >= Array[0].Length)
+        if (nCol >= Array[nRow].Length)
         {
             return string.Empty;
         }
@@ -64,8 +63,7 @@ public class LoadItemInfo: MonoBehaviour
 
     public string GetName(int num)
     {
-        // This returns the array's type name, not the row's text.
-        return Array[num].ToString();
+        return string.Join(",", Array[num]);
     }
 
     public int GetSize()

@@ -39,7 +39,7 @@ public class LoadShopInfo : MonoBehaviour
             return string.Empty;
         }
 
-        if (nCol >= Array[0].Length)
+        if (nCol >= Array[nRow].Length)
         {
             return string.Empty;
         }
@@ -77,7 +77,7 @@ public class LoadShopInfo : MonoBehaviour
 
     public string GetName(int num)
     {
-        string name = Array[num].ToString();
+        string name = string.Join(",", Array[num]);
         return name;
     }
 

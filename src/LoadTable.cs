@@ -29,8 +29,7 @@ public abstract class LoadTable : MonoBehaviour {
 			return string.Empty;
 		}
 
-		// The column bound comes from the header row.
-		if (nCol >= Array[0].Length)
+		if (nCol >= Array[nRow].Length)
 		{
 			return string.Empty;
 		}

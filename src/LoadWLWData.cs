@@ -23,9 +23,8 @@ public class LoadWLWData : MonoBehaviour {
 			return string.Empty;
 		}
 
-		// The column bound comes from the header row, and negative indices are not checked. A
-		// shorter data row can still throw here.
-		if (nCol >= Array[0].Length)
+		// The column bound comes from the row itself; negative indices are not checked.
+		if (nCol >= Array[nRow].Length)
 		{
 			return string.Empty;
 		}
@@ -64,7 +63,7 @@ public class LoadWLWData : MonoBehaviour {
 	
 	public string GetName(int num)
 	{
-		return Array[num].ToString();
+		return string.Join(",", Array[num]);
 	}
 	
 	public int GetSize()

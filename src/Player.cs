@@ -551,11 +551,11 @@ public class Player : MonoBehaviour {
 	public void SetGuanKaType(int id)
 	{
 		Load ();
-		// Stage 99 is the last one. It has no next stage to unlock, and it returns without calling
-		// Save.
+		// Stage 99 is the last one. It has no next stage to unlock, so it saves and returns here.
 		if (id == 99) {
 			guanka[98].tongguan = true;
 			data.gameData.guanka[98].tongguan = true;
+			Save ();
 			return;
 		}
 		for (int i = 0; i < 99; i++) {
@@ -657,6 +657,8 @@ public class Player : MonoBehaviour {
 			}
 			break;
 		case 7:
+			// SetWLWDate loads the save first, so the level and experience set before are saved here.
+			Save ();
 			SetWLWDate(Roledata[key].Role_lv,key);
 			break;
 
@@ -688,10 +690,10 @@ public class Player : MonoBehaviour {
         // coefficient goes up by 0.5 per cycle.
         if (id == 100) //重写试玩关卡
         {
-			GuankaID = 1;
-			data.gameData.GuankaID = 1;
             InfoGuankaSuo();
             SetGuankaCoefficient();
+			GuankaID = 1;
+			data.gameData.GuankaID = 1;
 		}else {
 			GuankaID = id;
 			data.gameData.GuankaID = id;

@@ -18,6 +18,11 @@ public class StartTests : GameTest
         Assert.Equal(5, player.mojingdatas.Count);
         Assert.Equal(500043, player.itemDate[42].ID);
 
+        // A table answers its own rows: the text of a row, and nothing past the end of the file's last, empty row.
+        LoadWLWData wlw = GameObject.Find("LoadTXT").GetComponent<LoadWLWData>();
+        Assert.Equal("\n1,100,100,20,1000,0.1,0.05", wlw.GetName(1));
+        Assert.Equal(string.Empty, wlw.GetDataByRowAndCol(wlw.GetSize() - 1, 3));
+
         GameData saved = Saved();
         Assert.True(saved.roleType);
         Assert.Equal(1005, saved.roleinfo[4].role_id);
