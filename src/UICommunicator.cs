@@ -8,6 +8,8 @@ public class UICommunicator : MonoBehaviour
 {
     public static UICommunicator instance;
     private float mLastTimeScale = 1;
+    // Set from the host's pause to its continue, so a repeated pause keeps the time scale saved first.
+    private bool mHostPaused;
 
     //这些字符是这次增加的特殊字符
     [HideInInspector]
@@ -204,12 +206,17 @@ public class UICommunicator : MonoBehaviour
 
     public void GamePause(string str)
     {
-        mLastTimeScale = Time.timeScale;
+        if (!mHostPaused)
+        {
+            mLastTimeScale = Time.timeScale;
+        }
+        mHostPaused = true;
         Time.timeScale = 0;
     }
 
     public void GameContinue(string str)
     {
+        mHostPaused = false;
         if (Application.loadedLevelName == "1001" || Application.loadedLevelName == "1002" || Application.loadedLevelName == "1003")
         {
             PDGiftPanel giftPanel = UIManager.Instance.CreateUIManagerPanel<PDGiftPanel>("PDGiftPanel");

@@ -116,6 +116,12 @@ public class HostMessageTests : GameTest
 
         UICommunicator.instance.GameContinue("");
         Assert.Equal(1f, Time.timeScale);
+
+        // A second pause before the continue keeps the scale the first one saved.
+        UICommunicator.instance.GamePause("");
+        UICommunicator.instance.GamePause("");
+        UICommunicator.instance.GameContinue("");
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
