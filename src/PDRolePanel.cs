@@ -200,9 +200,9 @@ public class PDRolePanel : CarUIBase
         {
             mUnlockString = transform.FindChild("BG/WulingWei/role_text").gameObject;
         }
-        if (mRoleLvNameText == null)
+        if (mUnlockText == null)
         {
-            mRoleLvNameText = transform.FindChild("BG/WulingWei/role_text").GetComponent<Text>();
+            mUnlockText = transform.FindChild("BG/WulingWei/role_text").GetComponent<Text>();
         }
         if (mUnlockBtn == null)
         {
