@@ -64,9 +64,8 @@ public class Skill_Button : MonoBehaviour {
         {
             return;
         }
-        // The target is taken from the world position y minus 675 but applied as a local Y, so the
-        // end point depends on where the panel's parent sits.
-        var m = image.transform.DOLocalMoveY(image.transform.position.y - 675f, 0.5F).SetEase(Ease.Linear).SetUpdate(true);
+        // The panel slides 675 units down from its local position, out of view.
+        var m = image.transform.DOLocalMoveY(image.transform.localPosition.y - 675f, 0.5F).SetEase(Ease.Linear).SetUpdate(true);
         m.onComplete = () => 
         {
             Debug.Log("关闭背包移动完毕事件");

@@ -242,5 +242,11 @@ public class SkillTests : GameTest
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(150, p.gold);
         Assert.Equal(2, p.Roledata[0].SkillLV_1);
+
+        // Closing slides the bag 675 below where it opened, wherever the screen puts its parent.
+        gameui.transform.position = new Vector3(0f, 360f, 0f);
+        bag.CloseBeibao();
+        Host.Run(0.6f);
+        Assert.Equal(-675f, bag.image.transform.localPosition.y, 3);
     }
 }
