@@ -330,7 +330,7 @@ public class InitMain : MonoBehaviour
         if (randomnum == 1)
         {
             ation[num].SetBool("Daiji1", true);
-            Invoke("StopAction1", idie2Time[num]);
+            Invoke("StopAction1", idie1Time[num]);
             
         }
         else

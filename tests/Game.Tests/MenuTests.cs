@@ -103,6 +103,7 @@ public class MenuTests : GameTest
         player.Xinshou2 = true;
         MainMenu();
         InitMain init = InitMain.Instance;
+        init.idie1Time = new float[] { 100f, 1f, 1f, 1f, 1f };
         init.idie2Time = new float[] { 100f, 1f, 1f, 1f, 1f };
         Host.Step();
 
@@ -253,6 +254,7 @@ public class MenuTests : GameTest
         ui.tag = "InitUI";
         InitMain init = ui.AddComponent<InitMain>();
         init.wlw = wlw;
+        init.idie1Time = new float[] { 3f, 3f, 3f, 3f, 3f };
         init.idie2Time = new float[] { 3f, 3f, 3f, 3f, 3f };
         return sounds;
     }
