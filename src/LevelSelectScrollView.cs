@@ -61,7 +61,7 @@ public class LevelSelectScrollView : MonoBehaviour
         float normalize = i1 / 9;
         if (i1 % 9 > 5)
         {
-            normalize += 0.3f + (i1 % 9) / 5 * 0.3f * 0.5f;
+            normalize += 0.3f + (i1 % 9) / 5f * 0.3f * 0.5f;
         }
         normalize = normalize / (items.Length - 1);
         if (normalize > 1)
