@@ -84,7 +84,8 @@ public class PDAchievePanel : CarUIBase
             mGameObj.achievementItem.SetActive(true);
 
             // The effect and success targets are reset to the first entries of OnClickButton's
-            // arrays, hiding the old success object before swapping it.
+            // arrays, hiding the old effect and success objects before swapping them.
+            AchievementStatic.instance.effect.SetActive(false);
             AchievementStatic.instance.effect = mGameObj.achievementEffect[0];
             AchievementStatic.instance.effect.SetActive(false);
             AchievementStatic.instance.success.SetActive(false);
