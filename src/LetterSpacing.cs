@@ -96,11 +96,11 @@ public class LetterSpacing : BaseMeshEffect
                 int i4 = (glyphIdx * 6) + 4;
                 int i5 = (glyphIdx * 6) + 5;
 
-                // The loop stops as soon as the stream runs short, for example with truncated
-                // text. Vertices already moved are not written back to the mesh, because the
-                // method returns before FillMesh.
+                // The line stops as soon as the stream runs short, for example with truncated
+                // text, and so does every later line. Vertices already moved are still written
+                // back to the mesh.
                 if (i3 > verts.Count - 1)
-                    return;
+                    break;
 
                 UIVertex v1 = verts[index];
                 UIVertex v2 = verts[i1];
