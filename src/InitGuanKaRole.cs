@@ -150,7 +150,7 @@ public class InitGuanKaRole : MonoBehaviour {
             {
                 mrole[j].transform.SetParent(xia.transform);
                 mrole[j].transform.localPosition = Vector3.zero;
-                mrole[j].transform.localRotation = new Quaternion(0, 0, 0,0);
+                mrole[j].transform.localRotation = Quaternion.identity;
                 mrole[j].transform.localScale = new Vector3(120, 120, 120);
             }
             GuankaNumber[0].text = ((id).ToString());
@@ -177,7 +177,7 @@ public class InitGuanKaRole : MonoBehaviour {
                 mrole[j].transform.SetParent(shang.transform);
                 mrole[j].transform.localScale = new Vector3(120, 120, 120);
                 mrole[j].transform.localPosition = Vector3.zero;
-                mrole[j].transform.localRotation = new Quaternion(0, 0, 0, 0);
+                mrole[j].transform.localRotation = Quaternion.identity;
             }
             GuankaNumber[0].text = ((id - 2).ToString());
             GuankaNumber[1].text = ((id - 1).ToString());
@@ -203,7 +203,7 @@ public class InitGuanKaRole : MonoBehaviour {
                 mrole[j].transform.SetParent(zhong.transform);
                 mrole[j].transform.localScale = new Vector3(120, 120, 120);
                 mrole[j].transform.localPosition = Vector3.zero;
-                mrole[j].transform.localRotation = new Quaternion(0, 0, 0, 0);
+                mrole[j].transform.localRotation = Quaternion.identity;
             }
             GuankaNumber[0].text = ((id - 1).ToString());
             GuankaNumber[1].text = ((id).ToString());
