@@ -14,27 +14,27 @@ public class SoldierAI_Chase : SoldierAI
 	/// </summary>
 	public void Chase()
 	{
-		// The hero starts chasing only when not already in Run; monsters always restart their
-		// path.
+		// Both start thinking and restart their path; the hero forces Run only when not already
+		// in Run.
 		if(gameObject.tag == "Player")
 		{
 			ArrayList _players = BattleManager.GetInstance().getPlayer();
 			GameObject play=_players[0] as GameObject;	
 			
+			InvokeRepeating("Thinking", 0, reactionSpeed);
+			if(nav==null)
+			{
+				nav = GetComponent<NavMeshAgent>();
+			}
+			
+			
+			// Clearing the old path first so the agent heads for the enemy's current position.
+			nav.ResetPath();
+			nav.stoppingDistance = soldier.attDistance;
+			nav.SetDestination(soldier.Enemy.transform.position);	
+			
 			if(!play.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Run"))
 			{
-				InvokeRepeating("Thinking", 0, reactionSpeed);
-				if(nav==null)
-				{
-					nav = GetComponent<NavMeshAgent>();
-				}
-				
-				
-				// Clearing the old path first so the agent heads for the enemy's current position.
-				nav.ResetPath();
-				nav.stoppingDistance = soldier.attDistance;
-				nav.SetDestination(soldier.Enemy.transform.position);	
-				
 				 anim.ForceDo( "Run", true );
 			}
 		}
@@ -102,6 +102,8 @@ public class SoldierAI_Chase : SoldierAI
 		}
 		
 		BattleEntity entity=soldier.Enemy;
+		// Follows the enemy to where it is now.
+		nav.SetDestination(entity.transform.position);
 		//循环播放
 		GameObject musicObject = GameObject.Find("Music2");
 		Music2  FindMusic=musicObject.GetComponent<Music2>();

@@ -68,6 +68,32 @@ public class BattleTests : GameTest
         Assert.False(Saved().guanka[0].tongguan);
     }
 
+    [Fact]
+    public void TheHeroChasesFromARunningStartAndFollowsAMonsterThatMoves()
+    {
+        BattleScene.Prefabs(Boot());
+        (Resources.Load("Roles/Monsters/1") as GameObject).GetComponent<NavMeshAgent>().speed = 0;
+        BattleManager battle = BattleScene.Build();
+        Host.Step();
+        GameObject hero = BattleScene.Hero(battle);
+        Vector3 start = hero.transform.position;
+        // The engine reports the last state played until the animator next updates.
+        hero.GetComponent<Animator>().Play("Run");
+        Assert.True(RunUntil(() => battle.getMonsters().Count == 2, 1.2f));
+        foreach (GameObject monster in battle.getMonsters())
+        {
+            monster.transform.position = start + new Vector3(15, 0, 0);
+        }
+        Host.Run(0.5f);
+        Assert.NotEqual(start, hero.transform.position);
+
+        foreach (GameObject monster in battle.getMonsters())
+        {
+            monster.transform.position += new Vector3(0, 0, 20);
+        }
+        Assert.True(BattleScene.Play(() => battle.getMonsters().Count < 2, 20));
+    }
+
     static string Shown(GameObject unit)
     {
         return unit.GetComponent<HpSoldier>().harmText.text;
