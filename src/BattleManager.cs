@@ -187,9 +187,9 @@ public class BattleManager : MonoBehaviour
 		int key=GetPosition(p.Player_Position);
 		Transform rp = GameObject.Find("R_" + key.ToString()).transform;
 		
-		if(_BossMonsters.Count!=0)
+		for(int b=0;b<_BossMonsters.Count;b++)
 		{
-			GuankaMonsterNumber inn=(GuankaMonsterNumber)_BossMonsters[0];
+			GuankaMonsterNumber inn=(GuankaMonsterNumber)_BossMonsters[b];
 			if(inn.monsterNumber_1>0)
 			{
 				for(int i=0;i<inn.monsterNumber_1;i++)
@@ -357,13 +357,8 @@ public class BattleManager : MonoBehaviour
 			_listMonsters.RemoveAt(0);
 		// Tutorial counter: each wave raises Xinshou_key; the skill key is enabled only on
 		// reaching 5, after which the key is parked at 99 and this block is skipped.
-		if(!p.Xinshou)
+		if(!p.Xinshou && Player.GetInstance().Xinshou_key!=99)
 		{
-			if(Player.GetInstance().Xinshou_key==99)
-			{
-				return;
-			}
-			
 			p.Xinshou_key++;
 			if(Player.GetInstance().Xinshou_key==5)
 			{

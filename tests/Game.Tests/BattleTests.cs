@@ -94,6 +94,25 @@ public class BattleTests : GameTest
         Assert.True(BattleScene.Play(() => battle.getMonsters().Count < 2, 20));
     }
 
+    [Fact]
+    public void AWaveWakesAHaltedHeroAlsoOnceTheTutorialCounterIsParked()
+    {
+        Player p = BattleScene.Prefabs(Boot());
+        p.Xinshou = false;
+        p.Xinshou_key = 99;
+        BattleManager battle = BattleScene.Build();
+        Host.Step();
+        GameObject hero = BattleScene.Hero(battle);
+        hero.GetComponent<SoldierAI_Controller>().StopAI();
+        battle.KaishiGame();
+        foreach (GameObject monster in battle.getMonsters())
+        {
+            monster.transform.position = hero.transform.position + new Vector3(15, 0, 0);
+        }
+        Host.Run(2.2f);
+        Assert.True(hero.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Run"));
+    }
+
     static string Shown(GameObject unit)
     {
         return unit.GetComponent<HpSoldier>().harmText.text;
