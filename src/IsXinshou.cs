@@ -11,7 +11,7 @@ public class IsXinshou : MonoBehaviour {
     public void SetXianshi(int key)
     {
         // Fixed at three slots, so both arrays need at least three entries; a key outside 0..2
-        // just hides every panel.
+        // hides every panel and resumes the game.
         for (int i = 0; i < 3; i++)
         {
             if (i == key)
@@ -25,7 +25,7 @@ public class IsXinshou : MonoBehaviour {
                 _object2[i].SetActive(false);
             }
         }
-        Time.timeScale = 0;
+        Time.timeScale = key >= 0 && key < 3 ? 0 : 1;
     }
     public void SetXianshi2(int key)
     {

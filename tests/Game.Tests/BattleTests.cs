@@ -113,6 +113,19 @@ public class BattleTests : GameTest
         Assert.True(hero.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Run"));
     }
 
+    [Fact]
+    public void ATutorialHintStopsTimeOnlyWhileOneShows()
+    {
+        IsXinshou hints = new GameObject("Skill1").AddComponent<IsXinshou>();
+        UiTree.Wire(hints, 3);
+        hints.SetXianshi(1);
+        Assert.True(hints._object[1].activeSelf && hints._object2[1].activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        hints.SetXianshi(3);
+        Assert.False(hints._object[1].activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
     static string Shown(GameObject unit)
     {
         return unit.GetComponent<HpSoldier>().harmText.text;
