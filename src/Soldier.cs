@@ -85,10 +85,10 @@ public class Soldier : BattleEntity
     // Use this for initialization
     void Start()
     {
+        navmeshagent = GetComponent<NavMeshAgent>();
+        SpeedOrigin = navmeshagent.speed;
         TimeTaskTool.GetInstance.TimeTaskAdd(0.2f, delegate ()
         {
-            navmeshagent = GetComponent<NavMeshAgent>();
-            SpeedOrigin = navmeshagent.speed;
             if (gameObject.CompareTag("Player"))
                 buff = GameObject.Find("InitBuff").GetComponent<Buff>();
         });
@@ -108,15 +108,15 @@ public class Soldier : BattleEntity
             Buff_Xuanyun.SetActive(false);
         if(SpeedReduceTaskindex>0)
         {
-            TimeTaskTool.GetInstance.TimeTaskDel(SpeedReduceTaskindex);
+            TimeTaskTool.GetInstance.TimeTaskDel(SpeedReduceTaskindex, true);
         }
         if(HarmWithDuTaskindex>0)
         {
-            TimeTaskTool.GetInstance.TimeTaskDel(HarmWithDuTaskindex);
+            TimeTaskTool.GetInstance.TimeTaskDel(HarmWithDuTaskindex, true);
         }
         if(HarmWithFrieTaskIndex>0)
         {
-            TimeTaskTool.GetInstance.TimeTaskDel(HarmWithFrieTaskIndex);
+            TimeTaskTool.GetInstance.TimeTaskDel(HarmWithFrieTaskIndex, true);
         }
     }
 

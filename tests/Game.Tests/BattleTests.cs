@@ -126,6 +126,20 @@ public class BattleTests : GameTest
         Assert.Equal(1f, Time.timeScale);
     }
 
+    [Fact]
+    public void HidingTheDebuffEffectsEndsTheSlow()
+    {
+        BattleScene.Prefabs(Boot());
+        GameObject hero;
+        Soldier s = BattleScene.Fight(out hero).GetComponent<Soldier>();
+        Host.Run(0.25f);
+        s.DeBuffDeal(3);
+        Assert.Equal(0.7f, s.navmeshagent.speed, 3);
+        s.BuffEffectHide();
+        Host.Step();
+        Assert.Equal(1f, s.navmeshagent.speed);
+    }
+
     static string Shown(GameObject unit)
     {
         return unit.GetComponent<HpSoldier>().harmText.text;
