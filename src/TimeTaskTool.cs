@@ -94,15 +94,16 @@ public class TimeTaskTool : MonoBehaviour
             }
             else
             {
-                // Exceptions from a callback are swallowed so one failing task cannot stop the
-                // rest of the frame's tasks; the task is removed either way.
+                // Exceptions from a callback are logged and caught so one failing task cannot stop
+                // the rest of the frame's tasks; the task is removed either way.
                 try
                 {
                     if (Tasks[TaskFinishIndexs[i]].CallBackFuc != null)
                         Tasks[TaskFinishIndexs[i]].CallBackFuc();
                 }
-                catch
+                catch (System.Exception e)
                 {
+                    Debug.LogException(e);
                 }
                 Tasks.Remove(TaskFinishIndexs[i]);
                 TasksIndexs.Remove(TaskFinishIndexs[i]);
