@@ -68,6 +68,78 @@ public class BattleTests : GameTest
         Assert.False(Saved().guanka[0].tongguan);
     }
 
+    [Fact]
+    public void TheHeroChasesFromARunningStartAndFollowsAMonsterThatMoves()
+    {
+        BattleScene.Prefabs(Boot());
+        (Resources.Load("Roles/Monsters/1") as GameObject).GetComponent<NavMeshAgent>().speed = 0;
+        BattleManager battle = BattleScene.Build();
+        Host.Step();
+        GameObject hero = BattleScene.Hero(battle);
+        Vector3 start = hero.transform.position;
+        // The engine reports the last state played until the animator next updates.
+        hero.GetComponent<Animator>().Play("Run");
+        Assert.True(RunUntil(() => battle.getMonsters().Count == 2, 1.2f));
+        foreach (GameObject monster in battle.getMonsters())
+        {
+            monster.transform.position = start + new Vector3(15, 0, 0);
+        }
+        Host.Run(0.5f);
+        Assert.NotEqual(start, hero.transform.position);
+
+        foreach (GameObject monster in battle.getMonsters())
+        {
+            monster.transform.position += new Vector3(0, 0, 20);
+        }
+        Assert.True(BattleScene.Play(() => battle.getMonsters().Count < 2, 20));
+    }
+
+    [Fact]
+    public void AWaveWakesAHaltedHeroAlsoOnceTheTutorialCounterIsParked()
+    {
+        Player p = BattleScene.Prefabs(Boot());
+        p.Xinshou = false;
+        p.Xinshou_key = 99;
+        BattleManager battle = BattleScene.Build();
+        Host.Step();
+        GameObject hero = BattleScene.Hero(battle);
+        hero.GetComponent<SoldierAI_Controller>().StopAI();
+        battle.KaishiGame();
+        foreach (GameObject monster in battle.getMonsters())
+        {
+            monster.transform.position = hero.transform.position + new Vector3(15, 0, 0);
+        }
+        Host.Run(2.2f);
+        Assert.True(hero.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Run"));
+    }
+
+    [Fact]
+    public void ATutorialHintStopsTimeOnlyWhileOneShows()
+    {
+        IsXinshou hints = new GameObject("Skill1").AddComponent<IsXinshou>();
+        UiTree.Wire(hints, 3);
+        hints.SetXianshi(1);
+        Assert.True(hints._object[1].activeSelf && hints._object2[1].activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        hints.SetXianshi(3);
+        Assert.False(hints._object[1].activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void HidingTheDebuffEffectsEndsTheSlow()
+    {
+        BattleScene.Prefabs(Boot());
+        GameObject hero;
+        Soldier s = BattleScene.Fight(out hero).GetComponent<Soldier>();
+        Host.Run(0.25f);
+        s.DeBuffDeal(3);
+        Assert.Equal(0.7f, s.navmeshagent.speed, 3);
+        s.BuffEffectHide();
+        Host.Step();
+        Assert.Equal(1f, s.navmeshagent.speed);
+    }
+
     static string Shown(GameObject unit)
     {
         return unit.GetComponent<HpSoldier>().harmText.text;
