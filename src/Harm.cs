@@ -257,7 +257,7 @@ public class Harm : MonoBehaviour {
             GameObject monster = listaoi[i] as GameObject;
             if (monster == null)
             {
-                return;
+                continue;
             }
             // Skill radius is 6, wider than the normal attack's 5.
             if (Vector3.Distance(player.transform.position, monster.transform.position) < 6)
@@ -371,7 +371,7 @@ public class Harm : MonoBehaviour {
         #endregion
         Player myplayer2 = Player.GetInstance();
         int index = myplayer2.player_roleID - 1001;
-        float baojiper = myplayer2.wlwdata[myplayer2.player_lv - 1].role_BaoJi * myplayer2.Roledata[index].data.role_BaoJi;
+        float baojiper = myplayer2.wlwdata[myplayer2.player_lv - 1].role_BaoJi * myplayer2.Roledata[index].data.role_BaoJi + baojiperadd;
         int baojiuppper = (int)(baojiper * 100);
         int baojirandom = UnityEngine.Random.Range(0, 101);
 

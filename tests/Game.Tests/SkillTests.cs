@@ -76,6 +76,34 @@ public class SkillTests : GameTest
     }
 
     [Fact]
+    public void LaterHitsPassOverAMonsterThatDiedOfAnEarlierOne()
+    {
+        GameObject hero, near, far;
+        Skill2_1 skill = Skill2_1(0, out hero, out near, out far);
+        near.GetComponent<Soldier>().life = 1;
+        far.transform.position = hero.transform.position + new Vector3(0, 0, 4);
+        skill.hureNum = 4;
+        skill.SkillTime = 5;
+
+        skill.StartSkill();
+        Host.Run(4.05f);
+        Assert.True(near == null);
+        Assert.InRange(100000 - far.GetComponent<Soldier>().life, 324, 483);
+    }
+
+    [Fact]
+    public void ASingleTargetHitTakesTheSkillsExtraCritChance()
+    {
+        Player p = BattleScene.Prefabs(Boot());
+        GameObject hero;
+        GameObject monster = BattleScene.Fight(out hero);
+        p.Roledata[0].data.role_BaoJi = 0;
+
+        hero.GetComponent<Harm>().SkillAlone(monster, 100, 100, 2f);
+        Assert.InRange(10000 - monster.GetComponent<Soldier>().life, 180, 218);
+    }
+
+    [Fact]
     public void ADamageGemRaisesTheDamageBuffForItsTime()
     {
         GameObject hero, near, far;
