@@ -224,15 +224,10 @@ public class Skill : MonoBehaviour {
         for (int i = 0; i < arraylist.Count; i++)
         {
             GameObject _object = arraylist[i] as GameObject;
-            // A destroyed entry stops the loop early, but the hero's own agent is still zeroed and
-            // the list is still cleared.
+            // A destroyed entry is skipped, as RestoreObjectScopeScope does.
             if (_object == null)
             {
-                nav.radius = 0.0f;
-                nav.height = 0.0f;
-                // Clearing the AOI list makes the next Scanning call rebuild it from scratch.
-                arraylist.RemoveRange(0, arraylist.Count);
-                return;
+                continue;
             }
             NavMeshAgent _nav = _object.GetComponent<NavMeshAgent>();
             _nav.radius = 0.0f;
@@ -240,6 +235,7 @@ public class Skill : MonoBehaviour {
         }
         nav.radius = 0.0f;
         nav.height = 0.0f;
+        // Clearing the AOI list makes the next Scanning call rebuild it from scratch.
         arraylist.RemoveRange(0, arraylist.Count);
     }
 

@@ -180,10 +180,10 @@ public class Skill1_1 : Skill {
         for (int i = 0; i < getao.Count; i++)
         {
             GameObject temp = getao[i] as GameObject;
-            // Stops at the first destroyed entry, so monsters after it are left untouched.
+            // A destroyed entry is skipped; the monsters after it are still checked.
             if (temp == null)
             {
-                return;
+                continue;
             }
             // Only monsters within 5 units are knocked back to their own test point.
             if (Vector3.Distance(gmeobject.transform.position, temp.transform.position) < 5.0f)
@@ -212,7 +212,7 @@ public class Skill1_1 : Skill {
             GameObject temp = getao[i] as GameObject;
             if (temp == null)
             {
-                return;
+                continue;
             }
             if (Vector3.Distance(gmeobject.transform.position, temp.transform.position) < 5.0f)
             {

@@ -163,7 +163,7 @@ public class Skill2_2 : Skill
             GameObject obj = list[i] as GameObject;
             if (obj == null)
             {
-                return;
+                continue;
             }
             if (Vector3.Distance(palyer.transform.position, obj.transform.position) < 5)
             {

@@ -154,8 +154,7 @@ public class Skill2_3 : Skill
     }
 
     /// <summary>
-    /// Applies SetUIScale to every enemy within 5 units. It returns at the first null entry in the
-    /// AOI list, leaving later enemies unchanged.
+    /// Applies SetUIScale to every enemy within 5 units. A null entry in the AOI list is skipped.
     /// </summary>
     void SetMonsterHpScale(bool or)
     {    
@@ -173,7 +172,7 @@ public class Skill2_3 : Skill
             GameObject obj = list[i] as GameObject;
             if (obj == null)
             {
-                return;
+                continue;
             }
             if (Vector3.Distance(palyer.transform.position, obj.transform.position) < 5)
             {
@@ -202,7 +201,7 @@ public class Skill2_3 : Skill
             GameObject obj = list[i] as GameObject;
             if (obj == null)
             {
-                return;
+                continue;
             }
             if (Vector3.Distance(palyer.transform.position, obj.transform.position) < 5)
             {

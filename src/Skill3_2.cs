@@ -229,10 +229,10 @@ public class Skill3_2 : Skill
         {
             GameObject gameObj = monsterList[i] as GameObject;
 
-            // A null entry ends the whole loop, so monsters after it are left unchanged.
+            // A null entry is skipped; the monsters after it are still changed.
             if (gameObj == null)
             {
-                return;
+                continue;
             }
             //获取位置
             if (Vector3.Distance(player.transform.position, gameObj.transform.position) < 5f)

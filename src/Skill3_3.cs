@@ -262,10 +262,10 @@ public class Skill3_3 : Skill
             GameObject gameObj = monsterList1[i] as GameObject;
 
 
-            // A null entry stops the loop and also skips the camera shake at the end.
+            // A null entry is skipped; the later monsters and the camera shake at the end still follow.
             if (gameObj == null)
             {
-                return;
+                continue;
             }
             //获取位置
             if (Vector3.Distance(gameObject.transform.position, gameObj.transform.position) < 5f)

@@ -215,10 +215,10 @@ public class Skill4_2 : Skill
         {
             GameObject gameObj = monsterList1[i] as GameObject;
 
-            // A null entry ends the loop, so later monsters are not pushed.
+            // A null entry is skipped, so later monsters are still pushed.
             if (gameObj == null)
             {
-                return;
+                continue;
             }
             //获取位置
             if (Vector3.Distance(gameObject.transform.position, gameObj.transform.position) < 5f)

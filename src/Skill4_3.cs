@@ -161,7 +161,7 @@ public class Skill4_3 : Skill {
 			GameObject Monster=arrs[i] as GameObject;
 
 			if(Monster==null){
-				return;
+				continue;
 			}
 			
 			if (Vector3.Distance(Player.transform.position,Monster.transform.position)<5) {
@@ -234,7 +234,7 @@ public class Skill4_3 : Skill {
 			GameObject Monster=arrs[i] as GameObject;
 
 			if(Monster==null){
-				return;
+				continue;
 			}
 			
 			if (Vector3.Distance(Player.transform.position,Monster.transform.position)<5) {
