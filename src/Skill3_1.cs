@@ -200,9 +200,9 @@ public class Skill3_1 : Skill
         // Roledata is indexed by role ID offset from 1001, e.g. role 1003 reads index 2.
         int Power = player.player_roleID - 1001;
         int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_1 * (1 + soldier.AtkAddper));
-        // With atk 100 this gives MinPower 110 and Maxower 90.
-        MinPower = (int)(atk * 1.1f);
-        Maxower = (int)(atk * 0.9f);
+        // With atk 100 this gives MinPower 90 and Maxower 110.
+        MinPower = (int)(atk * 0.9f);
+        Maxower = (int)(atk * 1.1f);
 
     }
     /// <summary>

@@ -260,8 +260,8 @@ public class Skill3_2 : Skill
         int Power = player.player_roleID - 1001;
         int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_2 * (1 + soldier.AtkAddper));
 
-        MinPower = (int)(atk * 1.1f);
-        Maxower = (int)(atk * 0.9f);
+        MinPower = (int)(atk * 0.9f);
+        Maxower = (int)(atk * 1.1f);
 
     }
     void Sethure()
@@ -275,7 +275,7 @@ public class Skill3_2 : Skill
                   this.Restore();
             }
 
-            // With atk 100 SetPower gives MinPower 110 and Maxower 90.
+            // With atk 100 SetPower gives MinPower 90 and Maxower 110.
             SetPower();
 
             harm.Skillround(test.Gettest().transform.position, MinPower, Maxower, DoubleHurtper, EnemyKillPer, ISDebuff ? SkillBuffid : -1);

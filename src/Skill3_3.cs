@@ -297,9 +297,9 @@ public class Skill3_3 : Skill
         int Power = player.player_roleID - 1001;
         int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_3 * (1 + soldier.AtkAddper));
 
-        // With atk 100 this gives MinPower 110 and Maxower 90.
-        MinPower = (int)(atk * 1.1f);
-        Maxower = (int)(atk * 0.9f);
+        // With atk 100 this gives MinPower 90 and Maxower 110.
+        MinPower = (int)(atk * 0.9f);
+        Maxower = (int)(atk * 1.1f);
 
     }
     /// <summary>

@@ -243,8 +243,8 @@ public class Skill4_2 : Skill
         Player player = Player.GetInstance();
         int Power = player.player_roleID - 1001;
         int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_2 * (1 + soldier.AtkAddper));
-        MinPower = (int)(atk * 1.1f);
-        Maxower = (int)(atk * 0.9f);
+        MinPower = (int)(atk * 0.9f);
+        Maxower = (int)(atk * 1.1f);
     }
 
     /// <summary>

@@ -259,8 +259,8 @@ public class Skill4_3 : Skill {
 		int roleIndex=player.player_roleID-1001;
 		int temp=(int)(player.Roledata [roleIndex].data.role_Atk * player.Roledata [roleIndex].data.role_SkillXishu_3*(1+soldier.AtkAddper));
 		
-		MinPower=(int)(temp*1.1f);
-		Maxower=(int)(temp*0.9f);
+		MinPower=(int)(temp*0.9f);
+		Maxower=(int)(temp*1.1f);
 	}
 	
 	private void  Sethure(){
