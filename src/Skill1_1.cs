@@ -65,7 +65,7 @@ public class Skill1_1 : Skill {
     public void StartSkill()
     {
         // In tutorial mode the skill fires only at tutorial step 3 or with the free-play key 99,
-        // and each use spends gameskillKey.
+        // and each use that starts spends gameskillKey.
         if (Player.GetInstance().Xinshou == false)
         {
             if (Player.GetInstance().gameskillKey == false)
@@ -75,10 +75,6 @@ public class Skill1_1 : Skill {
             if (Player.GetInstance().Xinshou_key != 3 && Player.GetInstance().Xinshou_key != 99)
             {
                 return;
-            }
-            else
-            {
-                Player.GetInstance().gameskillKey = false;
             }
         }
         if (isstarttime == false)
@@ -93,6 +89,10 @@ public class Skill1_1 : Skill {
         {
             //当前技能正在CD中
             return;
+        }
+        if (Player.GetInstance().Xinshou == false)
+        {
+            Player.GetInstance().gameskillKey = false;
         }
         music.SetMusic1(3);
         SkillBuffDeal();

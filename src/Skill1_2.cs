@@ -62,7 +62,7 @@ public class Skill1_2 : Skill {
     public void StartSkill()
     {
         // In tutorial mode the skill fires only at tutorial step 2 or with key 99, and each use
-        // spends gameskillKey.
+        // that starts spends gameskillKey.
         if (Player.GetInstance().Xinshou == false)
         {
             if (Player.GetInstance().gameskillKey == false)
@@ -77,7 +77,6 @@ public class Skill1_2 : Skill {
                 }
                 print(Player.GetInstance().gameskillKey);
             }
-            Player.GetInstance().gameskillKey = false;
         }
         if (isstarttime == false)
         {
@@ -152,6 +151,7 @@ public class Skill1_2 : Skill {
         }
         if (Player.GetInstance().Xinshou == false)
         {
+            Player.GetInstance().gameskillKey = false;
             Player.GetInstance().skill1 = true;
             // Ends the tutorial step by hiding hint slot 0 and resuming the game.
             GameObject.Find("Gameui").transform.Find("Skill1").GetComponent<IsXinshou>().SetXianshi2(0);

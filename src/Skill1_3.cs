@@ -97,7 +97,7 @@ public class Skill1_3 : Skill
     public void OnHuanying()
     {
         // Outside Xinshou mode the cast also needs gameskillKey and a Xinshou_key of 4 or 99, and
-        // it consumes gameskillKey.
+        // a cast that starts consumes gameskillKey.
         if (!Player.GetInstance().Xinshou)
         {
             if (!Player.GetInstance().gameskillKey)
@@ -108,7 +108,6 @@ public class Skill1_3 : Skill
             {
                 return;
             }
-            Player.GetInstance().gameskillKey = false;
         }
         if (!isstarttime)
         {
@@ -171,6 +170,7 @@ public class Skill1_3 : Skill
         Moveplayer();
         if (!Player.GetInstance().Xinshou)
         {
+            Player.GetInstance().gameskillKey = false;
             Player.GetInstance().skill3 = true;
             GameObject.Find("Gameui").transform.Find("Skill1").GetComponent<IsXinshou>().SetXianshi2(2);
         }
