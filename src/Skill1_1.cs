@@ -110,7 +110,7 @@ public class Skill1_1 : Skill {
                 // time and starts above 1.
                 Timenum = time * 1.5f;
                 isstarttime = false;
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
                 mimage.fillAmount = 1;
                 SkillUsecount = 0;
             }

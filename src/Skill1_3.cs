@@ -135,8 +135,8 @@ public class Skill1_3 : Skill
         SkillBuffDeal();
         CloseTx();
         // With ISSkillUseCountAdd the cooldown starts only on every second cast and lasts 1.5
-        // times as long; for example time = 4 gives Timenum = 6. The label still shows time, and
-        // the fill can start above 1 until the first tick.
+        // times as long; for example time = 4 gives Timenum = 6. The label shows Timenum, and the
+        // fill can start above 1 until the first tick.
         if (soldier.ISSkillUseCountAdd)
         {
             SkillUsecount++;
@@ -145,7 +145,7 @@ public class Skill1_3 : Skill
                 _mtext.SetActive(true);
                 Timenum = time * 1.5f;
                 isstarttime = false;
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
                 mimage.fillAmount = 1.0f;
                 SkillUsecount = 0;
             }

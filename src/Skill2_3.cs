@@ -89,7 +89,7 @@ public class Skill2_3 : Skill
                 _mtext.SetActive(true);
                 Timenum = time * 1.5f;
                 isstarttime = false;
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
                 mimage.fillAmount = 1.0f;
                 SkillUsecount = 0;
             }

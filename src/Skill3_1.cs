@@ -109,13 +109,13 @@ public class Skill3_1 : Skill
                 _mtext.SetActive(true);
 
                 // The doubled-use cooldown is 1.5 times longer, e.g. time 10 gives 15 seconds of
-                // countdown, while the label first shows 10.
+                // countdown, and the label first shows 15.
                 Timenum = time * 1.5f;
 
                 isstarttime = false;
 
 
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
 
                 mimage.fillAmount = 1;
 

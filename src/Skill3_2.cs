@@ -121,7 +121,7 @@ public class Skill3_2 : Skill
                 isstarttime = false;
 
 
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
 
                 mimage.fillAmount = 1;
 

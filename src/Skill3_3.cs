@@ -118,7 +118,7 @@ public class Skill3_3 : Skill
                 isstarttime = false;
 
 
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
 
                 mimage.fillAmount = 1;
 

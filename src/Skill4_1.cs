@@ -112,7 +112,7 @@ public class Skill4_1 : Skill
                 isstarttime = false;
 
 
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
 
                 mimage.fillAmount = 1;
 

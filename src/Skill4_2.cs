@@ -108,7 +108,7 @@ public class Skill4_2 : Skill
                 _mtext.SetActive(true);
                 Timenum = time * 1.5f;
                 isstarttime = false;
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
                 mimage.fillAmount = 1;
                 SkillUsecount = 0;
             }

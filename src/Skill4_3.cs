@@ -99,7 +99,7 @@ public class Skill4_3 : Skill {
 				
 				isstarttime = false;
 				
-				mtext.text = time.ToString();
+				mtext.text = Timenum.ToString();
 				
 				mimage.fillAmount = 1;
 

@@ -90,7 +90,7 @@ public class Skill5_1 : Skill {
 
 				isstarttime = false;
 
-				mtext.text = time.ToString();
+				mtext.text = Timenum.ToString();
 
 				mimage.fillAmount = 1;
 
