@@ -62,9 +62,8 @@ public class Harm : MonoBehaviour {
                     //闪避
                     hp = monster.GetComponent<HpSoldier>();
                     hp.SetHarmShanbi();
-                    // A dodge ends the whole pass, so later monsters in the list are not hit this
-                    // call.
-                    return ;
+                    // A dodge spares only this monster; later monsters in the list are still hit.
+                    continue;
                 }
 
                 GameObject obj = GameObject.Find("Music2");
