@@ -65,7 +65,7 @@ public class Skill1_1 : Skill {
     public void StartSkill()
     {
         // In tutorial mode the skill fires only at tutorial step 3 or with the free-play key 99,
-        // and each use spends gameskillKey.
+        // and each use that starts spends gameskillKey.
         if (Player.GetInstance().Xinshou == false)
         {
             if (Player.GetInstance().gameskillKey == false)
@@ -75,10 +75,6 @@ public class Skill1_1 : Skill {
             if (Player.GetInstance().Xinshou_key != 3 && Player.GetInstance().Xinshou_key != 99)
             {
                 return;
-            }
-            else
-            {
-                Player.GetInstance().gameskillKey = false;
             }
         }
         if (isstarttime == false)
@@ -93,6 +89,10 @@ public class Skill1_1 : Skill {
         {
             //当前技能正在CD中
             return;
+        }
+        if (Player.GetInstance().Xinshou == false)
+        {
+            Player.GetInstance().gameskillKey = false;
         }
         music.SetMusic1(3);
         SkillBuffDeal();
@@ -110,7 +110,7 @@ public class Skill1_1 : Skill {
                 // time and starts above 1.
                 Timenum = time * 1.5f;
                 isstarttime = false;
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
                 mimage.fillAmount = 1;
                 SkillUsecount = 0;
             }
@@ -180,10 +180,10 @@ public class Skill1_1 : Skill {
         for (int i = 0; i < getao.Count; i++)
         {
             GameObject temp = getao[i] as GameObject;
-            // Stops at the first destroyed entry, so monsters after it are left untouched.
+            // A destroyed entry is skipped; the monsters after it are still checked.
             if (temp == null)
             {
-                return;
+                continue;
             }
             // Only monsters within 5 units are knocked back to their own test point.
             if (Vector3.Distance(gmeobject.transform.position, temp.transform.position) < 5.0f)
@@ -212,7 +212,7 @@ public class Skill1_1 : Skill {
             GameObject temp = getao[i] as GameObject;
             if (temp == null)
             {
-                return;
+                continue;
             }
             if (Vector3.Distance(gmeobject.transform.position, temp.transform.position) < 5.0f)
             {
@@ -240,9 +240,9 @@ public class Skill1_1 : Skill {
         // Role data is indexed by role ID minus 1001, so the first role ID must be 1001.
         int power = play_instance.player_roleID - 1001;
         int temp = (int)((float)play_instance.Roledata[power].data.role_Atk * play_instance.Roledata[power].data.role_SkillXishu_2 *(1+soldier.AtkAddper));
-        // Min and max are swapped in value: base 100 gives MinPower 110 and Maxower 90.
-        MinPower = (int)((float)temp * 1.1f);
-        Maxower = (int)((float)temp * 0.9f);
+        // Base 100 gives MinPower 90 and Maxower 110.
+        MinPower = (int)((float)temp * 0.9f);
+        Maxower = (int)((float)temp * 1.1f);
     }
     //发动技能设置伤害
     private void Sethure()

@@ -62,7 +62,7 @@ public class Skill1_2 : Skill {
     public void StartSkill()
     {
         // In tutorial mode the skill fires only at tutorial step 2 or with key 99, and each use
-        // spends gameskillKey.
+        // that starts spends gameskillKey.
         if (Player.GetInstance().Xinshou == false)
         {
             if (Player.GetInstance().gameskillKey == false)
@@ -77,7 +77,6 @@ public class Skill1_2 : Skill {
                 }
                 print(Player.GetInstance().gameskillKey);
             }
-            Player.GetInstance().gameskillKey = false;
         }
         if (isstarttime == false)
         {
@@ -113,7 +112,7 @@ public class Skill1_2 : Skill {
                 _mtext.SetActive(true);
                 Timenum = time * 1.5f;
                 isstarttime = false;
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
                 mimage.fillAmount = 1;
                 SkillUsecount = 0;
             }
@@ -152,6 +151,7 @@ public class Skill1_2 : Skill {
         }
         if (Player.GetInstance().Xinshou == false)
         {
+            Player.GetInstance().gameskillKey = false;
             Player.GetInstance().skill1 = true;
             // Ends the tutorial step by hiding hint slot 0 and resuming the game.
             GameObject.Find("Gameui").transform.Find("Skill1").GetComponent<IsXinshou>().SetXianshi2(0);
@@ -168,8 +168,8 @@ public class Skill1_2 : Skill {
         Player play_instance = Player.GetInstance();
         int power = play_instance.player_roleID - 1001;
         int temp = (int)((float)play_instance.Roledata[power].data.role_Atk * play_instance.Roledata[power].data.role_SkillXishu_1*(1 + soldier.AtkAddper));
-        MinPower = (int)((float)temp * 1.1f);
-        Maxower = (int)((float)temp * 0.9f);
+        MinPower = (int)((float)temp * 0.9f);
+        Maxower = (int)((float)temp * 1.1f);
     }
     //发动技能设置伤害
     private void Sethure()

@@ -97,7 +97,7 @@ public class Skill1_3 : Skill
     public void OnHuanying()
     {
         // Outside Xinshou mode the cast also needs gameskillKey and a Xinshou_key of 4 or 99, and
-        // it consumes gameskillKey.
+        // a cast that starts consumes gameskillKey.
         if (!Player.GetInstance().Xinshou)
         {
             if (!Player.GetInstance().gameskillKey)
@@ -108,7 +108,6 @@ public class Skill1_3 : Skill
             {
                 return;
             }
-            Player.GetInstance().gameskillKey = false;
         }
         if (!isstarttime)
         {
@@ -136,8 +135,8 @@ public class Skill1_3 : Skill
         SkillBuffDeal();
         CloseTx();
         // With ISSkillUseCountAdd the cooldown starts only on every second cast and lasts 1.5
-        // times as long; for example time = 4 gives Timenum = 6. The label still shows time, and
-        // the fill can start above 1 until the first tick.
+        // times as long; for example time = 4 gives Timenum = 6. The label shows Timenum, and the
+        // fill can start above 1 until the first tick.
         if (soldier.ISSkillUseCountAdd)
         {
             SkillUsecount++;
@@ -146,7 +145,7 @@ public class Skill1_3 : Skill
                 _mtext.SetActive(true);
                 Timenum = time * 1.5f;
                 isstarttime = false;
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
                 mimage.fillAmount = 1.0f;
                 SkillUsecount = 0;
             }
@@ -171,6 +170,7 @@ public class Skill1_3 : Skill
         Moveplayer();
         if (!Player.GetInstance().Xinshou)
         {
+            Player.GetInstance().gameskillKey = false;
             Player.GetInstance().skill3 = true;
             GameObject.Find("Gameui").transform.Find("Skill1").GetComponent<IsXinshou>().SetXianshi2(2);
         }
@@ -366,16 +366,16 @@ public class Skill1_3 : Skill
     }
 
     /// <summary>
-    /// MinPower comes out larger than Maxower; for example pos = 100 gives MinPower 110 and Maxower
-    /// 90. These are passed to harm in that order.
+    /// For example pos = 100 gives MinPower 90 and Maxower 110. These are passed to harm in that
+    /// order.
     /// </summary>
     void SetPower()
     {
         Player player = Player.GetInstance();
         int role = player.player_roleID - 1001;
         int pos = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_3 * (1 + soldier.AtkAddper));
-        MinPower = (int)(pos * 1.1f);
-        Maxower = (int)(pos * 0.9f);
+        MinPower = (int)(pos * 0.9f);
+        Maxower = (int)(pos * 1.1f);
     }
     /// <summary>
     /// Runs once per hop and reschedules itself every 0.2 s until SkillNumberMax hops are done. The

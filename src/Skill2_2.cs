@@ -89,7 +89,7 @@ public class Skill2_2 : Skill
                 _mtext.SetActive(true);
                 Timenum = time * 1.5f;
                 isstarttime = false;
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
                 mimage.fillAmount = 1.0f;
                 SkillUsecount = 0;
             }
@@ -163,7 +163,7 @@ public class Skill2_2 : Skill
             GameObject obj = list[i] as GameObject;
             if (obj == null)
             {
-                return;
+                continue;
             }
             if (Vector3.Distance(palyer.transform.position, obj.transform.position) < 5)
             {
@@ -189,8 +189,8 @@ public class Skill2_2 : Skill
         Player player = Player.GetInstance();
         int role = player.player_roleID - 1001;
         int pos = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_2 * (1 + soldier.AtkAddper));
-        MinPower = (int)(pos * 1.1f);
-        Maxower = (int)(pos * 0.9f);
+        MinPower = (int)(pos * 0.9f);
+        Maxower = (int)(pos * 1.1f);
     }
 
     /// <summary>

@@ -89,7 +89,7 @@ public class Skill2_3 : Skill
                 _mtext.SetActive(true);
                 Timenum = time * 1.5f;
                 isstarttime = false;
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
                 mimage.fillAmount = 1.0f;
                 SkillUsecount = 0;
             }
@@ -154,8 +154,7 @@ public class Skill2_3 : Skill
     }
 
     /// <summary>
-    /// Applies SetUIScale to every enemy within 5 units. It returns at the first null entry in the
-    /// AOI list, leaving later enemies unchanged.
+    /// Applies SetUIScale to every enemy within 5 units. A null entry in the AOI list is skipped.
     /// </summary>
     void SetMonsterHpScale(bool or)
     {    
@@ -173,7 +172,7 @@ public class Skill2_3 : Skill
             GameObject obj = list[i] as GameObject;
             if (obj == null)
             {
-                return;
+                continue;
             }
             if (Vector3.Distance(palyer.transform.position, obj.transform.position) < 5)
             {
@@ -202,7 +201,7 @@ public class Skill2_3 : Skill
             GameObject obj = list[i] as GameObject;
             if (obj == null)
             {
-                return;
+                continue;
             }
             if (Vector3.Distance(palyer.transform.position, obj.transform.position) < 5)
             {
@@ -230,8 +229,8 @@ public class Skill2_3 : Skill
         Player player = Player.GetInstance();
         int role = player.player_roleID - 1001;
         int pos = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_3 * (1 + soldier.AtkAddper));
-        MinPower = (int)(pos * 1.1f);
-        Maxower = (int)(pos * 0.9f);
+        MinPower = (int)(pos * 0.9f);
+        Maxower = (int)(pos * 1.1f);
     }
 
     void Sethure()

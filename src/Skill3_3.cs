@@ -118,7 +118,7 @@ public class Skill3_3 : Skill
                 isstarttime = false;
 
 
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
 
                 mimage.fillAmount = 1;
 
@@ -262,10 +262,10 @@ public class Skill3_3 : Skill
             GameObject gameObj = monsterList1[i] as GameObject;
 
 
-            // A null entry stops the loop and also skips the camera shake at the end.
+            // A null entry is skipped; the later monsters and the camera shake at the end still follow.
             if (gameObj == null)
             {
-                return;
+                continue;
             }
             //获取位置
             if (Vector3.Distance(gameObject.transform.position, gameObj.transform.position) < 5f)
@@ -297,9 +297,9 @@ public class Skill3_3 : Skill
         int Power = player.player_roleID - 1001;
         int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_3 * (1 + soldier.AtkAddper));
 
-        // With atk 100 this gives MinPower 110 and Maxower 90.
-        MinPower = (int)(atk * 1.1f);
-        Maxower = (int)(atk * 0.9f);
+        // With atk 100 this gives MinPower 90 and Maxower 110.
+        MinPower = (int)(atk * 0.9f);
+        Maxower = (int)(atk * 1.1f);
 
     }
     /// <summary>

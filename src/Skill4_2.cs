@@ -108,7 +108,7 @@ public class Skill4_2 : Skill
                 _mtext.SetActive(true);
                 Timenum = time * 1.5f;
                 isstarttime = false;
-                mtext.text = time.ToString();
+                mtext.text = Timenum.ToString();
                 mimage.fillAmount = 1;
                 SkillUsecount = 0;
             }
@@ -215,10 +215,10 @@ public class Skill4_2 : Skill
         {
             GameObject gameObj = monsterList1[i] as GameObject;
 
-            // A null entry ends the loop, so later monsters are not pushed.
+            // A null entry is skipped, so later monsters are still pushed.
             if (gameObj == null)
             {
-                return;
+                continue;
             }
             //获取位置
             if (Vector3.Distance(gameObject.transform.position, gameObj.transform.position) < 5f)
@@ -243,8 +243,8 @@ public class Skill4_2 : Skill
         Player player = Player.GetInstance();
         int Power = player.player_roleID - 1001;
         int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_2 * (1 + soldier.AtkAddper));
-        MinPower = (int)(atk * 1.1f);
-        Maxower = (int)(atk * 0.9f);
+        MinPower = (int)(atk * 0.9f);
+        Maxower = (int)(atk * 1.1f);
     }
 
     /// <summary>
