@@ -17,10 +17,10 @@ public abstract class GameTest : IDisposable
         Host.Reset();
         Folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Folder);
-        Host.SetFolders(Path.Combine(Folder, "Assets"), Path.Combine(Folder, "Persistent"), Resources());
+        Host.SetFolders(Path.Combine(Folder, "Assets"), Path.Combine(Folder, "Persistent"), ResourcesFolder());
     }
 
-    static string Resources()
+    static string ResourcesFolder()
     {
         string dir = AppContext.BaseDirectory;
         while (!Directory.Exists(Path.Combine(dir, "Assets", "Resources")))
