@@ -632,15 +632,15 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Component n = (Component)Activator.CreateInstance(c.GetType(), true);
-                n.go = go;
-                go.components.Add(n);
-                map[c] = n;
-                pairs.Add(new KeyValuePair<Component, Component>(c, n));
-                Behaviour sb = c as Behaviour;
-                if (sb != null)
+                Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                copy.go = go;
+                go.components.Add(copy);
+                map[c] = copy;
+                pairs.Add(new KeyValuePair<Component, Component>(c, copy));
+                Behaviour behaviour = c as Behaviour;
+                if (behaviour != null)
                 {
-                    ((Behaviour)n).isEnabled = sb.isEnabled;
+                    ((Behaviour)copy).isEnabled = behaviour.isEnabled;
                 }
             }
             foreach (Transform child in src.transform.children)
@@ -683,40 +683,40 @@ namespace UnityEngine
             Object o = v as Object;
             if (o != null)
             {
-                object m;
-                return map.TryGetValue(o, out m) ? m : o;
+                object copy;
+                return map.TryGetValue(o, out copy) ? copy : o;
             }
             Type t = v.GetType();
             if (t.IsValueType || v is string)
             {
                 return v;
             }
-            Array a = v as Array;
-            if (a != null)
+            Array items = v as Array;
+            if (items != null)
             {
-                Array n = Array.CreateInstance(t.GetElementType(), a.Length);
-                for (int i = 0; i < a.Length; i++)
+                Array copy = Array.CreateInstance(t.GetElementType(), items.Length);
+                for (int i = 0; i < items.Length; i++)
                 {
-                    object e = CopyValue(a.GetValue(i), map);
-                    n.SetValue(e == Skip ? null : e, i);
+                    object item = CopyValue(items.GetValue(i), map);
+                    copy.SetValue(item == Skip ? null : item, i);
                 }
-                return n;
+                return copy;
             }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
-                IList n = (IList)Activator.CreateInstance(t);
+                IList copy = (IList)Activator.CreateInstance(t);
                 foreach (object e in (IList)v)
                 {
-                    object x = CopyValue(e, map);
-                    n.Add(x == Skip ? null : x);
+                    object item = CopyValue(e, map);
+                    copy.Add(item == Skip ? null : item);
                 }
-                return n;
+                return copy;
             }
             if (t.IsDefined(typeof(SerializableAttribute), false) && t.Namespace == null)
             {
-                object n = Activator.CreateInstance(t, true);
-                CopyFields(v, n, map);
-                return n;
+                object copy = Activator.CreateInstance(t, true);
+                CopyFields(v, copy, map);
+                return copy;
             }
             return Skip;
         }
