@@ -116,9 +116,9 @@ namespace UnityEngine
             {
                 return;
             }
-            List<Transform> list = parentT.children;
-            list.Remove(this);
-            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
+            List<Transform> siblings = parentT.children;
+            siblings.Remove(this);
+            siblings.Insert(Mathf.Clamp(index, 0, siblings.Count), this);
         }
 
         public void SetAsFirstSibling()
