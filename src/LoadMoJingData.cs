@@ -3,6 +3,6 @@ public class LoadMoJingData : LoadTable {
 
 	public int GetSize()
 	{
-		return Array.Length;
+		return rows.Length;
 	}
 }

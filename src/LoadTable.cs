@@ -5,35 +5,35 @@ using UnityEngine;
 /// are split on '\r' and cells on ','.
 /// </summary>
 public abstract class LoadTable : MonoBehaviour {
-	protected string[][] Array;
+	protected string[][] rows;
 
 	protected abstract string TablePath { get; }
 
 	void Start () {
-		TextAsset ta = Resources.Load(TablePath, typeof(TextAsset)) as TextAsset;
-		string[] a = ta.text.Split('\r');
-		Array = new string[a.Length][];
-		for (int i = 0; i < a.Length; i++)
-			Array[i] = a[i].Split(',');
+		TextAsset file = Resources.Load(TablePath, typeof(TextAsset)) as TextAsset;
+		string[] lines = file.text.Split('\r');
+		rows = new string[lines.Length][];
+		for (int i = 0; i < lines.Length; i++)
+			rows[i] = lines[i].Split(',');
 	}
 
 	public string GetDataByRowAndCol(int nRow, int nCol)
 	{
-		if (Array.Length <= 0)
+		if (rows.Length <= 0)
 		{
 			return string.Empty;
 		}
 
-		if (nRow >= Array.Length)
+		if (nRow >= rows.Length)
 		{
 			return string.Empty;
 		}
 
-		if (nCol >= Array[nRow].Length)
+		if (nCol >= rows[nRow].Length)
 		{
 			return string.Empty;
 		}
 
-		return Array[nRow][nCol];
+		return rows[nRow][nCol];
 	}
 }
