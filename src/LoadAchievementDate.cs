@@ -4,56 +4,56 @@ using System.Xml.Serialization;
 
 public class LoadAchievementDate : MonoBehaviour {
 
-    private string[][] Array;
+    private string[][] rows;
     // Use this for initialization
     void Start () 
     {
         // Rows are split on '\r' only, so every row after the first keeps its leading '\n'.
-        TextAsset m = (TextAsset)Resources.Load("txt/AchievementDate", typeof(TextAsset));
+        TextAsset file = (TextAsset)Resources.Load("txt/AchievementDate", typeof(TextAsset));
         //以行为单位分割
-        string[] CharacterArray= m.text.Split('\r');  
-        Array = new string[CharacterArray.Length][];
-        for (int i = 0; i < CharacterArray.Length; i++)
+        string[] lines= file.text.Split('\r');  
+        rows = new string[lines.Length][];
+        for (int i = 0; i < lines.Length; i++)
         {   
-            Array[i] = CharacterArray[i].Split(',');
+            rows[i] = lines[i].Split(',');
         }
 
 	}
 
     public string GetDataByRowAndCol(int nRow, int nCol)
     {
-        if (Array.Length <= 0 || nRow >= Array.Length)
+        if (rows.Length <= 0 || nRow >= rows.Length)
         {
             return string.Empty;
         }
-        if (nCol >= Array[nRow].Length)
+        if (nCol >= rows[nRow].Length)
         {
             return string.Empty;
         }
-        return Array[nRow][nCol];
+        return rows[nRow][nCol];
     }
 
     //nId是主键,用来在第一列查找对应的行，strName用来查找对应的列
     public string GetDataByIdAndName(int nId, string strName)
     {
-        if (Array.Length <= 0)
+        if (rows.Length <= 0)
         {
             return string.Empty;
         }
-        int nRow = Array.Length;
-        int tRow = Array[0].Length;
+        int nRow = rows.Length;
+        int tRow = rows[0].Length;
         for (int i = 1; i < nRow; ++i)
         {
             // The key includes "\n" because of how lines are split; row 0 is the header and is
             // skipped.
             string str = string.Format("\n{0}", nId);
-            if (Array[i][0] == str)
+            if (rows[i][0] == str)
             {
                 for (int j = 0; j < tRow; ++j)
                 {
-                    if (Array[0][j] == strName)
+                    if (rows[0][j] == strName)
                     {
-                        return Array[i][j];
+                        return rows[i][j];
                     }
                 }
             }
@@ -63,11 +63,11 @@ public class LoadAchievementDate : MonoBehaviour {
 
     public string GetName(int num)
     {
-        return string.Join(",", Array[num]);
+        return string.Join(",", rows[num]);
     }
 
     public int GetSize()
     {
-        return Array.Length;
+        return rows.Length;
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// </summary>
 public class LoadItemInfo: MonoBehaviour
 {
-    private string[][] Array;
+    private string[][] rows;
     // Use this for initialization
     void Start()
     {
@@ -12,47 +12,47 @@ public class LoadItemInfo: MonoBehaviour
         // Rows are split on '\r' only, so with CRLF files every row after the first starts with
         // '\n'. Row 0 holds the column names.
         string[] data = bindata.text.Split(new char[] { '\r' });
-        Array = new string[data.Length][];
+        rows = new string[data.Length][];
         for (int i = 0; i < data.Length; i++)
         {
-            Array[i] = data[i].Split(new char[] { ',' });
+            rows[i] = data[i].Split(new char[] { ',' });
         }
     }
     //获取指定行列
     public string GetDataByRowAndCol(int nRow, int nCol)
     {
         // Rows and columns out of range return an empty string; negative indices are not checked.
-        if (Array.Length <= 0 || nRow >= Array.Length)
+        if (rows.Length <= 0 || nRow >= rows.Length)
         {
             return string.Empty;
         }
-        if (nCol >= Array[nRow].Length)
+        if (nCol >= rows[nRow].Length)
         {
             return string.Empty;
         }
-        return Array[nRow][nCol];
+        return rows[nRow][nCol];
     }
     //根据Id、名字获取某行某列
     public string GetDataByIdAndName(int nId, string strName)
     {
-        if (Array.Length <= 0)
+        if (rows.Length <= 0)
         {
             return string.Empty;
         }
-        int nRow = Array.Length;
-        int nCol = Array[0].Length;
+        int nRow = rows.Length;
+        int nCol = rows[0].Length;
         for (int i = 1; i < nRow; i++)
         {
             // The lookup must match the leading '\n' left by the split. Example: ID 500029 matches
             // the cell "\n500029".
             string s = string.Format("\n{0}", nId);
-            if (Array[i][0] == s)
+            if (rows[i][0] == s)
             {
                 for (int j = 0; j < nCol; j++)
                 {
-                    if (Array[0][j] == strName)
+                    if (rows[0][j] == strName)
                     {
-                        return Array[i][j];
+                        return rows[i][j];
                     }
                 }
             }
@@ -63,11 +63,11 @@ public class LoadItemInfo: MonoBehaviour
 
     public string GetName(int num)
     {
-        return string.Join(",", Array[num]);
+        return string.Join(",", rows[num]);
     }
 
     public int GetSize()
     {
-        return Array.Length;
+        return rows.Length;
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class LoadShopInfo : MonoBehaviour
 {
     /** Row  表示行 Col  列**/
-    string[][] Array;
+    string[][] rows;
     // Use this for initialization
     void Start()
     {
@@ -12,15 +12,15 @@ public class LoadShopInfo : MonoBehaviour
         TextAsset readAlldateFromCSV = Resources.Load("txt/Shop", typeof(TextAsset)) as TextAsset;
 
 
-        string[] Row = readAlldateFromCSV.text.Split('\r');
+        string[] lines = readAlldateFromCSV.text.Split('\r');
 
 
-        Array = new string[Row.Length][];
+        rows = new string[lines.Length][];
 
-        for (int i = 0; i < Row.Length; i++)
+        for (int i = 0; i < lines.Length; i++)
         {
 
-            Array[i] = Row[i].Split(',');
+            rows[i] = lines[i].Split(',');
 
         }
     }
@@ -34,39 +34,39 @@ public class LoadShopInfo : MonoBehaviour
     /// <param name="nCol">列数</param>
     public string GetDataByRowAndCol(int nRow, int nCol)
     {
-        if (Array.Length <= 0 || nRow >= Array.Length)
+        if (rows.Length <= 0 || nRow >= rows.Length)
         {
             return string.Empty;
         }
 
-        if (nCol >= Array[nRow].Length)
+        if (nCol >= rows[nRow].Length)
         {
             return string.Empty;
         }
 
-        return Array[nRow][nCol];
+        return rows[nRow][nCol];
     }
 
     public string GetDataByIdAndName(int nId, string strName)
     {
-        if (Array.Length <= 0)
+        if (rows.Length <= 0)
         {
             return string.Empty;
         }
 
-        int nRowCount = Array.Length;
-        int nColCount = Array[0].Length;
+        int nRowCount = rows.Length;
+        int nColCount = rows[0].Length;
 
         for (int i = 1; i < nRowCount; i++)
         {
             string id = string.Format("\n{0}", nId);
-            if (Array[i][0] == id)
+            if (rows[i][0] == id)
             {
                 for (int col = 0; col < nColCount; col++)
                 {
-                    if (Array[0][col] == strName)
+                    if (rows[0][col] == strName)
                     {
-                        return Array[i][col];
+                        return rows[i][col];
                     }
                 }
             }
@@ -77,12 +77,12 @@ public class LoadShopInfo : MonoBehaviour
 
     public string GetName(int num)
     {
-        string name = string.Join(",", Array[num]);
+        string name = string.Join(",", rows[num]);
         return name;
     }
 
     public int GetSize()
     {
-        return Array.Length;
+        return rows.Length;
     }
 }
