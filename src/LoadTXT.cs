@@ -60,27 +60,18 @@ public class LoadTXT : MonoBehaviour {
 	{
 		Player pv = Player.GetInstance ();
 		for (int i = 1; i < 100; i++) {
-			string ID_1 = guanka.GetDataByRowAndCol(i,0);
 			// A missing cell comes back as an empty string, and int.Parse throws on it, so a table
 			// shorter than the loop bound fails here.
-			int ID = int.Parse(ID_1);
+			int ID = int.Parse(guanka.GetDataByRowAndCol(i,0));
 			string guankaName = guanka.GetDataByRowAndCol(i,1);					//关卡名称
-			string jiangli1_1 = guanka.GetDataByRowAndCol(i,2);		//奖励类型1
-			int jiangli1 = int.Parse(jiangli1_1);
-			string jiangli1Num_1 = guanka.GetDataByRowAndCol(i,3);	//奖励数量1
-			int jiangli1Num = int.Parse(jiangli1Num_1);
-			string jiangli2_1 = guanka.GetDataByRowAndCol(i,4);		//奖励类型2
-			int jiangli2 = int.Parse(jiangli2_1);
-			string jiangli2Num_1 = guanka.GetDataByRowAndCol(i,5);	//奖励数量2
-			int jiangli2Num = int.Parse(jiangli2Num_1);
-			string jiangli3_1 = guanka.GetDataByRowAndCol(i,6);		//奖励类型3
-			int jiangli3 = int.Parse(jiangli3_1);
-			string jiangli3Num_1 = guanka.GetDataByRowAndCol(i,7);	//奖励数量3
-			int jiangli3Num = int.Parse(jiangli3Num_1);
-			string monsterD_1 = guanka.GetDataByRowAndCol(i,8);		//怪id
-			int monsterD = int.Parse(monsterD_1);
-			string BoosD_1 = guanka.GetDataByRowAndCol(i,9);		//Boos ID
-			int BoosD = int.Parse(BoosD_1);
+			int jiangli1 = int.Parse(guanka.GetDataByRowAndCol(i,2));		//奖励类型1
+			int jiangli1Num = int.Parse(guanka.GetDataByRowAndCol(i,3));	//奖励数量1
+			int jiangli2 = int.Parse(guanka.GetDataByRowAndCol(i,4));		//奖励类型2
+			int jiangli2Num = int.Parse(guanka.GetDataByRowAndCol(i,5));	//奖励数量2
+			int jiangli3 = int.Parse(guanka.GetDataByRowAndCol(i,6));		//奖励类型3
+			int jiangli3Num = int.Parse(guanka.GetDataByRowAndCol(i,7));	//奖励数量3
+			int monsterD = int.Parse(guanka.GetDataByRowAndCol(i,8));		//怪id
+			int BoosD = int.Parse(guanka.GetDataByRowAndCol(i,9));		//Boos ID
 
 			int x = i - 1;
 			pv.guankadate[x].id = ID;
@@ -105,30 +96,20 @@ public class LoadTXT : MonoBehaviour {
 	{
 		Player pv = Player.GetInstance ();
 		for (int i = 1; i < 51; i++) {
-			string ID_1 = buff.GetDataByRowAndCol(i,0);
-			int ID = int.Parse(ID_1);
+			int ID = int.Parse(buff.GetDataByRowAndCol(i,0));
 			string bufname = buff.GetDataByRowAndCol(i,1);		//name
 
-			string debuff_1 = buff.GetDataByRowAndCol(i,2);
-			int debuff = int.Parse(debuff_1);					//buff or debuff
-			string type_1 = buff.GetDataByRowAndCol(i,3);		//增加或减少
-			int type = int.Parse (type_1);
-			string attriID_1 = buff.GetDataByRowAndCol(i,4);	//属性ID
-			int attriID = int.Parse(attriID_1); 			
-			string num_1 = buff.GetDataByRowAndCol(i,6);
-			float num = float.Parse(num_1); 					//数值
-			string chixu_1 = buff.GetDataByRowAndCol(i,7);			//1为持续，0为不持续
-			int chixu = int.Parse(chixu_1);
-			string time_1 = buff.GetDataByRowAndCol(i,8);		//buff持续时间(只对持续型有效)
-			float time = float.Parse(time_1);
+			int debuff = int.Parse(buff.GetDataByRowAndCol(i,2));					//buff or debuff
+			int type = int.Parse(buff.GetDataByRowAndCol(i,3));		//增加或减少
+			int attriID = int.Parse(buff.GetDataByRowAndCol(i,4));	//属性ID
+			float num = float.Parse(buff.GetDataByRowAndCol(i,6)); 					//数值
+			int chixu = int.Parse(buff.GetDataByRowAndCol(i,7));			//1为持续，0为不持续
+			float time = float.Parse(buff.GetDataByRowAndCol(i,8));		//buff持续时间(只对持续型有效)
 			string spriteName = buff.GetDataByRowAndCol(i,9);	//buff特效
 			string ziyuan = buff.GetDataByRowAndCol(i,10);		//buff资源
-			string diejia_1 = buff.GetDataByRowAndCol(i,11);	//是否可叠加
-			int diejia = int.Parse(diejia_1);
-			string tidai_1 = buff.GetDataByRowAndCol(i,12);		//替代BUFF
-			int tidai = int.Parse(tidai_1);
-			string s_1 = buff.GetDataByRowAndCol(i,5);			//BUFF值类型
-			int _kind = int.Parse(s_1);
+			int diejia = int.Parse(buff.GetDataByRowAndCol(i,11));	//是否可叠加
+			int tidai = int.Parse(buff.GetDataByRowAndCol(i,12));		//替代BUFF
+			int _kind = int.Parse(buff.GetDataByRowAndCol(i,5));			//BUFF值类型
 			string miaosu = buff.GetDataByRowAndCol(i,15);		//描述
 			
 			int x = i - 1;
@@ -158,31 +139,20 @@ public class LoadTXT : MonoBehaviour {
 		Player pv = Player.GetInstance ();
 		// 15 skill rows, stored in pv.skilldate[0..14].
 		for (int i = 1; i < 16; i++) {
-			string ID_1 = _skillDate.GetDataByRowAndCol(i,0);
-			int ID = int.Parse(ID_1);
+			int ID = int.Parse(_skillDate.GetDataByRowAndCol(i,0));
 			string Skillname = _skillDate.GetDataByRowAndCol(i,1);			//技能名称
 			string skilljieshao = _skillDate.GetDataByRowAndCol(i,2);		//技能介绍
-			string skillxiaoguo_1 = _skillDate.GetDataByRowAndCol(i,3);		//技能效果
-			int skillxiaoguo = int.Parse(skillxiaoguo_1);
+			int skillxiaoguo = int.Parse(_skillDate.GetDataByRowAndCol(i,3));		//技能效果
 			string Skillspritename = _skillDate.GetDataByRowAndCol(i,4);	//技能资源
-			string Skilllengque_1 = _skillDate.GetDataByRowAndCol(i,5);		//技能冷却
-			float Skilllengque = float.Parse(Skilllengque_1);
-			string MoShiID1_1 = _skillDate.GetDataByRowAndCol(i,6);			//被动技能BUFF
-			int MoShiID1 = int.Parse(MoShiID1_1);
-			string MoShiID2_1 = _skillDate.GetDataByRowAndCol(i,7);			//主动技能BUFF
-			int MoShiID2 = int.Parse(MoShiID2_1);
-			string MoShiID3_1 = _skillDate.GetDataByRowAndCol(i,8);			//魔晶
-			int MoShiID3 = int.Parse(MoShiID3_1);
-			string MoShiID4_1 = _skillDate.GetDataByRowAndCol(i,9);			//魔晶
-			int MoShiID4 = int.Parse(MoShiID4_1);
-			string MoShiID5_1 = _skillDate.GetDataByRowAndCol(i,10);		//魔晶
-			int MoShiID5 = int.Parse(MoShiID5_1);
-			string ShengJiXishu_1 = _skillDate.GetDataByRowAndCol(i,11);	//升级系数
-			float ShengJiXishu = float.Parse(ShengJiXishu_1);
-			string MaxLV_1 = _skillDate.GetDataByRowAndCol(i,12);			//技能等级上限
-			int MaxLV = int.Parse(MaxLV_1);
-			string skillgold_1 = _skillDate.GetDataByRowAndCol(i,13);		//技能升级消耗
-			int skillgold = int.Parse(skillgold_1);
+			float Skilllengque = float.Parse(_skillDate.GetDataByRowAndCol(i,5));		//技能冷却
+			int MoShiID1 = int.Parse(_skillDate.GetDataByRowAndCol(i,6));			//被动技能BUFF
+			int MoShiID2 = int.Parse(_skillDate.GetDataByRowAndCol(i,7));			//主动技能BUFF
+			int MoShiID3 = int.Parse(_skillDate.GetDataByRowAndCol(i,8));			//魔晶
+			int MoShiID4 = int.Parse(_skillDate.GetDataByRowAndCol(i,9));			//魔晶
+			int MoShiID5 = int.Parse(_skillDate.GetDataByRowAndCol(i,10));		//魔晶
+			float ShengJiXishu = float.Parse(_skillDate.GetDataByRowAndCol(i,11));	//升级系数
+			int MaxLV = int.Parse(_skillDate.GetDataByRowAndCol(i,12));			//技能等级上限
+			int skillgold = int.Parse(_skillDate.GetDataByRowAndCol(i,13));		//技能升级消耗
 
 
 			int x = i - 1;
@@ -211,24 +181,15 @@ public class LoadTXT : MonoBehaviour {
 		Player pv = Player.GetInstance ();
 		// 396 spawn rows, so pv.monsternum needs at least 396 slots.
 		for (int i = 1; i < 397; i++) {
-			string ID_1 = mnum.GetDataByRowAndCol(i,0);
-			int ID = int.Parse(ID_1);
-			string weizhi_1 = mnum.GetDataByRowAndCol(i,1);				//出现位置
-			int weizhi = int.Parse(weizhi_1);
-			string leixin_1 = mnum.GetDataByRowAndCol(i,2);				//怪类型
-			int leixin = int.Parse(leixin_1);
-			string wg1_1 = mnum.GetDataByRowAndCol(i,3);				//怪物ID1
-			int wg1 = int.Parse(wg1_1);
-			string wgs1_1 = mnum.GetDataByRowAndCol(i,4);				//怪物数量1
-			int wgs1 = int.Parse(wgs1_1);
-			string wg2_1 = mnum.GetDataByRowAndCol(i,5);				//怪物ID2
-			int wg2 = int.Parse(wg2_1);
-			string wgs2_1 = mnum.GetDataByRowAndCol(i,6);				//怪物数量2
-			int wgs2 = int.Parse(wgs2_1);
-			string wg3_1 = mnum.GetDataByRowAndCol(i,7);				//怪物ID3
-			int wg3 = int.Parse(wg3_1);
-			string wgs3_1 = mnum.GetDataByRowAndCol(i,8);				//怪物数量3
-			int wgs3 = int.Parse(wgs3_1);
+			int ID = int.Parse(mnum.GetDataByRowAndCol(i,0));
+			int weizhi = int.Parse(mnum.GetDataByRowAndCol(i,1));				//出现位置
+			int leixin = int.Parse(mnum.GetDataByRowAndCol(i,2));				//怪类型
+			int wg1 = int.Parse(mnum.GetDataByRowAndCol(i,3));				//怪物ID1
+			int wgs1 = int.Parse(mnum.GetDataByRowAndCol(i,4));				//怪物数量1
+			int wg2 = int.Parse(mnum.GetDataByRowAndCol(i,5));				//怪物ID2
+			int wgs2 = int.Parse(mnum.GetDataByRowAndCol(i,6));				//怪物数量2
+			int wg3 = int.Parse(mnum.GetDataByRowAndCol(i,7));				//怪物ID3
+			int wgs3 = int.Parse(mnum.GetDataByRowAndCol(i,8));				//怪物数量3
 
 			int x = i - 1;
 			pv.monsternum[x].ID = ID;
@@ -248,18 +209,13 @@ public class LoadTXT : MonoBehaviour {
 		Player pv = Player.GetInstance ();
 		// Only 9 monster-info rows.
 		for (int i = 1; i < 10; i++) {	
-			string ID_1 = minfo.GetDataByRowAndCol(i,0);
-			int ID = int.Parse(ID_1);
+			int ID = int.Parse(minfo.GetDataByRowAndCol(i,0));
 			string name = minfo.GetDataByRowAndCol(i,1);				//怪物名称
 			string nameAdress = minfo.GetDataByRowAndCol(i,2);			//怪物资源
-			string scal_1 = minfo.GetDataByRowAndCol(i,3);				//怪物缩放
-			float scal = float.Parse(scal_1);
-			string beishu_1 = minfo.GetDataByRowAndCol(i,4);			//攻击系数
-			float beishu = float.Parse(beishu_1);
-			string beishu2_1 = minfo.GetDataByRowAndCol(i,5);			//护甲系数
-			float beishu2 = float.Parse(beishu2_1);
-			string beishu3_1 = minfo.GetDataByRowAndCol(i,6);			//生命系数
-			float beishu3 = float.Parse(beishu3_1);
+			float scal = float.Parse(minfo.GetDataByRowAndCol(i,3));				//怪物缩放
+			float beishu = float.Parse(minfo.GetDataByRowAndCol(i,4));			//攻击系数
+			float beishu2 = float.Parse(minfo.GetDataByRowAndCol(i,5));			//护甲系数
+			float beishu3 = float.Parse(minfo.GetDataByRowAndCol(i,6));			//生命系数
 
 			int x = i - 1;
 			pv.monsterinfo[x].ID = ID;
@@ -279,36 +235,21 @@ public class LoadTXT : MonoBehaviour {
 		// 99 rows, one per stage ID in column 0.
 		for (int i = 1; i < 100; i++) {
 			
-			string ID_1 = mdate.GetDataByRowAndCol(i,0);
-			int ID = int.Parse(ID_1);
-			string atk_1 = mdate.GetDataByRowAndCol(i,1);				//怪攻
-			int atk = int.Parse(atk_1);
-			string armo_1 = mdate.GetDataByRowAndCol(i,2);				//怪甲
-			int armo = int.Parse(armo_1);
-			string hp_1 = mdate.GetDataByRowAndCol(i,3);				//怪血
-			int hp = int.Parse(hp_1);
-			string baoji_1 = mdate.GetDataByRowAndCol(i,4);				//怪暴击
-			float baoji = float.Parse(baoji_1);
-			string shanbi_1 = mdate.GetDataByRowAndCol(i,5);			//怪闪避
-			float shanbi = float.Parse(shanbi_1);
-			string xiaogold = mdate.GetDataByRowAndCol(i,6);			//小怪金币
-			int xiaoGold = int.Parse(xiaogold);
-			string MaxGold = mdate.GetDataByRowAndCol(i,7);			//奖励金币
-			int maxGold = int.Parse(MaxGold);
-			string bossatk_1 = mdate.GetDataByRowAndCol(i,8);	//BOSS攻
-			int bossatk = int.Parse(bossatk_1);
-			string bossarmo_1 = mdate.GetDataByRowAndCol(i,9);		//BOSS甲
-			int bossarmo = int.Parse(bossarmo_1);
-			string bosshp_1 = mdate.GetDataByRowAndCol(i,10);			//BOSS血量
-			int bosshp = int.Parse(bosshp_1);
-			string bossbaoji_1 = mdate.GetDataByRowAndCol(i,11);		//BOSS暴击
-			float bossbaoji = float.Parse(bossbaoji_1);
-			string bossshanbi_1 = mdate.GetDataByRowAndCol(i,12);		//BOSS闪避
-			float bossshanbi = float.Parse(bossshanbi_1);
-			string xiaoexp = mdate.GetDataByRowAndCol(i,13);			//小怪经验
-			int XiaoExp = int.Parse(xiaoexp);
-			string maxexp_1 = mdate.GetDataByRowAndCol(i,14);			//BOSS经验
-			int MaxExp = int.Parse(maxexp_1);
+			int ID = int.Parse(mdate.GetDataByRowAndCol(i,0));
+			int atk = int.Parse(mdate.GetDataByRowAndCol(i,1));				//怪攻
+			int armo = int.Parse(mdate.GetDataByRowAndCol(i,2));				//怪甲
+			int hp = int.Parse(mdate.GetDataByRowAndCol(i,3));				//怪血
+			float baoji = float.Parse(mdate.GetDataByRowAndCol(i,4));				//怪暴击
+			float shanbi = float.Parse(mdate.GetDataByRowAndCol(i,5));			//怪闪避
+			int xiaoGold = int.Parse(mdate.GetDataByRowAndCol(i,6));			//小怪金币
+			int maxGold = int.Parse(mdate.GetDataByRowAndCol(i,7));			//奖励金币
+			int bossatk = int.Parse(mdate.GetDataByRowAndCol(i,8));	//BOSS攻
+			int bossarmo = int.Parse(mdate.GetDataByRowAndCol(i,9));		//BOSS甲
+			int bosshp = int.Parse(mdate.GetDataByRowAndCol(i,10));			//BOSS血量
+			float bossbaoji = float.Parse(mdate.GetDataByRowAndCol(i,11));		//BOSS暴击
+			float bossshanbi = float.Parse(mdate.GetDataByRowAndCol(i,12));		//BOSS闪避
+			int XiaoExp = int.Parse(mdate.GetDataByRowAndCol(i,13));			//小怪经验
+			int MaxExp = int.Parse(mdate.GetDataByRowAndCol(i,14));			//BOSS经验
 
 			int x = i - 1;
 			pv.monsterdate[x].GuankaID = ID;
@@ -337,10 +278,8 @@ public class LoadTXT : MonoBehaviour {
 		Player pv = Player.GetInstance ();
 		// Inclusive bound: 100 level rows, rows 1..100 into slots 0..99.
 		for (int i = 1; i <= 100; i++) {
-			string lv_1 = exp.GetDataByRowAndCol(i,0);
-			int lv = int.Parse(lv_1);
-			string num_1 = exp.GetDataByRowAndCol(i,1);
-			int num = int.Parse(num_1);
+			int lv = int.Parse(exp.GetDataByRowAndCol(i,0));
+			int num = int.Parse(exp.GetDataByRowAndCol(i,1));
 			int x = i - 1;
 			pv.lv_exp[x]._Lv = lv;
 			pv.lv_exp[x]._Exp = num;
@@ -444,20 +383,13 @@ public class LoadTXT : MonoBehaviour {
 		Player pv = Player.GetInstance ();
 		// 100 rows, the same count as LoadExpInfo, one per level.
 		for (int i = 1; i < 101; i++) {
-			string role_Lv_1 = wlw.GetDataByRowAndCol(i,0);
-			int role_Lv = int.Parse(role_Lv_1);
-			string role_Exp_1 = wlw.GetDataByRowAndCol(i,1);
-			int role_Exp = int.Parse(role_Exp_1);
-			string role_Atk_1 = wlw.GetDataByRowAndCol(i,2);
-			int role_Atk = int.Parse(role_Atk_1);
-			string role_Armor_1 = wlw.GetDataByRowAndCol(i,3);
-			int role_Armor = int.Parse(role_Armor_1);
-			string role_hp_1 = wlw.GetDataByRowAndCol(i,4);
-			int role_hp = int.Parse(role_hp_1);
-			string role_BaoJi_1 = wlw.GetDataByRowAndCol(i,5);
-			float role_BaoJi = float.Parse(role_BaoJi_1);
-			string role_ShanBi_1 = wlw.GetDataByRowAndCol(i,6); 
-			float role_ShanBi = float.Parse(role_ShanBi_1);
+			int role_Lv = int.Parse(wlw.GetDataByRowAndCol(i,0));
+			int role_Exp = int.Parse(wlw.GetDataByRowAndCol(i,1));
+			int role_Atk = int.Parse(wlw.GetDataByRowAndCol(i,2));
+			int role_Armor = int.Parse(wlw.GetDataByRowAndCol(i,3));
+			int role_hp = int.Parse(wlw.GetDataByRowAndCol(i,4));
+			float role_BaoJi = float.Parse(wlw.GetDataByRowAndCol(i,5));
+			float role_ShanBi = float.Parse(wlw.GetDataByRowAndCol(i,6));
 			int x = i - 1;
 			pv.wlwdata[x].role_Lv = role_Lv;
 			pv.wlwdata[x].role_Exp = role_Exp;
