@@ -15,8 +15,8 @@ public static class ConfigDataT<T> where T : new()
     private static Dictionary<int, T> Load()
     {
         Dictionary<int, T> map = new Dictionary<int, T>();
-        TextAsset ta = Resources.Load("config/" + typeof(T).Name, typeof(TextAsset)) as TextAsset;
-        string[] rows = ta.text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+        TextAsset file = Resources.Load("config/" + typeof(T).Name, typeof(TextAsset)) as TextAsset;
+        string[] rows = file.text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
         string[] head = rows[0].Split(',');
         for (int i = 1; i < rows.Length; i++)
         {
