@@ -35,7 +35,7 @@ public class XMLNode : Hashtable
     {
         string[] s = path.Split('>');
 
-        XMLNode node = this as XMLNode;
+        XMLNode node = this;
         XMLNodeList list = null;
         bool isList = false;
 
