@@ -922,10 +922,10 @@ public class Player : MonoBehaviour {
 		// caps the result at 100, for example 95 becomes 100 and not 105.
 		SetWLWDate (Roledata [key].Role_lv, key);
 
-        AchievementStatic instance = AchievementStatic.instance;
-        if (instance != null)
+        AchievementStatic achievements = AchievementStatic.instance;
+        if (achievements != null)
         {
-            instance.Set(AchievementNamespace.AchievementType.RoleLevel, Roledata[key].Role_lv);
+            achievements.Set(AchievementNamespace.AchievementType.RoleLevel, Roledata[key].Role_lv);
         }
 
 	}
@@ -1025,11 +1025,11 @@ public class Player : MonoBehaviour {
         // Entries are written back in dictionary order into the existing save array. The array
         // must be at least as long as the map, and it must keep the "key:value" form that
         // LoadPlayer parses.
-        int pdex = 0;
-        foreach(int tStr in SpecialPacks.Keys)
+        int index = 0;
+        foreach(int packId in SpecialPacks.Keys)
         {
-            data.gameData.SpecialPacks[pdex] = tStr + ":" + SpecialPacks[tStr];
-            pdex++;
+            data.gameData.SpecialPacks[index] = packId + ":" + SpecialPacks[packId];
+            index++;
         }
 
         Save();
@@ -1433,10 +1433,10 @@ public class Player : MonoBehaviour {
 
     public void SetOnlineTimeLength()
     {
-		AchievementStatic instance = AchievementStatic.instance;
-        if (instance != null)
+		AchievementStatic achievements = AchievementStatic.instance;
+        if (achievements != null)
         {
-            instance.Set(AchievementNamespace.AchievementType.OnlineTimeLength, 1);
+            achievements.Set(AchievementNamespace.AchievementType.OnlineTimeLength, 1);
             Invoke("SetOnlineTimeLength", 60f);
         }
         else
