@@ -69,7 +69,7 @@ public class PDGiftPanel : CarUIBase, IPurchase
     /// Queue of gift indices still to show. Setdata(List) stores the caller's list itself and
     /// removes its head, so the caller's list shrinks too.
     /// </summary>
-    private List<int> x_list = new List<int>();
+    private List<int> mGiftQueue = new List<int>();
 
     protected override void OnCreate()
     {
@@ -286,19 +286,19 @@ public class PDGiftPanel : CarUIBase, IPurchase
             // full size and colour.
             if (SingletonNoMono<SystemCaller>.Instance.ShowTipHD_Function() == 0)
             {
-                Color mc = new Color(1, 1, 1, 0.9f);
-                mPayInfoImg.image.color = mc;
+                Color tint = new Color(1, 1, 1, 0.9f);
+                mPayInfoImg.image.color = tint;
                 mPayInfoImg.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
-                mBtnClose.image.color = mc;
+                mBtnClose.image.color = tint;
 
             }
             else if (SingletonNoMono<SystemCaller>.Instance.ShowTipHD_Function() == 1)
             {
 
-                Color mc2 = new Color(1, 1, 1, 0.5f);
-                mPayInfoImg.image.color = mc2;
+                Color tint = new Color(1, 1, 1, 0.5f);
+                mPayInfoImg.image.color = tint;
                 mPayInfoImg.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
-                mBtnClose.image.color = mc2;
+                mBtnClose.image.color = tint;
 
             }
             else if (SingletonNoMono<SystemCaller>.Instance.ShowTipHD_Function() == 2)
@@ -409,8 +409,7 @@ public class PDGiftPanel : CarUIBase, IPurchase
             // are shown exactly.
             if (pair.Value / 10000 > 0)
             {
-                int num = pair.Value / 10000;
-                tempImgText.SetText(num + "万");
+                tempImgText.SetText(pair.Value / 10000 + "万");
             }
             else
             {
@@ -454,9 +453,9 @@ public class PDGiftPanel : CarUIBase, IPurchase
         if (go == mBtnClose.gameObject)
         {
             SingletonNoMono<SystemCaller>.Instance.OnEvent("3", ConfigDataT<GiftData>.dataMap[mGiftIndex].name, "2");
-            if (x_list != null && x_list.Count > 0)
+            if (mGiftQueue != null && mGiftQueue.Count > 0)
             {
-                Setdata(x_list, SAction);
+                Setdata(mGiftQueue, SAction);
             }
             else
             {
@@ -482,7 +481,7 @@ public class PDGiftPanel : CarUIBase, IPurchase
             {
                 // Free claim: rewards are granted right away with no purchase round-trip, and
                 // PaymentSuccess shows the next queued gift.
-                if (x_list != null && x_list.Count > 0)
+                if (mGiftQueue != null && mGiftQueue.Count > 0)
                 {
                     PaymentSuccess();
                 }
@@ -560,7 +559,7 @@ public class PDGiftPanel : CarUIBase, IPurchase
          || (type == 13 && mGiftIndex == 13) || (type == 14 && mGiftIndex == 14))
         {
             // The panel stays shown (and registered) when PaymentSuccess will show a queued gift.
-            if (x_list == null || x_list.Count == 0)
+            if (mGiftQueue == null || mGiftQueue.Count == 0)
                 Hide();
             Player.GetInstance().SetGiftLimitData(mGiftIndex);
             PaymentSuccess();
@@ -599,13 +598,13 @@ public class PDGiftPanel : CarUIBase, IPurchase
         // Reset to 0 after granting, so a repeated success callback no longer matches a gift.
         mGiftIndex = 0;
 
-        if (x_list != null && x_list.Count > 0)
+        if (mGiftQueue != null && mGiftQueue.Count > 0)
         {
-            Setdata(x_list, SAction);
+            Setdata(mGiftQueue, SAction);
         }
         // Only an empty queue fires SAction. A non-empty queue has just shown its next gift, and
         // SAction fires when that one finishes.
-        else if (x_list != null && x_list.Count == 0)
+        else if (mGiftQueue != null && mGiftQueue.Count == 0)
         {
             if (SAction != null)
                 SAction(true);
@@ -619,17 +618,16 @@ public class PDGiftPanel : CarUIBase, IPurchase
     /// </summary>
     public void Setdata(List<int> index, Action<bool> _saction = null)
     {
-        x_list = index;
-        if (x_list.Count == 1 && x_list.Count != 0)
+        mGiftQueue = index;
+        if (mGiftQueue.Count == 1 && mGiftQueue.Count != 0)
         {
-            Setdata(x_list[0], _saction);
-            x_list.Remove(x_list[0]);
+            Setdata(mGiftQueue[0], _saction);
+            mGiftQueue.Remove(mGiftQueue[0]);
         }
-        else if (x_list.Count > 1)
+        else if (mGiftQueue.Count > 1)
         {
-            int j = x_list[0];
-            Setdata(j, _saction);
-            x_list.Remove(x_list[0]);
+            Setdata(mGiftQueue[0], _saction);
+            mGiftQueue.Remove(mGiftQueue[0]);
         }
     }
 
