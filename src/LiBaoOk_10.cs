@@ -21,9 +21,7 @@ public class LiBaoOk_10 : MonoBehaviour {
         if (Application.loadedLevelName == "1001" || Application.loadedLevelName == "1002" || Application.loadedLevelName == "1003")
         {
             Time.timeScale = 1;
-            GameObject date = GameObject.Find("InitDate") as GameObject;
-            InfoGameDate date1 = date.GetComponent<InfoGameDate>();
-            date1.UpUIGold();
+            GameObject.Find("InitDate").GetComponent<InfoGameDate>().UpUIGold();
 
             GameObject.Find("Gameui").transform.Find("Button_beibao").GetComponent<Skill_Button>().InitSkillDate();
         }
