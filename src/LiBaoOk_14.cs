@@ -6,7 +6,7 @@ public class LiBaoOk_14 : MonoBehaviour {
 	
 	//升级10级位置
 	public GameObject[] _shengji;
-	int i = 0;
+	int roleIndex = 0;
 	//支付监听
 	public void OnLibao14(string str)
 	{
@@ -15,10 +15,10 @@ public class LiBaoOk_14 : MonoBehaviour {
 			return;
 		}
 
-		i = Player.GetInstance().GengHuanID - 1001;
-		Player.GetInstance().AddWLWExpLv_10(i);
-		_shengji[i].SetActive(false);
-		_shengji[i].SetActive(true);
+		roleIndex = Player.GetInstance().GengHuanID - 1001;
+		Player.GetInstance().AddWLWExpLv_10(roleIndex);
+		_shengji[roleIndex].SetActive(false);
+		_shengji[roleIndex].SetActive(true);
 ///刷新	
 		wlw.InitWLWData(Player.GetInstance().GengHuanID);
 		
@@ -35,7 +35,7 @@ public class LiBaoOk_14 : MonoBehaviour {
 	void SetCloset()
 	{
 		
-		_shengji[i].SetActive(false);
+		_shengji[roleIndex].SetActive(false);
 		
 	}
 	
