@@ -17,38 +17,32 @@ public class SDKHuoDong : MonoBehaviour
 
     public void HuoDongItem1(string str)
     {
-        int a = int.Parse(str);
-        Player.GetInstance().AddItem(500006, a);
+        Player.GetInstance().AddItem(500006, int.Parse(str));
 
 
     }
 
     public void HuoDongItem2(string str)
     {
-        int a = int.Parse(str);
-        Player.GetInstance().AddItem(500022, a);
+        Player.GetInstance().AddItem(500022, int.Parse(str));
     }
 
     public void HuoDongItem3(string str)
     {
-        int a = int.Parse(str);
-        Player.GetInstance().AddItem(500025, a);
+        Player.GetInstance().AddItem(500025, int.Parse(str));
     }
     public void HuoDongItem4(string str)
     {
-        int a = int.Parse(str);
-        Player.GetInstance().AddItem(500029, a);
+        Player.GetInstance().AddItem(500029, int.Parse(str));
     }
     public void HuoDongItem5(string str)
 
     {
-        int a = int.Parse(str);
-        Player.GetInstance().AddGold2(a);
+        Player.GetInstance().AddGold2(int.Parse(str));
     }
     public void HuoDongItem6(string str)
     {
-        int a = int.Parse(str);
-        Player.GetInstance().AddZuan(a);
+        Player.GetInstance().AddZuan(int.Parse(str));
     }
 
 
