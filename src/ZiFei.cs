@@ -42,13 +42,13 @@ public class ZiFei : MonoBehaviour {
 	public void InfoZifei()
 	{
 		Player player = Player.GetInstance();
-		float a = float.Parse(player.ZifeiTouMing);
-		if (a > 1f)
+		float alpha = float.Parse(player.ZifeiTouMing);
+		if (alpha > 1f)
 		{
-			a = a / 255f;
+			alpha = alpha / 255f;
 		}
 		Color color = zifeiText.color;
-		color.a = a;
+		color.a = alpha;
 		zifeiText.color = color;
 
 		int key = int.Parse(player.ZiFeiKey) - 1;
