@@ -215,18 +215,18 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
 	/// </summary>
 	public int ShowTip_Function()
 	{
-		int num = 1;
+		int result = 1;
 		try
 		{
 			if (this.mJavaObject != null)
 			{
-				num = this.mJavaObject.Call<int>("ShowTip", new object[0]);
+				result = this.mJavaObject.Call<int>("ShowTip", new object[0]);
 			}
 		}
 		catch
 		{
 		}
-		if (num == 0)
+		if (result == 0)
 		{
 			switch (this.SetBuyInfo_Use)
 			{
@@ -237,11 +237,11 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
 				{
 					this.SetBuyInfo_Use = 2;
 					this.PayButton_Click = false;
-					num = 1;
+					result = 1;
 				}
 				break;
 			case 2:
-				num = 1;
+				result = 1;
 				break;
 			default:
 				break;
@@ -249,9 +249,9 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
 		}
 		if (this.PublishMentGame() == 0)
 		{
-			num = 1;
+			result = 1;
 		}
-		return num;
+		return result;
 	}
 
 	public int WeixinShop_Function()
@@ -901,8 +901,8 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
 
 	private void ShowQuitPanel()
 	{
-		PDTipPanel uIManagerPanel = UIManager.Instance.GetUIManagerPanel<PDTipPanel>("PDTipPanel");
-		if (uIManagerPanel.pIsShow)
+		PDTipPanel tipPanel = UIManager.Instance.GetUIManagerPanel<PDTipPanel>("PDTipPanel");
+		if (tipPanel.pIsShow)
 		{
 			return;
 		}
@@ -921,12 +921,12 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
 		{
 			// The host decides how quitting works: 0 shows the in-game confirmation, 1 hands
 			// quitting to the host, and any other value does nothing.
-			int num = this.mJavaObject.Call<int>("QuitGameCtr", new object[0]);
-			if (num == 0)
+			int quitMode = this.mJavaObject.Call<int>("QuitGameCtr", new object[0]);
+			if (quitMode == 0)
 			{
 				this.UnityExit();
 			}
-			else if (num == 1)
+			else if (quitMode == 1)
 			{
 				this.mJavaObject.Call("QuitGame", new object[0]);
 			}
