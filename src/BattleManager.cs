@@ -26,7 +26,7 @@ public class BattleManager : MonoBehaviour
 	private ArrayList _players;
 	private ArrayList _listMonsters;
 	private int _listNumber;
-	private int _bronRoom;
+	private int _bornRoom;
 	public DateTime StartTimrSpan;
 	
 	public int KillMonsterCount=0;
@@ -84,9 +84,8 @@ public class BattleManager : MonoBehaviour
 		if(Player.GetInstance().GameBackTexiao)
 		{
 			GameObject Gameui = GameObject.Find("Gameui");
-			GameObject Yun3=Gameui.transform.Find("Yun").gameObject.transform.Find("Yun2").gameObject;
-			Yun3.SetActive(true);
-			GameObject Player=_players[0] as GameObject;	
+			GameObject yun=Gameui.transform.Find("Yun").gameObject.transform.Find("Yun2").gameObject;
+			yun.SetActive(true);
 			
 			Invoke("XianShiRole",1.5f);
 		}
@@ -99,20 +98,19 @@ public class BattleManager : MonoBehaviour
 			xinshou.SetActive(true);
 		}
 
-		GameObject Music2=GameObject.Find("Music2");
-		var Music=Music2.GetComponent<Music2>();
-		Music.SetMusic(0);	
+		GameObject musicObject=GameObject.Find("Music2");
+		var music=musicObject.GetComponent<Music2>();
+		music.SetMusic(0);	
 
 		StartTimrSpan = DateTime.Now;
 		Debug.Log("BattleManager started!");
-		Player  p=Player.GetInstance();
 	}
 	
 	
 	void SetTeXiao()
 	{
-			GameObject Player=_players[0] as GameObject;
-			RoleScale scale=Player.GetComponent<RoleScale>();
+			GameObject hero=_players[0] as GameObject;
+			RoleScale scale=hero.GetComponent<RoleScale>();
 			scale.SetScale(false);
 			scale.SetRuChang(false);
 			scale.SetChuChang(true);
@@ -125,8 +123,8 @@ public class BattleManager : MonoBehaviour
 	/// </summary>
 	void XianShiRole()
 	{
-		GameObject Player=_players[0] as GameObject;	
-		RoleScale scale=Player.GetComponent<RoleScale>();
+		GameObject hero=_players[0] as GameObject;	
+		RoleScale scale=hero.GetComponent<RoleScale>();
 		scale.SetScale(true);
 		scale.SetChuChang(false);
 		scale.SetChuChang(true);
@@ -150,9 +148,9 @@ public class BattleManager : MonoBehaviour
 	//生成角色
 	public void RefreshPlayer()
 	{
-		_bronRoom  = UnityEngine.Random.Range(0, _maxRoom);			
-		Player.GetInstance().Player_Position = _bronRoom;		
-		Transform rp = GameObject.Find("R_" + _bronRoom.ToString()).transform;
+		_bornRoom  = UnityEngine.Random.Range(0, _maxRoom);			
+		Player.GetInstance().Player_Position = _bornRoom;		
+		Transform rp = GameObject.Find("R_" + _bornRoom.ToString()).transform;
 		string path="Roles/Heros/"+Player.GetInstance().player_roleID.ToString();		
 		GameObject player = Instantiate (Resources.Load (path), rp.position, rp.rotation) as GameObject;
         
@@ -160,17 +158,17 @@ public class BattleManager : MonoBehaviour
 		Soldier  s = player.GetComponent<Soldier>();
 		// Role data is indexed by roleID minus 1001, so role 1001 reads Roledata[0]; a role below
 		// 1001 or past the array end throws.
-		int temp= pl.player_roleID-1001;
-		s.life=pl.Roledata[temp].data.role_hp;
-		s.MaxLife=pl.Roledata[temp].data.role_hp;
-		s.Armor=pl.Roledata[temp].data.role_Armor;
-		s.Baoji=pl.Roledata[temp].data.role_BaoJi;
-		s.ShanBi=pl.Roledata[temp].data.role_ShanBi;
-		s.Power=pl.Roledata[temp].data.role_Atk;
+		int roleIndex= pl.player_roleID-1001;
+		s.life=pl.Roledata[roleIndex].data.role_hp;
+		s.MaxLife=pl.Roledata[roleIndex].data.role_hp;
+		s.Armor=pl.Roledata[roleIndex].data.role_Armor;
+		s.Baoji=pl.Roledata[roleIndex].data.role_BaoJi;
+		s.ShanBi=pl.Roledata[roleIndex].data.role_ShanBi;
+		s.Power=pl.Roledata[roleIndex].data.role_Atk;
 		_players.Add(player);
 		
 		MovedKey.Enqueue(-1);
-		MovedKey.Enqueue(_bronRoom);
+		MovedKey.Enqueue(_bornRoom);
 	}
 	 
 	 
@@ -189,39 +187,39 @@ public class BattleManager : MonoBehaviour
 		
 		for(int b=0;b<_BossMonsters.Count;b++)
 		{
-			GuankaMonsterNumber inn=(GuankaMonsterNumber)_BossMonsters[b];
-			if(inn.monsterNumber_1>0)
+			GuankaMonsterNumber info=(GuankaMonsterNumber)_BossMonsters[b];
+			if(info.monsterNumber_1>0)
 			{
-				for(int i=0;i<inn.monsterNumber_1;i++)
+				for(int i=0;i<info.monsterNumber_1;i++)
 				{
 					// Random offset of 1 to 10 units on X and Z, so monsters scatter to one side
 					// of the spawn point rather than stacking on it.
 					Vector3 add=new Vector3(UnityEngine.Random.Range(1f, 10f), 0, UnityEngine.Random.Range(1f, 10f));
-					string path="Roles/Monsters/"+inn.monsterID_1.ToString();
+					string path="Roles/Monsters/"+info.monsterID_1.ToString();
 					GameObject monster  = Instantiate(Resources.Load(path), rp.position+add, rp.rotation) as GameObject;
-					SetBossMonsterdata(monster,inn.monsterID_1);
+					SetBossMonsterdata(monster,info.monsterID_1);
 				}
 			}
 			
-			if(inn.monsterNumber_2>0)
+			if(info.monsterNumber_2>0)
 			{
-				for(int i=0;i<inn.monsterNumber_2;i++)
+				for(int i=0;i<info.monsterNumber_2;i++)
 				{
 					Vector3 add=new Vector3(UnityEngine.Random.Range(1f, 10f), 0, UnityEngine.Random.Range(1f, 10f));
-					string path="Roles/Monsters/"+inn.monsterID_2.ToString();
+					string path="Roles/Monsters/"+info.monsterID_2.ToString();
 					GameObject monster  = Instantiate(Resources.Load(path), rp.position+add, rp.rotation) as GameObject;
-					SetBossMonsterdata(monster,inn.monsterID_2);
+					SetBossMonsterdata(monster,info.monsterID_2);
 				}
 			}
 			
-			if(inn.monsterNumber_3>0)
+			if(info.monsterNumber_3>0)
 			{
-				for(int i=0;i<inn.monsterNumber_3;i++)
+				for(int i=0;i<info.monsterNumber_3;i++)
 				{
 					Vector3 add=new Vector3(UnityEngine.Random.Range(1f, 10f), 0, UnityEngine.Random.Range(1f, 10f));
-					string path="Roles/Monsters/"+inn.monsterID_3.ToString();
+					string path="Roles/Monsters/"+info.monsterID_3.ToString();
 					GameObject monster  = Instantiate(Resources.Load(path), rp.position+add, rp.rotation) as GameObject;
-					SetBossMonsterdata(monster,inn.monsterID_3);
+					SetBossMonsterdata(monster,info.monsterID_3);
 				}
 			}
 		}
@@ -319,38 +317,38 @@ public class BattleManager : MonoBehaviour
 		// from this room's neighbour table.
 		p.Player_Position =key;
 		Transform rp = GameObject.Find("R_" + key).transform;
-			GuankaMonsterNumber inn=(GuankaMonsterNumber)_listMonsters[0];
-			if(inn.monsterNumber_1>0)
+			GuankaMonsterNumber info=(GuankaMonsterNumber)_listMonsters[0];
+			if(info.monsterNumber_1>0)
 			{
-				for(int i=0;i<inn.monsterNumber_1;i++)
+				for(int i=0;i<info.monsterNumber_1;i++)
 				{
 					Vector3 add=new Vector3(UnityEngine.Random.Range(1f, 10f), 0, UnityEngine.Random.Range(1f, 10f));
-					string path="Roles/Monsters/"+inn.monsterID_1.ToString();
+					string path="Roles/Monsters/"+info.monsterID_1.ToString();
 					GameObject monster  = Instantiate(Resources.Load(path), rp.position+add, rp.rotation) as GameObject;
-					SetMonsterdata(monster,inn.monsterID_1);
+					SetMonsterdata(monster,info.monsterID_1);
 				}
 				
 			}
 			
-			if(inn.monsterNumber_2>0)
+			if(info.monsterNumber_2>0)
 			{
-				for(int i=0;i<inn.monsterNumber_2;i++)
+				for(int i=0;i<info.monsterNumber_2;i++)
 				{
 					Vector3 add=new Vector3(UnityEngine.Random.Range(1f, 10f), 0, UnityEngine.Random.Range(1f, 10f));
-					string path="Roles/Monsters/"+inn.monsterID_2.ToString();
+					string path="Roles/Monsters/"+info.monsterID_2.ToString();
 					GameObject monster  = Instantiate(Resources.Load(path), rp.position+add, rp.rotation) as GameObject;
-					SetMonsterdata(monster,inn.monsterID_2);
+					SetMonsterdata(monster,info.monsterID_2);
 				}
 			}
 			
-			if(inn.monsterNumber_3>0)
+			if(info.monsterNumber_3>0)
 			{
-				for(int i=0;i<inn.monsterNumber_3;i++)
+				for(int i=0;i<info.monsterNumber_3;i++)
 				{
 					Vector3 add=new Vector3(UnityEngine.Random.Range(1f, 10f), 0, UnityEngine.Random.Range(1f, 10f));
-					string path="Roles/Monsters/"+inn.monsterID_3.ToString();
+					string path="Roles/Monsters/"+info.monsterID_3.ToString();
 					GameObject monster  = Instantiate(Resources.Load(path), rp.position+add, rp.rotation) as GameObject;
-					SetMonsterdata(monster,inn.monsterID_3);
+					SetMonsterdata(monster,info.monsterID_3);
 				}
 			}
 			
@@ -377,10 +375,10 @@ public class BattleManager : MonoBehaviour
 	
 	void JianCe()
 	{
-		GameObject Player=getPlayer()[0] as GameObject;	
-		if(!Player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Run"))
+		GameObject hero=getPlayer()[0] as GameObject;	
+		if(!hero.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Run"))
 		{
-			Player.GetComponent<SoldierAI_Controller>().RunAI();
+			hero.GetComponent<SoldierAI_Controller>().RunAI();
 		}
 	}
 	
@@ -415,7 +413,7 @@ public class BattleManager : MonoBehaviour
     /// </summary>
     private float GetCoefficient(int id,int type)
     {
-        float num = 0;
+        float coefficient = 0;
         Player p = Player.GetInstance();
         for(int i = 0; i < p.monsterinfo.Length; i++)
         {
@@ -423,19 +421,19 @@ public class BattleManager : MonoBehaviour
             {
                 if(type == 1)
                 {
-                    num = p.monsterinfo[i].atkCoefficient;
+                    coefficient = p.monsterinfo[i].atkCoefficient;
                 }
                 else if(type == 2)
                 {
-                    num = p.monsterinfo[i].armorCoefficient;
+                    coefficient = p.monsterinfo[i].armorCoefficient;
                 }
                 else
                 {
-                    num = p.monsterinfo[i].hpCoefficient;
+                    coefficient = p.monsterinfo[i].hpCoefficient;
                 }
             }
         }
-        return num;
+        return coefficient;
     }
 	
 	public void RemoveSoldier(Soldier soldier)
@@ -480,17 +478,15 @@ public class BattleManager : MonoBehaviour
 	/// </summary>
 	private int GetPosition(int key)
 	{
-		Player p=Player.GetInstance();
-		
-		int num=GetPositionDeal(key);
-		while(MovedKey.Contains(num))
+		int room=GetPositionDeal(key);
+		while(MovedKey.Contains(room))
 		{
-			num=GetPositionDeal(key);
+			room=GetPositionDeal(key);
 		}
 		
-		MovedKey.Enqueue(num);
+		MovedKey.Enqueue(room);
 		MovedKey.Dequeue();
-		return num;
+		return room;
 	}
 	
 	/// <summary>
@@ -499,55 +495,55 @@ public class BattleManager : MonoBehaviour
 	private int GetPositionDeal(int key)
 	{
 		Player p=Player.GetInstance();
-		int step=0;
-		int num=0;
+		int room=0;
+		int index=0;
 		if(key==0)
 		{
-			num=UnityEngine.Random.Range(0,p.monsterPosition1.Length);
-			step=p.monsterPosition1[num];
+			index=UnityEngine.Random.Range(0,p.monsterPosition1.Length);
+			room=p.monsterPosition1[index];
 		}
 		else if(key==1)
 		{
-			num=UnityEngine.Random.Range(0,p.monsterPosition2.Length);
-			step=p.monsterPosition2[num];
+			index=UnityEngine.Random.Range(0,p.monsterPosition2.Length);
+			room=p.monsterPosition2[index];
 		}
 		else if(key==2)
 		{
-			num=UnityEngine.Random.Range(0,p.monsterPosition3.Length);
-			step=p.monsterPosition3[num];
+			index=UnityEngine.Random.Range(0,p.monsterPosition3.Length);
+			room=p.monsterPosition3[index];
 		}
 		else if(key==3)
 		{
-			num=UnityEngine.Random.Range(0,p.monsterPosition4.Length);
-			step=p.monsterPosition4[num];
+			index=UnityEngine.Random.Range(0,p.monsterPosition4.Length);
+			room=p.monsterPosition4[index];
 		}
 		else if(key==4)
 		{
-			num=UnityEngine.Random.Range(0,p.monsterPosition5.Length);
-			step=p.monsterPosition5[num];
+			index=UnityEngine.Random.Range(0,p.monsterPosition5.Length);
+			room=p.monsterPosition5[index];
 		}
 		else if(key==5)
 		{
-			num=UnityEngine.Random.Range(0,p.monsterPosition6.Length);
-			step=p.monsterPosition6[num];
+			index=UnityEngine.Random.Range(0,p.monsterPosition6.Length);
+			room=p.monsterPosition6[index];
 		}
 		else if(key==6)
 		{
-			num=UnityEngine.Random.Range(0,p.monsterPosition7.Length);
-			step=p.monsterPosition7[num];
+			index=UnityEngine.Random.Range(0,p.monsterPosition7.Length);
+			room=p.monsterPosition7[index];
 		}
 		else if(key==7)
 		{
-			num=UnityEngine.Random.Range(0,p.monsterPosition8.Length);
-			step=p.monsterPosition8[num];
+			index=UnityEngine.Random.Range(0,p.monsterPosition8.Length);
+			room=p.monsterPosition8[index];
 		}
 		else if(key==8)
 		{
-			num=UnityEngine.Random.Range(0,p.monsterPosition9.Length);
-			step=p.monsterPosition9[num];
+			index=UnityEngine.Random.Range(0,p.monsterPosition9.Length);
+			room=p.monsterPosition9[index];
 		}
 		
-		return step;
+		return room;
 	}
 	
 
