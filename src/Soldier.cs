@@ -79,7 +79,7 @@ public class Soldier : BattleEntity
     public int attDistance = 1;//攻击范围，近距离为1，远距离为7
     public bool deadType = true;//true为默认的动画死亡，false位直接消息死亡
     public bool ISBoss = false;
-    protected SoldierAI_Controller Solidieraicontrol;
+    protected SoldierAI_Controller aiControl;
     private Harm harmscript;
 
     // Use this for initialization
@@ -92,7 +92,7 @@ public class Soldier : BattleEntity
             if (gameObject.CompareTag("Player"))
                 buff = GameObject.Find("InitBuff").GetComponent<Buff>();
         });
-        Solidieraicontrol = GetComponent<SoldierAI_Controller>();
+        aiControl = GetComponent<SoldierAI_Controller>();
         BuffEffectHide();
     }
 
@@ -174,8 +174,8 @@ public class Soldier : BattleEntity
                     });
                     Buff_Xuanyun.SetActive(true);
                     ISXuanyun = true;
-                    Solidieraicontrol.StopAI();
-                    Solidieraicontrol.ChangeAI(SoldierAI_Controller.TRYAI.IDLE);
+                    aiControl.StopAI();
+                    aiControl.ChangeAI(SoldierAI_Controller.TRYAI.IDLE);
                     break;
                 case 9://火海
                     TimeTaskTool.GetInstance.TimeTaskDel(HarmWithFrieTaskIndex);
@@ -200,8 +200,8 @@ public class Soldier : BattleEntity
                     });
                     Buff_Bing.SetActive(true);
                     ISBingDong = true; 
-                    Solidieraicontrol.StopAI();
-                    Solidieraicontrol.ChangeAI(SoldierAI_Controller.TRYAI.IDLE);
+                    aiControl.StopAI();
+                    aiControl.ChangeAI(SoldierAI_Controller.TRYAI.IDLE);
                     break;
             }
         }

@@ -7,7 +7,7 @@ public class SoldierAI_Attack : SoldierAI
 	private Animator curanim;
     private AnimatorStateInfo animinfo;
 	
-	private GameObject _object;
+	private GameObject hitEffect;
 	// Use this for initialization
 	void Start () 
 	{
@@ -100,15 +100,15 @@ public class SoldierAI_Attack : SoldierAI
 			// before the first tick.
 			InvokeRepeating( "Thinking", 0.2f, reactionSpeed+0.8f );
 			anim.ForceDo( "Attack", true );
-			Transform hit = transform.Find("Music");
-			MusicMonster music = hit.GetComponent<MusicMonster>();
+			Transform musicObject = transform.Find("Music");
+			MusicMonster music = musicObject.GetComponent<MusicMonster>();
 			music.Play();
 			
 			//游戏内部攻击特效
-			_object=gameObject.transform.Find("Hit").gameObject;
+			hitEffect=gameObject.transform.Find("Hit").gameObject;
 			// Deactivating then activating restarts the hit effect even if it is already showing.
-			_object.SetActive(false);
-			_object.SetActive(true);
+			hitEffect.SetActive(false);
+			hitEffect.SetActive(true);
 		}
 		
 		
@@ -148,18 +148,18 @@ public class SoldierAI_Attack : SoldierAI
 					{
 						if(gameObject.GetComponent<Soldier>().life<0)
 						{
-							  _object.SetActive(false);
+							  hitEffect.SetActive(false);
 							  CancelInvoke("SetTx2");
 							  transform.Find("Music").GetComponent<AudioSource>().Stop();
 						}
 						else
 						{
-							 Transform hit = transform.Find("Music");
-							 MusicMonster music = hit.GetComponent<MusicMonster>();
+							 Transform musicObject = transform.Find("Music");
+							 MusicMonster music = musicObject.GetComponent<MusicMonster>();
 							 music.Play();
 						
-							 _object.SetActive(false);
-							 _object.SetActive(true);
+							 hitEffect.SetActive(false);
+							 hitEffect.SetActive(true);
 						}
 					}
 				}
@@ -167,7 +167,7 @@ public class SoldierAI_Attack : SoldierAI
 			else
 			{
 			
-				_object.SetActive(false);
+				hitEffect.SetActive(false);
 				CancelInvoke("SetTx2");
 			}
 	}

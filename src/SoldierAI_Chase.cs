@@ -18,8 +18,8 @@ public class SoldierAI_Chase : SoldierAI
 		// in Run.
 		if(gameObject.tag == "Player")
 		{
-			ArrayList _players = BattleManager.GetInstance().getPlayer();
-			GameObject play=_players[0] as GameObject;	
+			ArrayList players = BattleManager.GetInstance().getPlayer();
+			GameObject hero=players[0] as GameObject;	
 			
 			InvokeRepeating("Thinking", 0, reactionSpeed);
 			if(nav==null)
@@ -33,7 +33,7 @@ public class SoldierAI_Chase : SoldierAI
 			nav.stoppingDistance = soldier.attDistance;
 			nav.SetDestination(soldier.Enemy.transform.position);	
 			
-			if(!play.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Run"))
+			if(!hero.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Run"))
 			{
 				 anim.ForceDo( "Run", true );
 			}
@@ -56,9 +56,9 @@ public class SoldierAI_Chase : SoldierAI
 	
 	void RunMusic()
 	{
-		GameObject Player = GameObject.Find("Music").gameObject;
-		Music  FindMusic=Player.GetComponent<Music>();
-		FindMusic.Setrun();
+		GameObject musicObject = GameObject.Find("Music").gameObject;
+		Music  music=musicObject.GetComponent<Music>();
+		music.Setrun();
 	}
 	
 	/// <summary>

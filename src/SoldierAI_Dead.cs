@@ -14,8 +14,8 @@ public class SoldierAI_Dead : SoldierAI
         // counted.
         if (ent == null)
             return;
-        GameObject obj4 = GameObject.Find("Music2");
-        Music2 music = obj4.GetComponent<Music2>();
+        GameObject musicObject = GameObject.Find("Music2");
+        Music2 music = musicObject.GetComponent<Music2>();
 
         if (ent.tag == "Player")
         {
@@ -29,9 +29,9 @@ public class SoldierAI_Dead : SoldierAI
                 {
                     if (BattleManager.GetInstance().GetBossCount() == 0)
                     {
-                        ArrayList _list = BattleManager.GetInstance().getPlayer();
-                        GameObject _obj = _list[0] as GameObject;
-                        _obj.GetComponent<WinGame>().WinGames();
+                        ArrayList players = BattleManager.GetInstance().getPlayer();
+                        GameObject hero = players[0] as GameObject;
+                        hero.GetComponent<WinGame>().WinGames();
                     }
                     else if (Player.GetInstance().Boss_ShuaXin)
                     {
