@@ -11,8 +11,8 @@ public class AgainGame : MonoBehaviour
     public void Again()
     { 
         // Every exit path credits MoniGold through ChengjiuGold before the scene changes.
-        BattleManager d = BattleManager.GetInstance();
-        d.RemoveAllMonster();
+        BattleManager battle = BattleManager.GetInstance();
+        battle.RemoveAllMonster();
         // Time.timeScale is global and survives a scene load, so it must be reset here or a paused
         // game stays frozen.
         Time.timeScale = 1;
@@ -44,8 +44,8 @@ public class AgainGame : MonoBehaviour
 
     public void AgainLose()
     {
-        BattleManager d = BattleManager.GetInstance();
-        d.RemoveAllMonster();
+        BattleManager battle = BattleManager.GetInstance();
+        battle.RemoveAllMonster();
         Time.timeScale = 1;
         Player.GetInstance().ChengjiuGold(Player.GetInstance().MoniGold);
         if (!Player.GetInstance().Xinshou) {
@@ -60,8 +60,8 @@ public class AgainGame : MonoBehaviour
 
     public void BackGame()
     {
-        BattleManager d = BattleManager.GetInstance();
-        d.RemoveAllMonster();
+        BattleManager battle = BattleManager.GetInstance();
+        battle.RemoveAllMonster();
         GameObject ui = GameObject.Find("Gameui");
         GameObject yun = ui.transform.Find("Yun").gameObject.transform.Find("Yun1").gameObject;
         yun.SetActive(true);
@@ -122,15 +122,15 @@ public class AgainGame : MonoBehaviour
     /// </summary>
     string GetGuankaName(int id)
     {
-        Player d = Player.GetInstance();
+        Player p = Player.GetInstance();
         string guanka = string.Empty;
 
         for (int i = 0 ; i <99 ; i ++)
 
         {
-            if (id == d.guankadate[i].id)
+            if (id == p.guankadate[i].id)
             {
-                guanka = d.guankadate[i].guankaName;
+                guanka = p.guankadate[i].guankaName;
                 
             }
         }

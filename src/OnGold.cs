@@ -18,7 +18,7 @@ public class OnGold : MonoBehaviour
         OnGoldDown1(position, p.monsterdate[p.GuankaID - 1].XiaoGold);
     }
 
-    public void OnGoldDown1(Transform position, int num)
+    public void OnGoldDown1(Transform position, int amount)
     {
         gold.transform.position = position.position;
         gold.SetActive(false);
@@ -26,8 +26,8 @@ public class OnGold : MonoBehaviour
         music.PlayGoldMusic();
 
         Player p = Player.GetInstance();
-        p.AddGold(num);
-        p.MoniGold += num;
+        p.AddGold(amount);
+        p.MoniGold += amount;
         InfoGameDate.Instance.UpUIGold();
     }
 }

@@ -6,7 +6,7 @@ public class SetXianShi : MonoBehaviour {
     public GameObject Skill2;
     public GameObject Skull3;
     public GameObject Attck;
-    private GameObject _objcet;
+    private GameObject _musicObject;
 
 
     public void SetSkill1(bool or) {
@@ -23,8 +23,8 @@ public class SetXianShi : MonoBehaviour {
         Attck.SetActive(or);
         if (or)
         {
-            _objcet = GameObject.Find("Music").gameObject;
-            Music music = _objcet.GetComponent<Music>();
+            _musicObject = GameObject.Find("Music").gameObject;
+            Music music = _musicObject.GetComponent<Music>();
 
             int roleid = Player.GetInstance().player_roleID - 1000;
             if (roleid == 1)
@@ -49,13 +49,13 @@ public class SetXianShi : MonoBehaviour {
     {
         // Returns without shaking when no MainCamera exists. Otherwise it shakes 0.5 units
         // vertically for 0.5 s with 10 vibrations and 90 randomness.
-        GameObject _obj = GameObject.Find("MainCamera");
-        if (_obj == null)
+        GameObject mainCamera = GameObject.Find("MainCamera");
+        if (mainCamera == null)
         {
             return;
         }
 
-        _obj.transform.DOShakePosition(0.5f, new Vector3(0, 0.5f, 0), 10, 90f);
+        mainCamera.transform.DOShakePosition(0.5f, new Vector3(0, 0.5f, 0), 10, 90f);
 
     }
 

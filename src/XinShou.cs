@@ -10,9 +10,9 @@ public class XinShou : MonoBehaviour {
 	public void OnXinShou()
 	{
 		// Looks up by this exact name, including its spelling.
-		GameObject sX = GameObject.Find("BattleManger");
-		BattleManager sB = sX.GetComponent<BattleManager>();
-		sB.KaishiGame();
+		GameObject managerObject = GameObject.Find("BattleManger");
+		BattleManager manager = managerObject.GetComponent<BattleManager>();
+		manager.KaishiGame();
 		this.gameObject.SetActive(false);
 	}
 }
