@@ -136,8 +136,7 @@ public class InfoGameDate : MonoBehaviour
         int exp_max = player.ReturnExp(player.player_lv);
         // Fill is experience over the current level's threshold: 30 of 120 gives 0.25 and "25.0%".
         // With float division, a zero threshold yields Infinity or NaN instead of throwing.
-        float a = (float)player.player_exp / (float)exp_max;
-        player_exp.fillAmount = a;
+        player_exp.fillAmount = (float)player.player_exp / (float)exp_max;
         player_expText.text = ((float)player.player_exp / (float)(player.ReturnExp(player.player_lv)) * 100.0f).ToString("F1") + "%";
     }
 

@@ -20,8 +20,7 @@ public class OnTestPosition : MonoBehaviour {
            {
                // player_roleID minus 1001 indexes Roledata, so IDs below 1001 throw.
                int roleid = Player.GetInstance().player_roleID - 1001;
-               string str = Player.GetInstance().Roledata[roleid].Role_lv.ToString();
-               LV.text = str;
+               LV.text = Player.GetInstance().Roledata[roleid].Role_lv.ToString();
            }
      
     }
@@ -29,8 +28,7 @@ public class OnTestPosition : MonoBehaviour {
     public void  OnUpLv()
     {
         int roleid = Player.GetInstance().player_roleID - 1001;
-        string str = Player.GetInstance().Roledata[roleid].Role_lv.ToString();
-                LV.text = str;
+                LV.text = Player.GetInstance().Roledata[roleid].Role_lv.ToString();
     }
 
     public void SetBuffText(string str) {
