@@ -46,14 +46,14 @@ public class SoldierAI_Dead : SoldierAI
                         }
                         else if (Player.GetInstance().Xinshou_key == 4)
                         {
-                            GameObject _rolenew = BattleManager.GetInstance().getPlayer()[0] as GameObject;
-                            RoleAnimation _roleAni = _rolenew.GetComponent<RoleAnimation>();
+                            GameObject hero = BattleManager.GetInstance().getPlayer()[0] as GameObject;
+                            RoleAnimation _roleAni = hero.GetComponent<RoleAnimation>();
                             _roleAni.ForceDo("Idle");
                             // Advancing Xinshou_key from 4 to 5 stops this tutorial step from
                             // firing again.
                             Player.GetInstance().Xinshou_key = 5;
-                            GameObject _gameob = GameObject.Find("XinShou");
-                            XinShou_LvUp _Lvup = _gameob.GetComponent<XinShou_LvUp>();
+                            GameObject xinshouObject = GameObject.Find("XinShou");
+                            XinShou_LvUp _Lvup = xinshouObject.GetComponent<XinShou_LvUp>();
                             _Lvup.OnXinshou5();
                             Player.GetInstance().Boss_ShuaXin = false;
                         }
