@@ -14,8 +14,7 @@ public class GoGame : MonoBehaviour
 
         Player player = Player.GetInstance();
         player.SetGuankaID(player.UpGuankaID);
-        string sctname = GetGuankaName(player.UpGuankaID);
-        player.loadingname = sctname;
+        player.loadingname = GetGuankaName(player.UpGuankaID);
 
         // 日志交互 -- 开始关卡
         SingletonNoMono<SystemCaller>.Instance.OnEvent("useract", "selectlevel", "2");
@@ -26,14 +25,14 @@ public class GoGame : MonoBehaviour
     string GetGuankaName(int id)
     {
         Player player = Player.GetInstance();
-        string btType = string.Empty;
+        string guankaName = string.Empty;
         for (int i = 0; i < 99; i++)
         {
             if (id == player.guankadate[i].id)
             {
-                btType = player.guankadate[i].guankaName;
+                guankaName = player.guankadate[i].guankaName;
             }
         }
-        return btType;
+        return guankaName;
     }
 }
