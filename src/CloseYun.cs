@@ -24,11 +24,11 @@ public class CloseYun : MonoBehaviour
 
     void UpDateUI()
     {
-        GameObject GuanKaPr = GameObject.Find("InitGuanKa");
+        GameObject initGuanKa = GameObject.Find("InitGuanKa");
 
-        InitGuanKaRole IGK = GuanKaPr.GetComponent<InitGuanKaRole>();
+        InitGuanKaRole guanKaRole = initGuanKa.GetComponent<InitGuanKaRole>();
 
-        IGK.SetGuanka();
+        guanKaRole.SetGuanka();
     }
 
     void CloseTX()
