@@ -47,9 +47,9 @@ public class InitGuanKa : MonoBehaviour
                     info.transform.localPosition = new Vector3(-20, InfoY, 0);
                     info.transform.Find("GuankaNumber").GetComponent<Text>().text = player.guanka[j].ID.ToString();
 
-                    GuanKaButton isSelected = info.GetComponent<GuanKaButton>();
-                    isSelected.SetOR(true);
-                    isSelected.SetID(player.guanka[j].ID);
+                    GuanKaButton button = info.GetComponent<GuanKaButton>();
+                    button.SetOR(true);
+                    button.SetID(player.guanka[j].ID);
                 }
                 else
                 {
@@ -59,9 +59,9 @@ public class InitGuanKa : MonoBehaviour
                     info.transform.localPosition = new Vector3(-20, InfoY, 0);
                     info.transform.Find("GuankaNumber").GetComponent<Text>().text = player.guanka[j].ID.ToString();
 
-                    GuanKaButton isSelected = info.GetComponent<GuanKaButton>();
-                    isSelected.SetOR(true);
-                    isSelected.SetID(player.guanka[j].ID);
+                    GuanKaButton button = info.GetComponent<GuanKaButton>();
+                    button.SetOR(true);
+                    button.SetID(player.guanka[j].ID);
                     // i records the current level; if every level is cleared it stays 0.
                     i = j;
                 }
@@ -83,9 +83,9 @@ public class InitGuanKa : MonoBehaviour
                         info.transform.localPosition = new Vector3(-20, InfoY, 0);
                         info.transform.Find("GuankaNumber").GetComponent<Text>().text = player.guanka[j].ID.ToString();
 
-                        GuanKaButton isSelected = info.GetComponent<GuanKaButton>();
-                        isSelected.SetOR(true);
-                        isSelected.SetID(player.guanka[j].ID);
+                        GuanKaButton button = info.GetComponent<GuanKaButton>();
+                        button.SetOR(true);
+                        button.SetID(player.guanka[j].ID);
                     }
                     else
                     {
@@ -95,9 +95,9 @@ public class InitGuanKa : MonoBehaviour
                         info.transform.localPosition = new Vector3(-20, InfoY, 0);
                         info.transform.Find("GuankaNumber").GetComponent<Text>().text = player.guanka[j].ID.ToString();
 
-                        GuanKaButton isSelected = info.GetComponent<GuanKaButton>();
-                        isSelected.SetOR(true);
-                        isSelected.SetID(player.guanka[j].ID);
+                        GuanKaButton button = info.GetComponent<GuanKaButton>();
+                        button.SetOR(true);
+                        button.SetID(player.guanka[j].ID);
                         // Every open but uncleared level overwrites i, so the last such level in
                         // the list wins.
                         i = j;
@@ -112,9 +112,9 @@ public class InitGuanKa : MonoBehaviour
                     info.transform.localPosition = new Vector3(-20, InfoY, 0);
                     info.transform.Find("GuankaNumber").GetComponent<Text>().text = player.guanka[j].ID.ToString();
 
-                    GuanKaButton isSelected = info.GetComponent<GuanKaButton>();
-                    isSelected.SetOR(false);
-                    isSelected.SetID(player.guanka[j].ID);
+                    GuanKaButton button = info.GetComponent<GuanKaButton>();
+                    button.SetOR(false);
+                    button.SetID(player.guanka[j].ID);
                 }
             }
         }
