@@ -6,7 +6,7 @@ public class LevelSelectScrollView : MonoBehaviour
     Transform[] items;
     GuanKaItemPartent[] GuanKaItemPartents;
     public GameObject itemprefab;
-    float GridFristPOstionY;
+    float GridFirstPositionY;
     public float CellSize;
     ScrollRect mscrollrect;
     bool ISInit;
@@ -25,43 +25,43 @@ public class LevelSelectScrollView : MonoBehaviour
             go.name = itemprefab.name + (i + 1);
             go.transform.SetParent(itemprefab.transform.parent);
             go.transform.localScale = Vector3.one;
-            Vector3 v3 = itemprefab.transform.localPosition;
-            go.transform.localPosition = new Vector3(v3.x, v3.y + CellSize * i, v3.z);
+            Vector3 origin = itemprefab.transform.localPosition;
+            go.transform.localPosition = new Vector3(origin.x, origin.y + CellSize * i, origin.z);
             items[i] = go.transform;
             go.SetActive(true);
             GuanKaItemPartents[i]=go.GetComponent<GuanKaItemPartent>();
             GuanKaItemPartents[i].Init(i,GuanKaSelectClick);
         }
-        GridFristPOstionY = GridTrans.localPosition.y;
+        GridFirstPositionY = GridTrans.localPosition.y;
 
         GridTrans.sizeDelta = new Vector2(100, 12226.5f);
         Player player = Player.GetInstance();
-        int i1 = -1;
+        int level = -1;
         for (int j = 0; j < player.guanka.Length; j++)
         {
             if (player.guanka[j].suo == false)
             {
-                i1 = j-1;
+                level = j-1;
                 break;
             }
         }
-        if (i1 < 0)
+        if (level < 0)
         {
-            i1 = 98;
+            level = 98;
         }
 
         if (player.Xinshou == false)
         {
-            i1 = 0;
+            level = 0;
         }
-        CurSelectlevel = i1;
-        CanSelectMaxLevel = i1;
+        CurSelectlevel = level;
+        CanSelectMaxLevel = level;
 
-        SelectedBtnInit(i1, 1, true);
-        float normalize = i1 / 9;
-        if (i1 % 9 > 5)
+        SelectedBtnInit(level, 1, true);
+        float normalize = level / 9;
+        if (level % 9 > 5)
         {
-            normalize += 0.3f + (i1 % 9) / 5f * 0.3f * 0.5f;
+            normalize += 0.3f + (level % 9) / 5f * 0.3f * 0.5f;
         }
         normalize = normalize / (items.Length - 1);
         if (normalize > 1)
