@@ -65,32 +65,32 @@ public class UpDataWLW : MonoBehaviour {
             role = new GameObject[5];
             for (int i =0; i < role.Length; i ++)
             {
-                role[i] = GameObject.Find(string.Format("scene/Roles/W100{0}", (i+1))).gameObject;
+                role[i] = GameObject.Find(string.Format("scene/Roles/W100{0}", (i+1)));
             }
         }
 
         // The panel's widgets replace the inspector references; if the panel cannot be created,
         // the serialized ones stay in use.
-        PDRolePanel temp = UIManager.Instance.CreateUIManagerPanel<PDRolePanel>("PDRolePanel");
-        if(temp != null)
+        PDRolePanel panel = UIManager.Instance.CreateUIManagerPanel<PDRolePanel>("PDRolePanel");
+        if(panel != null)
         {
-            name = temp.pNameImg;
-            roleName = temp.pRoleNameText;      //名字
-            Atk = temp.pPowerText;              //攻击力
-            Armor = temp.pArmorText;            //护甲
-            Hp = temp.pHpText;                  //HP
-            RoleLv = temp.pRoleLvText;          //等级值
-            RolelvName = temp.pRoleLvNameText;  //等级名字
-            RoleExpTiao = temp.pRoleExpImg;     //解锁进度条
-            jingyan = temp.pExpObject;          //已解锁物体
-            JieSuo_string = temp.pUnlockString; //未解锁时text的父物体
-            JiesuoText_string = temp.pUnlockText; //解锁消耗的text
-            JieSuoButton = temp.pUnlockBtn;          //解锁按钮
-            JieSuoGold = temp.pUnlockGold;          //解锁按钮上的消耗
-            YichuzhanObject = temp.pYichuzhanObject;    //已出战
-            ChuZhanButton = temp.pChuZhanObject;         //出战按钮
-            skillbutton = temp.pRoleSkills;        //技能图标
-            libao_shengji = temp.pBtnUpLevel;  //升级按钮
+            name = panel.pNameImg;
+            roleName = panel.pRoleNameText;      //名字
+            Atk = panel.pPowerText;              //攻击力
+            Armor = panel.pArmorText;            //护甲
+            Hp = panel.pHpText;                  //HP
+            RoleLv = panel.pRoleLvText;          //等级值
+            RolelvName = panel.pRoleLvNameText;  //等级名字
+            RoleExpTiao = panel.pRoleExpImg;     //解锁进度条
+            jingyan = panel.pExpObject;          //已解锁物体
+            JieSuo_string = panel.pUnlockString; //未解锁时text的父物体
+            JiesuoText_string = panel.pUnlockText; //解锁消耗的text
+            JieSuoButton = panel.pUnlockBtn;          //解锁按钮
+            JieSuoGold = panel.pUnlockGold;          //解锁按钮上的消耗
+            YichuzhanObject = panel.pYichuzhanObject;    //已出战
+            ChuZhanButton = panel.pChuZhanObject;         //出战按钮
+            skillbutton = panel.pRoleSkills;        //技能图标
+            libao_shengji = panel.pBtnUpLevel;  //升级按钮
         }
 
     }
@@ -173,8 +173,7 @@ public class UpDataWLW : MonoBehaviour {
         Player py = Player.GetInstance();
         int index = id - 1001;
         int maxexp = py.GetWLWexp(py.Roledata[index].Role_lv + 1);
-        float offmax = (float)py.Roledata[index].Role_exp / (float)maxexp;
-        RoleExpTiao.fillAmount = offmax;
+        RoleExpTiao.fillAmount = (float)py.Roledata[index].Role_exp / maxexp;
     }
 
     /// <summary>
@@ -183,10 +182,10 @@ public class UpDataWLW : MonoBehaviour {
     /// </summary>
     public void InitMoxing(int id)
     {
-        int temp = id - 1001;
+        int slot = id - 1001;
         for (int i = 0; i < role.Length; i ++ )
         {
-            if (temp == i)
+            if (slot == i)
             {
                 role[i].SetActive(true);
                 skillbutton[i].SetActive(true);
@@ -204,29 +203,29 @@ public class UpDataWLW : MonoBehaviour {
     /// </summary>
     private string GetLvName(int id)
     {
-        string statue = string.Empty;
+        string lvName = string.Empty;
         if (id == 1001)
         {
-            statue = "猪猪侠等级:";
+            lvName = "猪猪侠等级:";
         }
         else if (id == 1002)
         {
-            statue = "超人强等级:";
+            lvName = "超人强等级:";
         }
         else if (id == 1003)
         {
-            statue = "菲菲等级:";
+            lvName = "菲菲等级:";
         }
         else if (id == 1004)
         {
-            statue = "波比等级:";
+            lvName = "波比等级:";
         }
         else
         {
-            statue = "小呆呆等级:";
+            lvName = "小呆呆等级:";
         }
 
-        return statue;
+        return lvName;
     }
 
 
