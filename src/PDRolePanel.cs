@@ -108,8 +108,7 @@ public class PDRolePanel : CarUIBase
             // with mRoleSkills in Component.
             for (int i = 0; i < 5; i++)
             {
-                WlWSkillBuffNameInit ret = transform.FindChild("Content/RoleSkill" + (i + 1)).GetComponent<WlWSkillBuffNameInit>();
-                mSkillBuffs.Add(ret);
+                mSkillBuffs.Add(transform.FindChild("Content/RoleSkill" + (i + 1)).GetComponent<WlWSkillBuffNameInit>());
                 mSkillBuffs[i].InitStatue();
             }
         }
@@ -340,10 +339,10 @@ public class PDRolePanel : CarUIBase
             mRoleUnit = null;
         }
         // 当前选中的角色换了
-        PDMainPanel mMainP = UIManager.Instance.CreateUIManagerPanel<PDMainPanel>("PDMainPanel");
-        if (mMainP != null)
+        PDMainPanel mainPanel = UIManager.Instance.CreateUIManagerPanel<PDMainPanel>("PDMainPanel");
+        if (mainPanel != null)
         {
-            mMainP.QieHuanIDUpdate();
+            mainPanel.QieHuanIDUpdate();
         }
 
     }
