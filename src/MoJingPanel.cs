@@ -114,28 +114,28 @@ public class MoJingPanel : MonoBehaviour {
 		
 		//图片显示
 		
-		string _temp=player.roleinfo[player.GengHuanID-1001].role_skillID_1.ToString();
+		string skillId=player.roleinfo[player.GengHuanID-1001].role_skillID_1.ToString();
 		
-		// SkillDatas[_temp] throws if this skill ID is missing from player.skilldate.
-		Skill1ico1.overrideSprite=Resources.Load("Image/"+SkillDatas[_temp].SkillSpriteName,typeof(Sprite))as Sprite;
-		if(_temp==curskillid)
+		// SkillDatas[skillId] throws if this skill ID is missing from player.skilldate.
+		Skill1ico1.overrideSprite=Resources.Load("Image/"+SkillDatas[skillId].SkillSpriteName,typeof(Sprite))as Sprite;
+		if(skillId==curskillid)
 		{
 			Skill1ico1SelectMark.SetActive(true);
 		}
 		
-		_temp=player.roleinfo[player.GengHuanID-1001].role_skillID_2.ToString();
+		skillId=player.roleinfo[player.GengHuanID-1001].role_skillID_2.ToString();
 		
-		Skill1ico2.overrideSprite=Resources.Load("Image/"+SkillDatas[_temp].SkillSpriteName,typeof(Sprite))as Sprite;
-		if(_temp==curskillid)
+		Skill1ico2.overrideSprite=Resources.Load("Image/"+SkillDatas[skillId].SkillSpriteName,typeof(Sprite))as Sprite;
+		if(skillId==curskillid)
 		{
 			Skill1ico2SelectMark.SetActive(true);
 		}
 		
-		_temp=player.roleinfo[player.GengHuanID-1001].role_skillID_3.ToString();
+		skillId=player.roleinfo[player.GengHuanID-1001].role_skillID_3.ToString();
 
-		Skill1ico3.overrideSprite=Resources.Load("Image/"+SkillDatas[_temp].SkillSpriteName,typeof(Sprite))as Sprite;
+		Skill1ico3.overrideSprite=Resources.Load("Image/"+SkillDatas[skillId].SkillSpriteName,typeof(Sprite))as Sprite;
 		
-		if(_temp==curskillid)
+		if(skillId==curskillid)
 		{
 			Skill1ico3SelectMark.SetActive(true);
 		}
@@ -151,16 +151,14 @@ public class MoJingPanel : MonoBehaviour {
 	void BuffInit()
 	{
 		Player player=Player.GetInstance();
-		//当前技能id
-		string _temp=curskillid;
 		// The current hero's level is compared against each slot's jiesuolv_role below.
 		int playerrolelv=player.Roledata[player.GengHuanID-1001].Role_lv;
 		
-		Buff1Name.text=player.mojingdatas[SkillDatas[_temp].MoShiID1].name;
-		Buff2Name.text=player.mojingdatas[SkillDatas[_temp].MoShiID2].name;
-		Buff3Name.text=player.mojingdatas[SkillDatas[_temp].MoShiID3].name;
-		Buff4Name.text=player.mojingdatas[SkillDatas[_temp].MoShiID4].name;
-		Buff5Name.text=player.mojingdatas[SkillDatas[_temp].MoShiID5].name;
+		Buff1Name.text=player.mojingdatas[SkillDatas[curskillid].MoShiID1].name;
+		Buff2Name.text=player.mojingdatas[SkillDatas[curskillid].MoShiID2].name;
+		Buff3Name.text=player.mojingdatas[SkillDatas[curskillid].MoShiID3].name;
+		Buff4Name.text=player.mojingdatas[SkillDatas[curskillid].MoShiID4].name;
+		Buff5Name.text=player.mojingdatas[SkillDatas[curskillid].MoShiID5].name;
 		
 		// Order matters here. Every slot is reset to 0.7 alpha, locked slots then drop to 0.5, and
 		// the chosen slot is finally raised to 1, so each later step overrides the earlier one. A
@@ -183,41 +181,41 @@ public class MoJingPanel : MonoBehaviour {
 		Buff5Selected.SetActive(false);
 		
 		//刷新技能加成
-		if(playerrolelv<player.mojingdatas[SkillDatas[_temp].MoShiID1].jiesuolv_role)
+		if(playerrolelv<player.mojingdatas[SkillDatas[curskillid].MoShiID1].jiesuolv_role)
 		{
 			// The name is replaced by the unlock level, e.g. jiesuolv_role 10 shows "10级解锁".
 			Buff1Partent.CrossFadeAlpha(0.5f,0,true);
 			Buff1.CrossFadeAlpha(0.5f,0,true);
-			Buff1Name.text=player.mojingdatas[SkillDatas[_temp].MoShiID1].jiesuolv_role+"级解锁";
+			Buff1Name.text=player.mojingdatas[SkillDatas[curskillid].MoShiID1].jiesuolv_role+"级解锁";
 
 		}
 
-		if(playerrolelv<player.mojingdatas[SkillDatas[_temp].MoShiID2].jiesuolv_role)
+		if(playerrolelv<player.mojingdatas[SkillDatas[curskillid].MoShiID2].jiesuolv_role)
 		{
 			Buff2Partent.CrossFadeAlpha(0.5f,0,true);
 			Buff2.CrossFadeAlpha(0.5f,0,true);
-			Buff2Name.text=player.mojingdatas[SkillDatas[_temp].MoShiID2].jiesuolv_role+"级解锁";
+			Buff2Name.text=player.mojingdatas[SkillDatas[curskillid].MoShiID2].jiesuolv_role+"级解锁";
 		}
 
-		if(playerrolelv<player.mojingdatas[SkillDatas[_temp].MoShiID3].jiesuolv_role)
+		if(playerrolelv<player.mojingdatas[SkillDatas[curskillid].MoShiID3].jiesuolv_role)
 		{
 			Buff3Partent.CrossFadeAlpha(0.5f,0,true);
 			Buff3.CrossFadeAlpha(0.5f,0,true);
-			Buff3Name.text=player.mojingdatas[SkillDatas[_temp].MoShiID3].jiesuolv_role+"级解锁";
+			Buff3Name.text=player.mojingdatas[SkillDatas[curskillid].MoShiID3].jiesuolv_role+"级解锁";
 		}
 
-		if(playerrolelv<player.mojingdatas[SkillDatas[_temp].MoShiID4].jiesuolv_role)
+		if(playerrolelv<player.mojingdatas[SkillDatas[curskillid].MoShiID4].jiesuolv_role)
 		{
 			Buff4Partent.CrossFadeAlpha(0.5f,0,true);
 			Buff4.CrossFadeAlpha(0.5f,0,true);
-			Buff4Name.text=player.mojingdatas[SkillDatas[_temp].MoShiID4].jiesuolv_role+"级解锁";
+			Buff4Name.text=player.mojingdatas[SkillDatas[curskillid].MoShiID4].jiesuolv_role+"级解锁";
 		}
 
-		if(playerrolelv<player.mojingdatas[SkillDatas[_temp].MoShiID5].jiesuolv_role)
+		if(playerrolelv<player.mojingdatas[SkillDatas[curskillid].MoShiID5].jiesuolv_role)
 		{
 			Buff5Partent.CrossFadeAlpha(0.5f,0,true);
 			Buff5.CrossFadeAlpha(0.5f,0,true);
-			Buff5Name.text=player.mojingdatas[SkillDatas[_temp].MoShiID5].jiesuolv_role+"级解锁";
+			Buff5Name.text=player.mojingdatas[SkillDatas[curskillid].MoShiID5].jiesuolv_role+"级解锁";
 		}
 		
 		// SkillIDBuffIDIndexs is indexed by the numeric skill ID, so curskillid must parse as an
@@ -228,36 +226,36 @@ public class MoJingPanel : MonoBehaviour {
 			case 0:
 				Buff1Partent.CrossFadeAlpha(1,0,true);
 				Buff1.CrossFadeAlpha(1,0,true);
-				BuffName.text=player.mojingdatas[SkillDatas[_temp].MoShiID1].name;
-				BuffDescribe.text=player.mojingdatas[SkillDatas[_temp].MoShiID1].describe;
+				BuffName.text=player.mojingdatas[SkillDatas[curskillid].MoShiID1].name;
+				BuffDescribe.text=player.mojingdatas[SkillDatas[curskillid].MoShiID1].describe;
 				Buff1Selected.SetActive(true);
 				break;
 			case 1:
 				Buff2Partent.CrossFadeAlpha(1,0,true);
 				Buff2.CrossFadeAlpha(1,0,true);
-				BuffName.text=player.mojingdatas[SkillDatas[_temp].MoShiID2].name;
-				BuffDescribe.text=player.mojingdatas[SkillDatas[_temp].MoShiID2].describe;
+				BuffName.text=player.mojingdatas[SkillDatas[curskillid].MoShiID2].name;
+				BuffDescribe.text=player.mojingdatas[SkillDatas[curskillid].MoShiID2].describe;
 				Buff2Selected.SetActive(true);
 				break;
 			case 2:
 				Buff3Partent.CrossFadeAlpha(1,0,true);
 				Buff3.CrossFadeAlpha(1,0,true);
-				BuffName.text=player.mojingdatas[SkillDatas[_temp].MoShiID3].name;
-				BuffDescribe.text=player.mojingdatas[SkillDatas[_temp].MoShiID3].describe;
+				BuffName.text=player.mojingdatas[SkillDatas[curskillid].MoShiID3].name;
+				BuffDescribe.text=player.mojingdatas[SkillDatas[curskillid].MoShiID3].describe;
 				Buff3Selected.SetActive(true);
 				break;
 			case 3:
 				Buff4Partent.CrossFadeAlpha(1,0,true);
 				Buff4.CrossFadeAlpha(1,0,true);
-				BuffName.text=player.mojingdatas[SkillDatas[_temp].MoShiID4].name;
-				BuffDescribe.text=player.mojingdatas[SkillDatas[_temp].MoShiID4].describe;
+				BuffName.text=player.mojingdatas[SkillDatas[curskillid].MoShiID4].name;
+				BuffDescribe.text=player.mojingdatas[SkillDatas[curskillid].MoShiID4].describe;
 				Buff4Selected.SetActive(true);
 				break;
 			case 4:
 				Buff5Partent.CrossFadeAlpha(1,0,true);
 				Buff5.CrossFadeAlpha(1,0,true);
-				BuffName.text=player.mojingdatas[SkillDatas[_temp].MoShiID5].name;
-				BuffDescribe.text=player.mojingdatas[SkillDatas[_temp].MoShiID5].describe;
+				BuffName.text=player.mojingdatas[SkillDatas[curskillid].MoShiID5].name;
+				BuffDescribe.text=player.mojingdatas[SkillDatas[curskillid].MoShiID5].describe;
 				Buff5Selected.SetActive(true);
 				break;
 			default:
@@ -267,21 +265,21 @@ public class MoJingPanel : MonoBehaviour {
 		// The slot clicks read this to ignore a tap on the slot already chosen.
 		CurBuffIndex=player.SkillIDBuffIDIndexs[System.Int32.Parse(curskillid)];
 		
-		Buff1.overrideSprite=Resources.Load("Image/"+player.mojingdatas[SkillDatas[_temp].MoShiID1].iconame,typeof(Sprite))as Sprite;
+		Buff1.overrideSprite=Resources.Load("Image/"+player.mojingdatas[SkillDatas[curskillid].MoShiID1].iconame,typeof(Sprite))as Sprite;
 		// Colors needs an entry for every colortype used by the bonus data.
-		Buff1.color=Colors[player.mojingdatas[SkillDatas[_temp].MoShiID1].colortype];
+		Buff1.color=Colors[player.mojingdatas[SkillDatas[curskillid].MoShiID1].colortype];
 		
-		Buff2.overrideSprite=Resources.Load("Image/"+player.mojingdatas[SkillDatas[_temp].MoShiID2].iconame,typeof(Sprite))as Sprite;
-		Buff2.color=Colors[player.mojingdatas[SkillDatas[_temp].MoShiID2].colortype];
+		Buff2.overrideSprite=Resources.Load("Image/"+player.mojingdatas[SkillDatas[curskillid].MoShiID2].iconame,typeof(Sprite))as Sprite;
+		Buff2.color=Colors[player.mojingdatas[SkillDatas[curskillid].MoShiID2].colortype];
 		
-		Buff3.overrideSprite=Resources.Load("Image/"+player.mojingdatas[SkillDatas[_temp].MoShiID3].iconame,typeof(Sprite))as Sprite;
-		Buff3.color=Colors[player.mojingdatas[SkillDatas[_temp].MoShiID3].colortype];
+		Buff3.overrideSprite=Resources.Load("Image/"+player.mojingdatas[SkillDatas[curskillid].MoShiID3].iconame,typeof(Sprite))as Sprite;
+		Buff3.color=Colors[player.mojingdatas[SkillDatas[curskillid].MoShiID3].colortype];
 		
-		Buff4.overrideSprite=Resources.Load("Image/"+player.mojingdatas[SkillDatas[_temp].MoShiID4].iconame,typeof(Sprite))as Sprite;
-		Buff4.color=Colors[player.mojingdatas[SkillDatas[_temp].MoShiID4].colortype];
+		Buff4.overrideSprite=Resources.Load("Image/"+player.mojingdatas[SkillDatas[curskillid].MoShiID4].iconame,typeof(Sprite))as Sprite;
+		Buff4.color=Colors[player.mojingdatas[SkillDatas[curskillid].MoShiID4].colortype];
 		
-		Buff5.overrideSprite=Resources.Load("Image/"+player.mojingdatas[SkillDatas[_temp].MoShiID5].iconame,typeof(Sprite))as Sprite;
-		Buff5.color=Colors[player.mojingdatas[SkillDatas[_temp].MoShiID5].colortype];
+		Buff5.overrideSprite=Resources.Load("Image/"+player.mojingdatas[SkillDatas[curskillid].MoShiID5].iconame,typeof(Sprite))as Sprite;
+		Buff5.color=Colors[player.mojingdatas[SkillDatas[curskillid].MoShiID5].colortype];
 	}
 	
 	
@@ -345,11 +343,11 @@ public class MoJingPanel : MonoBehaviour {
 	public void Skill1Click()
 	{
 		Player player=Player.GetInstance();
-		string _temp=player.roleinfo[player.GengHuanID-1001].role_skillID_1.ToString();
+		string skillId=player.roleinfo[player.GengHuanID-1001].role_skillID_1.ToString();
 		//方便连续操作，进行了点击判断
-		if(_temp!=curskillid)
+		if(skillId!=curskillid)
 		{
-			curskillid=_temp;
+			curskillid=skillId;
 			//刷新魔晶数据
 			Init();
 		}
@@ -360,11 +358,11 @@ public class MoJingPanel : MonoBehaviour {
 	public void Skill2Click()
 	{
 		Player player=Player.GetInstance();
-		string _temp=player.roleinfo[player.GengHuanID-1001].role_skillID_2.ToString();
+		string skillId=player.roleinfo[player.GengHuanID-1001].role_skillID_2.ToString();
 		//方便连续操作，进行了点击判断
-		if(_temp!=curskillid)
+		if(skillId!=curskillid)
 		{
-			curskillid=_temp;
+			curskillid=skillId;
 			//刷新魔晶数据
 			Init();
 		}
@@ -373,11 +371,11 @@ public class MoJingPanel : MonoBehaviour {
 	public void Skill3Click()
 	{
 		Player player=Player.GetInstance();
-		string _temp=player.roleinfo[player.GengHuanID-1001].role_skillID_3.ToString();
+		string skillId=player.roleinfo[player.GengHuanID-1001].role_skillID_3.ToString();
 		//方便连续操作，进行了点击判断
-		if(_temp!=curskillid)
+		if(skillId!=curskillid)
 		{
-			curskillid=_temp;
+			curskillid=skillId;
 			//刷新魔晶数据
 			Init();
 		}
