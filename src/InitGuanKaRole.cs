@@ -17,30 +17,30 @@ public class InitGuanKaRole : MonoBehaviour {
         mrole = new GameObject[5];
 
         int role = player.player_roleID - 1001;
-        int i = 0;
+        int id = 0;
         player.GengHuanID = player.player_roleID;
         wlw.InitWLWData(player.player_roleID);
         for (int j = 0; j < 99; j++)
         {
             if (player.guanka[j].suo)
             {
-                i = player.guanka[j].ID;
+                id = player.guanka[j].ID;
             }
         }
 
         if (player.Xinshou == false)
         {
-            i = 1;
+            id = 1;
             player.UpGuankaID = 1;
         }
         else
         {
-            player.UpGuankaID = i;
+            player.UpGuankaID = id;
         }
 
         string str = string.Empty;
         string str2 = string.Empty;
-        if (i == 1)
+        if (id == 1)
         {
             xia.SetActive(true);
             for (int a = 0; a < 5; a++)
@@ -50,23 +50,23 @@ public class InitGuanKaRole : MonoBehaviour {
                 mrole[a].transform.localScale = new Vector3(120, 120, 120);
 
             }
-            GuankaNumber[0].text = ((i).ToString());
-            GuankaNumber[1].text = ((i+1).ToString());
-            GuankaNumber[2].text = ((i + 2).ToString());
-            str2 = "Image/GuanKa/" + GetNames(i) + "_1";
+            GuankaNumber[0].text = ((id).ToString());
+            GuankaNumber[1].text = ((id+1).ToString());
+            GuankaNumber[2].text = ((id + 2).ToString());
+            str2 = "Image/GuanKa/" + GetNames(id) + "_1";
             paizi[0].overrideSprite = Resources.Load(str2.Trim(), typeof(Sprite)) as Sprite;
-            str2 = "Image/GuanKa/" + GetNames(i+1) + "_1";
+            str2 = "Image/GuanKa/" + GetNames(id+1) + "_1";
             paizi[1].overrideSprite = Resources.Load(str2.Trim(), typeof(Sprite)) as Sprite;
-            str2 = "Image/GuanKa/" + GetNames(i + 2) + "_1";
+            str2 = "Image/GuanKa/" + GetNames(id + 2) + "_1";
             paizi[2].overrideSprite = Resources.Load(str2.Trim(), typeof(Sprite)) as Sprite;
-            str = "Image/GuanKa/" + GetNames(i);
+            str = "Image/GuanKa/" + GetNames(id);
             tiao[0].overrideSprite = Resources.Load(str.Trim(), typeof(Sprite)) as Sprite;
-            str = "Image/GuanKa/" + GetNames(i + 1);
+            str = "Image/GuanKa/" + GetNames(id + 1);
             tiao[1].overrideSprite = Resources.Load(str.Trim(), typeof(Sprite)) as Sprite;
-            str = "Image/GuanKa/" + GetNames(i + 2);
+            str = "Image/GuanKa/" + GetNames(id + 2);
             tiao[2].overrideSprite = Resources.Load(str.Trim(), typeof(Sprite)) as Sprite;
         }
-        else if (i == 99)
+        else if (id == 99)
         {
             shang.SetActive(true);
             for (int a = 0; a < 5; a++)
@@ -76,20 +76,20 @@ public class InitGuanKaRole : MonoBehaviour {
                 mrole[a].transform.localScale = new Vector3(120, 120, 120);
 
             }
-            GuankaNumber[0].text = ((i - 2).ToString());
-            GuankaNumber[1].text = ((i - 1).ToString());
-            GuankaNumber[2].text = ((i).ToString());
-            str2 = "Image/GuanKa/" + GetNames(i-2) + "_1";
+            GuankaNumber[0].text = ((id - 2).ToString());
+            GuankaNumber[1].text = ((id - 1).ToString());
+            GuankaNumber[2].text = ((id).ToString());
+            str2 = "Image/GuanKa/" + GetNames(id-2) + "_1";
             paizi[0].overrideSprite = Resources.Load(str2.Trim(), typeof(Sprite)) as Sprite;
-            str2 = "Image/GuanKa/" + GetNames(i - 1) + "_1";
+            str2 = "Image/GuanKa/" + GetNames(id - 1) + "_1";
             paizi[1].overrideSprite = Resources.Load(str2.Trim(), typeof(Sprite)) as Sprite;
-            str2 = "Image/GuanKa/" + GetNames(i) + "_1";
+            str2 = "Image/GuanKa/" + GetNames(id) + "_1";
             paizi[2].overrideSprite = Resources.Load(str2.Trim(), typeof(Sprite)) as Sprite;
-            str = "Image/GuanKa/" + GetNames(i - 2);
+            str = "Image/GuanKa/" + GetNames(id - 2);
             tiao[0].overrideSprite = Resources.Load(str.Trim(), typeof(Sprite)) as Sprite;
-            str = "Image/GuanKa/" + GetNames(i - 1);
+            str = "Image/GuanKa/" + GetNames(id - 1);
             tiao[1].overrideSprite = Resources.Load(str.Trim(), typeof(Sprite)) as Sprite;
-            str = "Image/GuanKa/" + GetNames(i);
+            str = "Image/GuanKa/" + GetNames(id);
             tiao[2].overrideSprite = Resources.Load(str.Trim(), typeof(Sprite)) as Sprite;
         }
         else
@@ -102,20 +102,20 @@ public class InitGuanKaRole : MonoBehaviour {
                 mrole[a].transform.localScale = new Vector3(120, 120, 120);
 
             }
-            GuankaNumber[0].text = ((i - 1).ToString());
-            GuankaNumber[1].text = ((i).ToString());
-            GuankaNumber[2].text = ((i + 1).ToString());
-            str2 = "Image/GuanKa/" + GetNames(i - 1) + "_1";
+            GuankaNumber[0].text = ((id - 1).ToString());
+            GuankaNumber[1].text = ((id).ToString());
+            GuankaNumber[2].text = ((id + 1).ToString());
+            str2 = "Image/GuanKa/" + GetNames(id - 1) + "_1";
             paizi[0].overrideSprite = Resources.Load(str2.Trim(), typeof(Sprite)) as Sprite;
-            str2 = "Image/GuanKa/" + GetNames(i) + "_1";
+            str2 = "Image/GuanKa/" + GetNames(id) + "_1";
             paizi[1].overrideSprite = Resources.Load(str2.Trim(), typeof(Sprite)) as Sprite;
-            str2 = "Image/GuanKa/" + GetNames(i + 1) + "_1";
+            str2 = "Image/GuanKa/" + GetNames(id + 1) + "_1";
             paizi[2].overrideSprite = Resources.Load(str2.Trim(), typeof(Sprite)) as Sprite;
-            str = "Image/GuanKa/" + GetNames(i - 1);
+            str = "Image/GuanKa/" + GetNames(id - 1);
             tiao[0].overrideSprite = Resources.Load(str.Trim(), typeof(Sprite)) as Sprite;
-            str = "Image/GuanKa/" + GetNames(i);
+            str = "Image/GuanKa/" + GetNames(id);
             tiao[1].overrideSprite = Resources.Load(str.Trim(), typeof(Sprite)) as Sprite;
-            str = "Image/GuanKa/" + GetNames(i + 1);
+            str = "Image/GuanKa/" + GetNames(id + 1);
             tiao[2].overrideSprite = Resources.Load(str.Trim(), typeof(Sprite)) as Sprite;
         }
 
