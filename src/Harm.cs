@@ -6,14 +6,14 @@ public class Harm : MonoBehaviour {
     private BattleEntityAOI aoi;
     private HpSoldier hp;
     private Renderer render;
-    private Soldier solidier;
+    private Soldier soldier;
 
     // Use this for initialization
     void Start () {
 
         aoi = this.GetComponent<BattleEntityAOI>();
         hp = this.GetComponent<HpSoldier>();
-        solidier = this.GetComponent<Soldier>();
+        soldier = this.GetComponent<Soldier>();
     }
 
     public void HarmMonster()
@@ -66,9 +66,7 @@ public class Harm : MonoBehaviour {
                     continue;
                 }
 
-                GameObject obj = GameObject.Find("Music2");
-                Music2 script = obj.GetComponent<Music2>();
-                script.SetMusic(3);
+                GameObject.Find("Music2").GetComponent<Music2>().SetMusic(3);
 
 
 
@@ -99,7 +97,7 @@ public class Harm : MonoBehaviour {
                 }
 
 
-                float sadungjiaChengHarm = solidier.HarmAddper * temp;
+                float sadungjiaChengHarm = soldier.HarmAddper * temp;
                 harm += (int)sadungjiaChengHarm;
 
                 battleMonster.life -= harm;
@@ -246,10 +244,10 @@ public class Harm : MonoBehaviour {
             listaoi = aoi.GetAOIList();
         }
         // Gold drops once per cast at the first monster in range, not per monster hit.
-        if (listaoi.Count > 0&& solidier.GoldAddnum > 0)     //金币掉落
+        if (listaoi.Count > 0&& soldier.GoldAddnum > 0)     //金币掉落
         {
             GameObject ob = listaoi[0] as GameObject;
-            ob.GetComponent<OnGold>().OnGoldDown1(ob.transform, solidier.GoldAddnum);
+            ob.GetComponent<OnGold>().OnGoldDown1(ob.transform, soldier.GoldAddnum);
         }
         for (int i = 0; i < listaoi.Count; i++)
         {
@@ -301,7 +299,7 @@ public class Harm : MonoBehaviour {
                     harm += (int)buffzhengshang;
                 }
 
-                float harmupper2 = solidier.HarmAddper * temp;
+                float harmupper2 = soldier.HarmAddper * temp;
                 harm += (int)harmupper2;
 
                 int skillkill = UnityEngine.Random.Range(0, 10000);
@@ -346,16 +344,14 @@ public class Harm : MonoBehaviour {
     /// <summary>
     /// Single-target version of Skillround, with no range check and no gold drop.
     /// </summary>
-    public void SkillAlone(GameObject alone, int minPower, int maxPower, float baojiperadd = 0f, float EnemyKillPer = 0f, int Debuffid = -1)
+    public void SkillAlone(GameObject monster, int minPower, int maxPower, float baojiperadd = 0f, float EnemyKillPer = 0f, int Debuffid = -1)
     {
-        GameObject monster = alone;
         if (monster == null)
         {
             return;
         }
         BattleEntity battleMonster = monster.GetComponent<BattleEntity>();
         Soldier monsterSolider = monster.GetComponent<Soldier>();
-        #region NEW
 
         if (Player.GetInstance().buff_ZhengGong != 0)
         {
@@ -367,10 +363,9 @@ public class Harm : MonoBehaviour {
         }
 
         int power = UnityEngine.Random.Range(minPower, maxPower);
-        #endregion
-        Player myplayer2 = Player.GetInstance();
-        int index = myplayer2.player_roleID - 1001;
-        float baojiper = myplayer2.wlwdata[myplayer2.player_lv - 1].role_BaoJi * myplayer2.Roledata[index].data.role_BaoJi + baojiperadd;
+        Player myplayer = Player.GetInstance();
+        int index = myplayer.player_roleID - 1001;
+        float baojiper = myplayer.wlwdata[myplayer.player_lv - 1].role_BaoJi * myplayer.Roledata[index].data.role_BaoJi + baojiperadd;
         int baojiuppper = (int)(baojiper * 100);
         int baojirandom = UnityEngine.Random.Range(0, 101);
 
@@ -386,13 +381,13 @@ public class Harm : MonoBehaviour {
         harm *= baoji;
         int temp = harm;
 
-        if (myplayer2.buff_ZhengShang != 0)
+        if (myplayer.buff_ZhengShang != 0)
         {
-            float buffzhengshang = myplayer2.buff_ZhengShang * harm;
+            float buffzhengshang = myplayer.buff_ZhengShang * harm;
             harm += (int)buffzhengshang;
         }
 
-        float harmupper2 = solidier.HarmAddper * temp;
+        float harmupper2 = soldier.HarmAddper * temp;
         harm += (int)harmupper2;
 
         int skillkill = UnityEngine.Random.Range(0, 10000);
@@ -433,11 +428,10 @@ public class Harm : MonoBehaviour {
     /// Applies a fixed amount with no dodge, crit, spread or buffs; used on the monster this
     /// component belongs to.
     /// </summary>
-    public void BeHarm(int dmage)
+    public void BeHarm(int harm)
     {
         BattleEntity battleMonster = this.GetComponentInChildren<BattleEntity>();
         Soldier monsterSoldier = this.GetComponent<Soldier>();
-        int harm = dmage;
       
         battleMonster.life -= harm;
         if (battleMonster.life <= 0 && monsterSoldier.deadType)
