@@ -238,11 +238,11 @@ public class Skill1_1 : Skill {
     {
         Player play_instance = Player.GetInstance();
         // Role data is indexed by role ID minus 1001, so the first role ID must be 1001.
-        int power = play_instance.player_roleID - 1001;
-        int temp = (int)((float)play_instance.Roledata[power].data.role_Atk * play_instance.Roledata[power].data.role_SkillXishu_2 *(1+soldier.AtkAddper));
+        int index = play_instance.player_roleID - 1001;
+        int power = (int)(play_instance.Roledata[index].data.role_Atk * play_instance.Roledata[index].data.role_SkillXishu_2 *(1+soldier.AtkAddper));
         // Base 100 gives MinPower 90 and Maxower 110.
-        MinPower = (int)((float)temp * 0.9f);
-        Maxower = (int)((float)temp * 1.1f);
+        MinPower = (int)(power * 0.9f);
+        Maxower = (int)(power * 1.1f);
     }
     //发动技能设置伤害
     private void Sethure()

@@ -166,10 +166,10 @@ public class Skill1_2 : Skill {
     private void SetPower()
     {
         Player play_instance = Player.GetInstance();
-        int power = play_instance.player_roleID - 1001;
-        int temp = (int)((float)play_instance.Roledata[power].data.role_Atk * play_instance.Roledata[power].data.role_SkillXishu_1*(1 + soldier.AtkAddper));
-        MinPower = (int)((float)temp * 0.9f);
-        Maxower = (int)((float)temp * 1.1f);
+        int index = play_instance.player_roleID - 1001;
+        int power = (int)(play_instance.Roledata[index].data.role_Atk * play_instance.Roledata[index].data.role_SkillXishu_1*(1 + soldier.AtkAddper));
+        MinPower = (int)(power * 0.9f);
+        Maxower = (int)(power * 1.1f);
     }
     //发动技能设置伤害
     private void Sethure()

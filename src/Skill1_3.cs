@@ -366,16 +366,16 @@ public class Skill1_3 : Skill
     }
 
     /// <summary>
-    /// For example pos = 100 gives MinPower 90 and Maxower 110. These are passed to harm in that
+    /// For example power = 100 gives MinPower 90 and Maxower 110. These are passed to harm in that
     /// order.
     /// </summary>
     void SetPower()
     {
         Player player = Player.GetInstance();
         int role = player.player_roleID - 1001;
-        int pos = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_3 * (1 + soldier.AtkAddper));
-        MinPower = (int)(pos * 0.9f);
-        Maxower = (int)(pos * 1.1f);
+        int power = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_3 * (1 + soldier.AtkAddper));
+        MinPower = (int)(power * 0.9f);
+        Maxower = (int)(power * 1.1f);
     }
     /// <summary>
     /// Runs once per hop and reschedules itself every 0.2 s until SkillNumberMax hops are done. The

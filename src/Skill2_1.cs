@@ -145,9 +145,9 @@ public class Skill2_1 : Skill {
     {
         Player player = Player.GetInstance();
         int role = player.player_roleID - 1001;
-        int pos = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_1 * (1 + soldier.AtkAddper));
-        MinPower = (int)(pos * 0.9f);
-        Maxower = (int)(pos * 1.1f);
+        int power = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_1 * (1 + soldier.AtkAddper));
+        MinPower = (int)(power * 0.9f);
+        Maxower = (int)(power * 1.1f);
     }
 
     /// <summary>

@@ -198,8 +198,8 @@ public class Skill3_1 : Skill
     {
         Player player = Player.GetInstance();
         // Roledata is indexed by role ID offset from 1001, e.g. role 1003 reads index 2.
-        int Power = player.player_roleID - 1001;
-        int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_1 * (1 + soldier.AtkAddper));
+        int roleIndex = player.player_roleID - 1001;
+        int atk = (int)(player.Roledata[roleIndex].data.role_Atk * player.Roledata[roleIndex].data.role_SkillXishu_1 * (1 + soldier.AtkAddper));
         // With atk 100 this gives MinPower 90 and Maxower 110.
         MinPower = (int)(atk * 0.9f);
         Maxower = (int)(atk * 1.1f);

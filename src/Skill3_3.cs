@@ -294,8 +294,8 @@ public class Skill3_3 : Skill
     void SetPower()
     {
         Player player = Player.GetInstance();
-        int Power = player.player_roleID - 1001;
-        int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_3 * (1 + soldier.AtkAddper));
+        int roleIndex = player.player_roleID - 1001;
+        int atk = (int)(player.Roledata[roleIndex].data.role_Atk * player.Roledata[roleIndex].data.role_SkillXishu_3 * (1 + soldier.AtkAddper));
 
         // With atk 100 this gives MinPower 90 and Maxower 110.
         MinPower = (int)(atk * 0.9f);

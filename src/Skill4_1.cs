@@ -194,8 +194,8 @@ public class Skill4_1 : Skill
     {
         Player player = Player.GetInstance();
         // Roledata index is the role ID minus 1001, e.g. 1004 reads index 3.
-        int Power = player.player_roleID - 1001;
-        int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_1 * (1 + soldier.AtkAddper));
+        int roleIndex = player.player_roleID - 1001;
+        int atk = (int)(player.Roledata[roleIndex].data.role_Atk * player.Roledata[roleIndex].data.role_SkillXishu_1 * (1 + soldier.AtkAddper));
         // With atk 100 this gives MinPower 90 and Maxower 110.
         MinPower = (int)(atk * 0.9f);
         Maxower = (int)(atk * 1.1f);

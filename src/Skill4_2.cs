@@ -241,8 +241,8 @@ public class Skill4_2 : Skill
     void SetPower()
     {
         Player player = Player.GetInstance();
-        int Power = player.player_roleID - 1001;
-        int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_2 * (1 + soldier.AtkAddper));
+        int roleIndex = player.player_roleID - 1001;
+        int atk = (int)(player.Roledata[roleIndex].data.role_Atk * player.Roledata[roleIndex].data.role_SkillXishu_2 * (1 + soldier.AtkAddper));
         MinPower = (int)(atk * 0.9f);
         Maxower = (int)(atk * 1.1f);
     }
