@@ -149,9 +149,9 @@ public class Skill2_2 : Skill
     /// </summary>
     void SetGuaiHouTui()
     {
-        ArrayList temp = BattleManager.GetInstance().getPlayer();
-        GameObject palyer = temp[0] as GameObject;
-        BattleEntityAOI _aoi = palyer.GetComponent<BattleEntityAOI>();
+        ArrayList players = BattleManager.GetInstance().getPlayer();
+        GameObject player = players[0] as GameObject;
+        BattleEntityAOI _aoi = player.GetComponent<BattleEntityAOI>();
         ArrayList list = _aoi.GetAOIList();
         if (list.Count == 0)
         {
@@ -165,7 +165,7 @@ public class Skill2_2 : Skill
             {
                 continue;
             }
-            if (Vector3.Distance(palyer.transform.position, obj.transform.position) < 5)
+            if (Vector3.Distance(player.transform.position, obj.transform.position) < 5)
             {
                 OnTestPosition _po = obj.GetComponent<OnTestPosition>();
                 obj.transform.DOMove(_po.Gettest().transform.position, 0.2f).SetEase(Ease.OutSine);

@@ -158,9 +158,9 @@ public class Skill2_3 : Skill
     /// </summary>
     void SetMonsterHpScale(bool or)
     {    
-        ArrayList temp = BattleManager.GetInstance().getPlayer();
-        GameObject palyer = temp[0] as GameObject;
-        BattleEntityAOI _aoi = palyer.GetComponent<BattleEntityAOI>();
+        ArrayList players = BattleManager.GetInstance().getPlayer();
+        GameObject player = players[0] as GameObject;
+        BattleEntityAOI _aoi = player.GetComponent<BattleEntityAOI>();
         ArrayList list = _aoi.GetAOIList();
         if (list.Count == 0)
         {
@@ -174,7 +174,7 @@ public class Skill2_3 : Skill
             {
                 continue;
             }
-            if (Vector3.Distance(palyer.transform.position, obj.transform.position) < 5)
+            if (Vector3.Distance(player.transform.position, obj.transform.position) < 5)
             {
                 MostDead strl = obj.GetComponent<MostDead>();
                 strl.SetUIScale(or);
@@ -187,9 +187,9 @@ public class Skill2_3 : Skill
     /// </summary>
     void SetGuaiHouTui()
     {
-        ArrayList temp = BattleManager.GetInstance().getPlayer();
-        GameObject palyer = temp[0] as GameObject;
-        BattleEntityAOI _aoi = palyer.GetComponent<BattleEntityAOI>();
+        ArrayList players = BattleManager.GetInstance().getPlayer();
+        GameObject player = players[0] as GameObject;
+        BattleEntityAOI _aoi = player.GetComponent<BattleEntityAOI>();
         ArrayList list = _aoi.GetAOIList();
         if (list.Count == 0)
         {
@@ -203,7 +203,7 @@ public class Skill2_3 : Skill
             {
                 continue;
             }
-            if (Vector3.Distance(palyer.transform.position, obj.transform.position) < 5)
+            if (Vector3.Distance(player.transform.position, obj.transform.position) < 5)
             {
                 OnTestPosition _po = obj.GetComponent<OnTestPosition>();
                 // This runs once per enemy in range, and each call rescans all nearby enemies, so

@@ -207,11 +207,11 @@ public class Skill3_2 : Skill
     /// </summary>
     void SetMonsterHpScale(bool c)
     {
-        System.Collections.ArrayList bossList = BattleManager.GetInstance().getPlayer();
+        System.Collections.ArrayList players = BattleManager.GetInstance().getPlayer();
 
 
 
-        GameObject player = bossList[0] as GameObject;
+        GameObject player = players[0] as GameObject;
 
 
         BattleEntityAOI baoi = player.GetComponent<BattleEntityAOI>();

@@ -238,28 +238,28 @@ public class Skill3_3 : Skill
     {
         //把怪物弹开一定的距离
 
-        System.Collections.ArrayList monsterList = BattleManager.GetInstance().getPlayer();
+        System.Collections.ArrayList players = BattleManager.GetInstance().getPlayer();
 
 
 
-        GameObject gameObject = monsterList[0] as GameObject;
+        GameObject player = players[0] as GameObject;
 
 
-        BattleEntityAOI baoi = gameObject.GetComponent<BattleEntityAOI>();
+        BattleEntityAOI baoi = player.GetComponent<BattleEntityAOI>();
 
         //获取攻击范围内的怪物
-        System.Collections.ArrayList monsterList1 = baoi.GetAOIList();
+        System.Collections.ArrayList monsterList = baoi.GetAOIList();
 
         // Rescans once when the AOI list is empty.
-        if (monsterList1.Count == 0)
+        if (monsterList.Count == 0)
         {
             baoi.Scanning();
-            monsterList1 = baoi.GetAOIList();
+            monsterList = baoi.GetAOIList();
         }
 
-        for (int i = 0; i < monsterList1.Count; i++)
+        for (int i = 0; i < monsterList.Count; i++)
         {
-            GameObject gameObj = monsterList1[i] as GameObject;
+            GameObject gameObj = monsterList[i] as GameObject;
 
 
             // A null entry is skipped; the later monsters and the camera shake at the end still follow.
@@ -268,7 +268,7 @@ public class Skill3_3 : Skill
                 continue;
             }
             //获取位置
-            if (Vector3.Distance(gameObject.transform.position, gameObj.transform.position) < 5f)
+            if (Vector3.Distance(player.transform.position, gameObj.transform.position) < 5f)
             {
                 OnTestPosition test = gameObj.GetComponent<OnTestPosition>();
 

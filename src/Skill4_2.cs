@@ -159,13 +159,13 @@ public class Skill4_2 : Skill
 
         rolescale.SetScale(false);
 
-        Vector3 devote = GetPlayerObject().GetComponent<SkillPosition>().GetQian().transform.position;
+        Vector3 front = GetPlayerObject().GetComponent<SkillPosition>().GetQian().transform.position;
 
-        GetPlayerObject().transform.DOMove(devote, 0.5f);
+        GetPlayerObject().transform.DOMove(front, 0.5f);
 
-        Vector3 posit = GetPlayerObject().GetComponent<SkillPosition>().GetHou().transform.position;
+        Vector3 back = GetPlayerObject().GetComponent<SkillPosition>().GetHou().transform.position;
 
-        texiao.GetSkill2().transform.DOMove(posit, 0.5f).OnComplete(() =>
+        texiao.GetSkill2().transform.DOMove(back, 0.5f).OnComplete(() =>
         {
             // A 0.01-second tween returns the effect to the hero almost at once.
             texiao.GetSkill2().transform.DOMove(GetPlayerObject().transform.position, 0.01f);
@@ -193,27 +193,27 @@ public class Skill4_2 : Skill
     {
         //把怪物弹开一定的距离
 
-        System.Collections.ArrayList monsterList = BattleManager.GetInstance().getPlayer();
+        System.Collections.ArrayList players = BattleManager.GetInstance().getPlayer();
 
 
 
-        GameObject gameObject = monsterList[0] as GameObject;
+        GameObject player = players[0] as GameObject;
 
 
-        BattleEntityAOI baoi = gameObject.GetComponent<BattleEntityAOI>();
+        BattleEntityAOI baoi = player.GetComponent<BattleEntityAOI>();
 
         //获取攻击范围内的怪物
-        System.Collections.ArrayList monsterList1 = baoi.GetAOIList();
+        System.Collections.ArrayList monsterList = baoi.GetAOIList();
 
-        if (monsterList1.Count == 0)
+        if (monsterList.Count == 0)
         {
             baoi.Scanning();
-            monsterList1 = baoi.GetAOIList();
+            monsterList = baoi.GetAOIList();
         }
 
-        for (int i = 0; i < monsterList1.Count; i++)
+        for (int i = 0; i < monsterList.Count; i++)
         {
-            GameObject gameObj = monsterList1[i] as GameObject;
+            GameObject gameObj = monsterList[i] as GameObject;
 
             // A null entry is skipped, so later monsters are still pushed.
             if (gameObj == null)
@@ -221,7 +221,7 @@ public class Skill4_2 : Skill
                 continue;
             }
             //获取位置
-            if (Vector3.Distance(gameObject.transform.position, gameObj.transform.position) < 5f)
+            if (Vector3.Distance(player.transform.position, gameObj.transform.position) < 5f)
             {
                 OnTestPosition test = gameObj.GetComponent<OnTestPosition>();
 

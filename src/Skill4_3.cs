@@ -146,9 +146,9 @@ public class Skill4_3 : Skill {
 	private void SetMonsterHpScale(bool or){
 		// Only the first entry of getPlayer is used as the centre of the 5-unit radius.
 		ArrayList players = BattleManager.GetInstance ().getPlayer ();
-		GameObject Player = players [0] as GameObject;
+		GameObject player = players [0] as GameObject;
 		
-		BattleEntityAOI aoi = Player.GetComponent<BattleEntityAOI> ();
+		BattleEntityAOI aoi = player.GetComponent<BattleEntityAOI> ();
 		ArrayList arrs = aoi.GetAOIList ();
 		
 		// The AOI list is rescanned once when it is empty, so newly nearby enemies are picked up.
@@ -164,7 +164,7 @@ public class Skill4_3 : Skill {
 				continue;
 			}
 			
-			if (Vector3.Distance(Player.transform.position,Monster.transform.position)<5) {
+			if (Vector3.Distance(player.transform.position,Monster.transform.position)<5) {
 				Monster.GetComponent<MostDead>().SetUIScale(or);
 			}
 		}
@@ -220,9 +220,9 @@ public class Skill4_3 : Skill {
 
 	private void SetGuaiHouTui(){
 		ArrayList players = BattleManager.GetInstance ().getPlayer ();
-		GameObject Player = players [0] as GameObject;
+		GameObject player = players [0] as GameObject;
 		
-		BattleEntityAOI aoi = Player.GetComponent<BattleEntityAOI> ();
+		BattleEntityAOI aoi = player.GetComponent<BattleEntityAOI> ();
 		ArrayList arrs = aoi.GetAOIList ();
 		
 		if (arrs.Count==0) {
@@ -237,7 +237,7 @@ public class Skill4_3 : Skill {
 				continue;
 			}
 			
-			if (Vector3.Distance(Player.transform.position,Monster.transform.position)<5) {
+			if (Vector3.Distance(player.transform.position,Monster.transform.position)<5) {
 				OnTestPosition onTest=Monster.GetComponent<OnTestPosition>();
 				Tweener tweener=Monster.transform.DOMove(onTest.Gettest().transform.position,0.2f);
 				tweener.SetEase(Ease.OutSine);
