@@ -62,8 +62,7 @@ public class InitBuff : MonoBehaviour
         {
             if (player.itemDate[i].ID == id)
             {
-                string str = player.itemDate[i].Value;
-                value = int.Parse(str);
+                value = int.Parse(player.itemDate[i].Value);
 
             }
         }

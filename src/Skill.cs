@@ -101,8 +101,7 @@ public class Skill : MonoBehaviour {
     protected void Init()
     {
         // Find throws when no "Music" object exists, so the scene must contain one.
-        GameObject _music = GameObject.Find("Music").gameObject;
-        music = _music.GetComponent<Music>();
+        music = GameObject.Find("Music").GetComponent<Music>();
         ArrayList plist = BattleManager.GetInstance().getPlayer();
         // Always takes the first entry as the hero, so the player list must be non-empty before
         // any skill starts.

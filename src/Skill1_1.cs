@@ -142,8 +142,7 @@ public class Skill1_1 : Skill {
     {
         // Slow motion during the dash; the tween completion sets timeScale back to 1.
         Time.timeScale = 0.4f;
-        GameObject obejct = GetPlayerObject();
-        Tweener move = obejct.transform.DOMove(position, 0.5f);
+        Tweener move = GetPlayerObject().transform.DOMove(position, 0.5f);
         Skill_Canera camera = GetPlayerObject().GetComponent<Skill_Canera>();
         camera.CloseCamera(true);
         camera.CloseUI(false);

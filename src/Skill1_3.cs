@@ -347,7 +347,7 @@ public class Skill1_3 : Skill
         }
         movelist.RemoveRange(0, movelist.Count);
         movelist2.RemoveRange(0, movelist2.Count);
-        bool temp = false;
+        bool found = false;
         for (int i = 0; i < list.Count; i++)
         {
             GameObject obj = list[i] as GameObject;
@@ -358,11 +358,11 @@ public class Skill1_3 : Skill
                 {
                     ListADD(obj.transform.position);
                     Listadd2(obj);
-                    temp = true;
+                    found = true;
                 }
             }
         }
-        return temp;
+        return found;
     }
 
     /// <summary>
@@ -396,10 +396,9 @@ public class Skill1_3 : Skill
         else
         {
             music.SetMusic1(4);
-            Vector3 temp = Vector3.zero;
             // Hops take consecutive entries in list order, so Initlist must have filled movelist
             // and movelist2 at least as far as num.
-            temp = (Vector3)movelist[num];
+            Vector3 temp = (Vector3)movelist[num];
             GameObject _tempobject = movelist2[num] as GameObject;
             num++;
             skillMoveNumber++;

@@ -176,8 +176,7 @@ public class Skill2_3 : Skill
             }
             if (Vector3.Distance(player.transform.position, obj.transform.position) < 5)
             {
-                MostDead strl = obj.GetComponent<MostDead>();
-                strl.SetUIScale(or);
+                obj.GetComponent<MostDead>().SetUIScale(or);
             }
         }
     }

@@ -92,17 +92,14 @@ public class SkillLV : MonoBehaviour {
         // Cost is the current level times the base Skillgold. For example, level 3 with Skillgold
         // 200 costs 600.
         int gold = skill_LvValue * GetGold(skillID);
-        bool value = player.UseGold(gold);
-        if (value) {
+        if (player.UseGold(gold)) {
             
             player.SetSkillLv(roleid,type,skillID);
             gamedate.UpUIGold();
             // Switching off then on restarts texiao even if it is already active.
             texiao.SetActive(false);
             texiao.SetActive(true);
-            GameObject music2 = GameObject.Find("Music2");
-            Music2 _music2 = music2.GetComponent<Music2>();
-            _music2.SetMusic(7);
+            GameObject.Find("Music2").GetComponent<Music2>().SetMusic(7);
             //变更技能等级Texture值
             if (type == 1)
             {
@@ -147,7 +144,7 @@ public class SkillLV : MonoBehaviour {
             // and calls SkillLv again, which reopens the gift if gold is still short.
             Time.timeScale = 0;
 
-            UIManager.Instance.GiftClickSingle(10,(falg)=>{
+            UIManager.Instance.GiftClickSingle(10,(flag)=>{
 
                 Time.timeScale = 1;
                 gamedate.UpUIGold();

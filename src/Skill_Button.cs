@@ -78,9 +78,7 @@ public class Skill_Button : MonoBehaviour {
                 // named "UI".
                 Player.GetInstance().Xinshou_key = 99;
                 GameObject.Find("XinShou").GetComponent<XinShou_LvUp>().OnXinshou9(false);
-                GameObject a = GameObject.Find("UI");
-                BossTishi b = a.GetComponent<BossTishi>();
-                b.SetBossTishi();
+                GameObject.Find("UI").GetComponent<BossTishi>().SetBossTishi();
             }
         };
 
