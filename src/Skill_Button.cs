@@ -93,11 +93,11 @@ public class Skill_Button : MonoBehaviour {
     public void InitSkillDate()
     {
         Player player = Player.GetInstance();
-        int a = (player.player_roleID) - 1001;
+        int roleIndex = player.player_roleID - 1001;
 
-        skillID[0] = player.Roledata[a].data.role_skillID_1;
-        skillID[1] = player.Roledata[a].data.role_skillID_2;
-        skillID[2] = player.Roledata[a].data.role_skillID_3;
+        skillID[0] = player.Roledata[roleIndex].data.role_skillID_1;
+        skillID[1] = player.Roledata[roleIndex].data.role_skillID_2;
+        skillID[2] = player.Roledata[roleIndex].data.role_skillID_3;
         for (int i = 0; i < 3; i++)
         {
             name[i].text = GetName(skillID[i]);
@@ -107,24 +107,24 @@ public class Skill_Button : MonoBehaviour {
         }
         // The upgrade cost is the current level times the table's unit gold; for example, level 4
         // with 250 gold per level costs 1000.
-        gold_Text[0].text = ((player.Roledata[a].SkillLV_1) * GetGold(skillID[0])).ToString();
-        gold_Text[1].text = ((player.Roledata[a].SkillLV_2) * GetGold(skillID[1])).ToString();
-        gold_Text[2].text = ((player.Roledata[a].SkillLV_3) * GetGold(skillID[2])).ToString();
-        lv_text[0].text = "." + player.Roledata[a].SkillLV_1.ToString();
-        lv_text[1].text = "." + player.Roledata[a].SkillLV_2.ToString();
-        lv_text[2].text = "." + player.Roledata[a].SkillLV_3.ToString();
+        gold_Text[0].text = ((player.Roledata[roleIndex].SkillLV_1) * GetGold(skillID[0])).ToString();
+        gold_Text[1].text = ((player.Roledata[roleIndex].SkillLV_2) * GetGold(skillID[1])).ToString();
+        gold_Text[2].text = ((player.Roledata[roleIndex].SkillLV_3) * GetGold(skillID[2])).ToString();
+        lv_text[0].text = "." + player.Roledata[roleIndex].SkillLV_1.ToString();
+        lv_text[1].text = "." + player.Roledata[roleIndex].SkillLV_2.ToString();
+        lv_text[2].text = "." + player.Roledata[roleIndex].SkillLV_3.ToString();
         
         // Power is attack times the skill factor, shown with one decimal; for example, 120 * 1.5
         // gives "180.0".
-        weili[0].text = (player.Roledata[a].data.role_Atk * player.Roledata[a].data.role_SkillXishu_1).ToString("F1");
-        weili[1].text = (player.Roledata[a].data.role_Atk * player.Roledata[a].data.role_SkillXishu_2).ToString("F1");
-        weili[2].text = (player.Roledata[a].data.role_Atk * player.Roledata[a].data.role_SkillXishu_3).ToString("F1");
+        weili[0].text = (player.Roledata[roleIndex].data.role_Atk * player.Roledata[roleIndex].data.role_SkillXishu_1).ToString("F1");
+        weili[1].text = (player.Roledata[roleIndex].data.role_Atk * player.Roledata[roleIndex].data.role_SkillXishu_2).ToString("F1");
+        weili[2].text = (player.Roledata[roleIndex].data.role_Atk * player.Roledata[roleIndex].data.role_SkillXishu_3).ToString("F1");
 
         int id = 0;
         int level = 0;
         string str = string.Empty;
-        id = player.Roledata[a].data.role_skillID_1;
-        level = player.Roledata[a].SkillLV_1;
+        id = player.Roledata[roleIndex].data.role_skillID_1;
+        level = player.Roledata[roleIndex].SkillLV_1;
         int value = level * GetGold(id);
         // The gold icon uses the "-2" sprite when the cost is more than the player's gold, and the
         // plain sprite when gold covers it, including an exact match.
@@ -139,8 +139,8 @@ public class Skill_Button : MonoBehaviour {
             sprite_gold[0].overrideSprite = Resources.Load(str.Trim(), typeof(Sprite)) as Sprite;
         }
 
-        id = player.Roledata[a].data.role_skillID_2;
-        level = player.Roledata[a].SkillLV_2;
+        id = player.Roledata[roleIndex].data.role_skillID_2;
+        level = player.Roledata[roleIndex].SkillLV_2;
         value = level * GetGold(id);
         if (value > (player.gold))
         {
@@ -153,8 +153,8 @@ public class Skill_Button : MonoBehaviour {
             sprite_gold[1].overrideSprite = Resources.Load(str.Trim(), typeof(Sprite)) as Sprite;
         }
 
-        id = player.Roledata[a].data.role_skillID_3;
-        level = player.Roledata[a].SkillLV_3;
+        id = player.Roledata[roleIndex].data.role_skillID_3;
+        level = player.Roledata[roleIndex].SkillLV_3;
         value = level * GetGold(id);
         if (value > (player.gold))
         {
@@ -256,8 +256,8 @@ public class Skill_Button : MonoBehaviour {
     private void ButtonSetActive(bool or)
     {
         Player player = Player.GetInstance();
-        int a = (player.player_roleID) - 1001;
-        button[a].SetActive(or);
+        int roleIndex = player.player_roleID - 1001;
+        button[roleIndex].SetActive(or);
         _object.SetActive(or);
         
     }
