@@ -271,8 +271,7 @@ public class Skill1_1 : Skill {
         // cooldown.
         if (Timenum > 0.1f)
         {
-            string text = Timenum.ToString("F1");
-            mtext.text = text;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
             // Fill falls from 1 to 0; example: time 5 and Timenum 2.5 gives 0.5.
             mimage.fillAmount = Timenum / time;

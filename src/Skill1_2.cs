@@ -196,8 +196,7 @@ public class Skill1_2 : Skill {
     {
         if (Timenum > 0.1f)
         {
-            string text = Timenum.ToString("F1");
-            mtext.text =  text;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
             mimage.fillAmount = Timenum / time;
             Invoke("DateTime", 0.1f);

@@ -253,10 +253,9 @@ public class Skill2_3 : Skill
     {
         if (Timenum > 0.1f)
         {
-            string tt = Timenum.ToString("F1");
-            mtext.text = tt;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
-            mimage.fillAmount = (float)Timenum / time;
+            mimage.fillAmount = Timenum / time;
             Invoke("DateTime", 0.1f);
         }
         else

@@ -277,9 +277,7 @@ public class Skill4_2 : Skill
         if (Timenum > 0.1f)
         {
 
-            string a = Timenum.ToString("F1");
-
-            mtext.text = a;
+            mtext.text = Timenum.ToString("F1");
 
             Timenum -= 0.1f;
 

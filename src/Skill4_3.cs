@@ -285,8 +285,7 @@ public class Skill4_3 : Skill {
 		// Ticks every 0.1 s, stepping Timenum down by 0.1. The bar is Timenum/time, so a 1.5x
 		// cooldown stays full until Timenum drops below time.
 		if (Timenum>0.1f) {
-			string tempstr=Timenum.ToString("F1");
-			mtext.text=tempstr;
+			mtext.text=Timenum.ToString("F1");
 			Timenum -= 0.1f;
 			mimage.fillAmount = Timenum/time;
 			Invoke("DateTime",0.1f);

@@ -185,8 +185,7 @@ public class Skill5_1 : Skill {
 
 	void DateTime(){
 		if (Timenum>0.1f) {
-			string tempstr=Timenum.ToString("F1");
-			mtext.text=tempstr;
+			mtext.text=Timenum.ToString("F1");
 			Timenum -= 0.1f;
 			mimage.fillAmount = Timenum/time;
 			Invoke("DateTime",0.1f);

@@ -367,8 +367,7 @@ public class Skill5_2 : Skill {
 	{
 		if(Timenum>0.1f)
 		{
-			string s=Timenum.ToString("F1");
-			mtext.text=s;
+			mtext.text=Timenum.ToString("F1");
 			Timenum-=0.1f;
 			mimage.fillAmount=Timenum/time;
 			Invoke("DateTime",0.1f);
