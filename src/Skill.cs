@@ -105,24 +105,24 @@ public class Skill : MonoBehaviour {
         ArrayList plist = BattleManager.GetInstance().getPlayer();
         // Always takes the first entry as the hero, so the player list must be non-empty before
         // any skill starts.
-        GameObject gmeobject = plist[0] as GameObject;//获取gameobject对象
-        nav = gmeobject.GetComponent<NavMeshAgent>();
-        anim = gmeobject.GetComponent<RoleAnimation>();
-        aoi = gmeobject.GetComponent<BattleEntityAOI>();
-        test = gmeobject.GetComponent<OnTestPosition>();
-        controller = gmeobject.GetComponent<SoldierAI_Controller>();
-        texiao = gmeobject.GetComponent<SetXianShi>();
-        harm = gmeobject.GetComponent<Harm>();
-        attck = gmeobject.GetComponent<RoleAttck>();
-        action = gmeobject.GetComponent<Animator>();
-        _player = gmeobject;
-        soldier = gmeobject.GetComponent<Soldier>();
-        rolebuff = gmeobject.GetComponent<Role_Buff>();
+        GameObject hero = plist[0] as GameObject;//获取gameobject对象
+        nav = hero.GetComponent<NavMeshAgent>();
+        anim = hero.GetComponent<RoleAnimation>();
+        aoi = hero.GetComponent<BattleEntityAOI>();
+        test = hero.GetComponent<OnTestPosition>();
+        controller = hero.GetComponent<SoldierAI_Controller>();
+        texiao = hero.GetComponent<SetXianShi>();
+        harm = hero.GetComponent<Harm>();
+        attck = hero.GetComponent<RoleAttck>();
+        action = hero.GetComponent<Animator>();
+        _player = hero;
+        soldier = hero.GetComponent<Soldier>();
+        rolebuff = hero.GetComponent<Role_Buff>();
         // Keeps the unscaled AOI radius so a range buff can later scale from this base rather than
         // from an already enlarged radius.
         soldier.atkrangorign = aoi.radius;
         //用来描述Bduff说明的Text
-        buffdescript = gmeobject.GetComponent<OnTestPosition>();
+        buffdescript = hero.GetComponent<OnTestPosition>();
     }
 
     protected void StartSkillAnimation(string AnimationName)

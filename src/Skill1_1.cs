@@ -167,8 +167,8 @@ public class Skill1_1 : Skill {
     private void SetGuaiHouTui()
     {
         ArrayList list = BattleManager.GetInstance().getPlayer();
-        GameObject gmeobject = list[0] as GameObject;//获取gameobject对象
-        BattleEntityAOI battleentityaoi = gmeobject.GetComponent<BattleEntityAOI>();
+        GameObject hero = list[0] as GameObject;//获取gameobject对象
+        BattleEntityAOI battleentityaoi = hero.GetComponent<BattleEntityAOI>();
         ArrayList getao = battleentityaoi.GetAOIList();
         if (getao.Count == 0)
         {
@@ -185,7 +185,7 @@ public class Skill1_1 : Skill {
                 continue;
             }
             // Only monsters within 5 units are knocked back to their own test point.
-            if (Vector3.Distance(gmeobject.transform.position, temp.transform.position) < 5.0f)
+            if (Vector3.Distance(hero.transform.position, temp.transform.position) < 5.0f)
             {
                 OnTestPosition test = temp.GetComponent<OnTestPosition>();
                 
@@ -197,8 +197,8 @@ public class Skill1_1 : Skill {
     private void SetMonsterHpScale(bool or)
     {
         ArrayList list = BattleManager.GetInstance().getPlayer();
-        GameObject gmeobject = list[0] as GameObject;//获取gameobject对象
-        BattleEntityAOI battleentityaoi = gmeobject.GetComponent<BattleEntityAOI>();
+        GameObject hero = list[0] as GameObject;//获取gameobject对象
+        BattleEntityAOI battleentityaoi = hero.GetComponent<BattleEntityAOI>();
         ArrayList getao = battleentityaoi.GetAOIList();
         if (getao.Count == 0)
         {
@@ -213,7 +213,7 @@ public class Skill1_1 : Skill {
             {
                 continue;
             }
-            if (Vector3.Distance(gmeobject.transform.position, temp.transform.position) < 5.0f)
+            if (Vector3.Distance(hero.transform.position, temp.transform.position) < 5.0f)
             {
                 temp.GetComponent<MostDead>().SetUIScale(or);
             }
