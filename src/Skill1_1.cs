@@ -142,8 +142,7 @@ public class Skill1_1 : Skill {
     {
         // Slow motion during the dash; the tween completion sets timeScale back to 1.
         Time.timeScale = 0.4f;
-        GameObject obejct = GetPlayerObject();
-        Tweener move = obejct.transform.DOMove(position, 0.5f);
+        Tweener move = GetPlayerObject().transform.DOMove(position, 0.5f);
         Skill_Canera camera = GetPlayerObject().GetComponent<Skill_Canera>();
         camera.CloseCamera(true);
         camera.CloseUI(false);
@@ -168,8 +167,8 @@ public class Skill1_1 : Skill {
     private void SetGuaiHouTui()
     {
         ArrayList list = BattleManager.GetInstance().getPlayer();
-        GameObject gmeobject = list[0] as GameObject;//获取gameobject对象
-        BattleEntityAOI battleentityaoi = gmeobject.GetComponent<BattleEntityAOI>();
+        GameObject hero = list[0] as GameObject;//获取gameobject对象
+        BattleEntityAOI battleentityaoi = hero.GetComponent<BattleEntityAOI>();
         ArrayList getao = battleentityaoi.GetAOIList();
         if (getao.Count == 0)
         {
@@ -186,7 +185,7 @@ public class Skill1_1 : Skill {
                 continue;
             }
             // Only monsters within 5 units are knocked back to their own test point.
-            if (Vector3.Distance(gmeobject.transform.position, temp.transform.position) < 5.0f)
+            if (Vector3.Distance(hero.transform.position, temp.transform.position) < 5.0f)
             {
                 OnTestPosition test = temp.GetComponent<OnTestPosition>();
                 
@@ -198,8 +197,8 @@ public class Skill1_1 : Skill {
     private void SetMonsterHpScale(bool or)
     {
         ArrayList list = BattleManager.GetInstance().getPlayer();
-        GameObject gmeobject = list[0] as GameObject;//获取gameobject对象
-        BattleEntityAOI battleentityaoi = gmeobject.GetComponent<BattleEntityAOI>();
+        GameObject hero = list[0] as GameObject;//获取gameobject对象
+        BattleEntityAOI battleentityaoi = hero.GetComponent<BattleEntityAOI>();
         ArrayList getao = battleentityaoi.GetAOIList();
         if (getao.Count == 0)
         {
@@ -214,7 +213,7 @@ public class Skill1_1 : Skill {
             {
                 continue;
             }
-            if (Vector3.Distance(gmeobject.transform.position, temp.transform.position) < 5.0f)
+            if (Vector3.Distance(hero.transform.position, temp.transform.position) < 5.0f)
             {
                 temp.GetComponent<MostDead>().SetUIScale(or);
             }
@@ -238,11 +237,11 @@ public class Skill1_1 : Skill {
     {
         Player play_instance = Player.GetInstance();
         // Role data is indexed by role ID minus 1001, so the first role ID must be 1001.
-        int power = play_instance.player_roleID - 1001;
-        int temp = (int)((float)play_instance.Roledata[power].data.role_Atk * play_instance.Roledata[power].data.role_SkillXishu_2 *(1+soldier.AtkAddper));
+        int index = play_instance.player_roleID - 1001;
+        int power = (int)(play_instance.Roledata[index].data.role_Atk * play_instance.Roledata[index].data.role_SkillXishu_2 *(1+soldier.AtkAddper));
         // Base 100 gives MinPower 90 and Maxower 110.
-        MinPower = (int)((float)temp * 0.9f);
-        Maxower = (int)((float)temp * 1.1f);
+        MinPower = (int)(power * 0.9f);
+        Maxower = (int)(power * 1.1f);
     }
     //发动技能设置伤害
     private void Sethure()
@@ -272,8 +271,7 @@ public class Skill1_1 : Skill {
         // cooldown.
         if (Timenum > 0.1f)
         {
-            string text = Timenum.ToString("F1");
-            mtext.text = text;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
             // Fill falls from 1 to 0; example: time 5 and Timenum 2.5 gives 0.5.
             mimage.fillAmount = Timenum / time;

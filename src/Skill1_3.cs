@@ -347,7 +347,7 @@ public class Skill1_3 : Skill
         }
         movelist.RemoveRange(0, movelist.Count);
         movelist2.RemoveRange(0, movelist2.Count);
-        bool temp = false;
+        bool found = false;
         for (int i = 0; i < list.Count; i++)
         {
             GameObject obj = list[i] as GameObject;
@@ -358,24 +358,24 @@ public class Skill1_3 : Skill
                 {
                     ListADD(obj.transform.position);
                     Listadd2(obj);
-                    temp = true;
+                    found = true;
                 }
             }
         }
-        return temp;
+        return found;
     }
 
     /// <summary>
-    /// For example pos = 100 gives MinPower 90 and Maxower 110. These are passed to harm in that
+    /// For example power = 100 gives MinPower 90 and Maxower 110. These are passed to harm in that
     /// order.
     /// </summary>
     void SetPower()
     {
         Player player = Player.GetInstance();
         int role = player.player_roleID - 1001;
-        int pos = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_3 * (1 + soldier.AtkAddper));
-        MinPower = (int)(pos * 0.9f);
-        Maxower = (int)(pos * 1.1f);
+        int power = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_3 * (1 + soldier.AtkAddper));
+        MinPower = (int)(power * 0.9f);
+        Maxower = (int)(power * 1.1f);
     }
     /// <summary>
     /// Runs once per hop and reschedules itself every 0.2 s until SkillNumberMax hops are done. The
@@ -396,10 +396,9 @@ public class Skill1_3 : Skill
         else
         {
             music.SetMusic1(4);
-            Vector3 temp = Vector3.zero;
             // Hops take consecutive entries in list order, so Initlist must have filled movelist
             // and movelist2 at least as far as num.
-            temp = (Vector3)movelist[num];
+            Vector3 temp = (Vector3)movelist[num];
             GameObject _tempobject = movelist2[num] as GameObject;
             num++;
             skillMoveNumber++;
@@ -426,10 +425,9 @@ public class Skill1_3 : Skill
     {
         if (Timenum > 0.1f)
         {
-            string tt = Timenum.ToString("F1");
-            mtext.text = tt;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
-            mimage.fillAmount = (float)Timenum / time;
+            mimage.fillAmount = Timenum / time;
             Invoke("DateTime", 0.1f);
         }
         else

@@ -145,9 +145,9 @@ public class Skill2_1 : Skill {
     {
         Player player = Player.GetInstance();
         int role = player.player_roleID - 1001;
-        int pos = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_1 * (1 + soldier.AtkAddper));
-        MinPower = (int)(pos * 0.9f);
-        Maxower = (int)(pos * 1.1f);
+        int power = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_1 * (1 + soldier.AtkAddper));
+        MinPower = (int)(power * 0.9f);
+        Maxower = (int)(power * 1.1f);
     }
 
     /// <summary>
@@ -175,10 +175,9 @@ public class Skill2_1 : Skill {
     {
         if (Timenum > 0.1f)
         {
-            string tt = Timenum.ToString("F1");
-            mtext.text = tt;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
-            mimage.fillAmount = (float)Timenum / time;
+            mimage.fillAmount = Timenum / time;
             Invoke("DateTime", 0.1f);
         }
         else

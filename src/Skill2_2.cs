@@ -149,9 +149,9 @@ public class Skill2_2 : Skill
     /// </summary>
     void SetGuaiHouTui()
     {
-        ArrayList temp = BattleManager.GetInstance().getPlayer();
-        GameObject palyer = temp[0] as GameObject;
-        BattleEntityAOI _aoi = palyer.GetComponent<BattleEntityAOI>();
+        ArrayList players = BattleManager.GetInstance().getPlayer();
+        GameObject player = players[0] as GameObject;
+        BattleEntityAOI _aoi = player.GetComponent<BattleEntityAOI>();
         ArrayList list = _aoi.GetAOIList();
         if (list.Count == 0)
         {
@@ -165,7 +165,7 @@ public class Skill2_2 : Skill
             {
                 continue;
             }
-            if (Vector3.Distance(palyer.transform.position, obj.transform.position) < 5)
+            if (Vector3.Distance(player.transform.position, obj.transform.position) < 5)
             {
                 OnTestPosition _po = obj.GetComponent<OnTestPosition>();
                 obj.transform.DOMove(_po.Gettest().transform.position, 0.2f).SetEase(Ease.OutSine);
@@ -188,9 +188,9 @@ public class Skill2_2 : Skill
     {
         Player player = Player.GetInstance();
         int role = player.player_roleID - 1001;
-        int pos = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_2 * (1 + soldier.AtkAddper));
-        MinPower = (int)(pos * 0.9f);
-        Maxower = (int)(pos * 1.1f);
+        int power = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_2 * (1 + soldier.AtkAddper));
+        MinPower = (int)(power * 0.9f);
+        Maxower = (int)(power * 1.1f);
     }
 
     /// <summary>
@@ -222,10 +222,9 @@ public class Skill2_2 : Skill
     {
         if (Timenum > 0.1f)
         {
-            string tt = Timenum.ToString("F1");
-            mtext.text = tt;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
-            mimage.fillAmount = (float)Timenum / time;
+            mimage.fillAmount = Timenum / time;
             Invoke("DateTime", 0.1f);
         }
         else

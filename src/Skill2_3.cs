@@ -158,9 +158,9 @@ public class Skill2_3 : Skill
     /// </summary>
     void SetMonsterHpScale(bool or)
     {    
-        ArrayList temp = BattleManager.GetInstance().getPlayer();
-        GameObject palyer = temp[0] as GameObject;
-        BattleEntityAOI _aoi = palyer.GetComponent<BattleEntityAOI>();
+        ArrayList players = BattleManager.GetInstance().getPlayer();
+        GameObject player = players[0] as GameObject;
+        BattleEntityAOI _aoi = player.GetComponent<BattleEntityAOI>();
         ArrayList list = _aoi.GetAOIList();
         if (list.Count == 0)
         {
@@ -174,10 +174,9 @@ public class Skill2_3 : Skill
             {
                 continue;
             }
-            if (Vector3.Distance(palyer.transform.position, obj.transform.position) < 5)
+            if (Vector3.Distance(player.transform.position, obj.transform.position) < 5)
             {
-                MostDead strl = obj.GetComponent<MostDead>();
-                strl.SetUIScale(or);
+                obj.GetComponent<MostDead>().SetUIScale(or);
             }
         }
     }
@@ -187,9 +186,9 @@ public class Skill2_3 : Skill
     /// </summary>
     void SetGuaiHouTui()
     {
-        ArrayList temp = BattleManager.GetInstance().getPlayer();
-        GameObject palyer = temp[0] as GameObject;
-        BattleEntityAOI _aoi = palyer.GetComponent<BattleEntityAOI>();
+        ArrayList players = BattleManager.GetInstance().getPlayer();
+        GameObject player = players[0] as GameObject;
+        BattleEntityAOI _aoi = player.GetComponent<BattleEntityAOI>();
         ArrayList list = _aoi.GetAOIList();
         if (list.Count == 0)
         {
@@ -203,7 +202,7 @@ public class Skill2_3 : Skill
             {
                 continue;
             }
-            if (Vector3.Distance(palyer.transform.position, obj.transform.position) < 5)
+            if (Vector3.Distance(player.transform.position, obj.transform.position) < 5)
             {
                 OnTestPosition _po = obj.GetComponent<OnTestPosition>();
                 // This runs once per enemy in range, and each call rescans all nearby enemies, so
@@ -228,9 +227,9 @@ public class Skill2_3 : Skill
     {
         Player player = Player.GetInstance();
         int role = player.player_roleID - 1001;
-        int pos = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_3 * (1 + soldier.AtkAddper));
-        MinPower = (int)(pos * 0.9f);
-        Maxower = (int)(pos * 1.1f);
+        int power = (int)(player.Roledata[role].data.role_Atk * player.Roledata[role].data.role_SkillXishu_3 * (1 + soldier.AtkAddper));
+        MinPower = (int)(power * 0.9f);
+        Maxower = (int)(power * 1.1f);
     }
 
     void Sethure()
@@ -254,10 +253,9 @@ public class Skill2_3 : Skill
     {
         if (Timenum > 0.1f)
         {
-            string tt = Timenum.ToString("F1");
-            mtext.text = tt;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
-            mimage.fillAmount = (float)Timenum / time;
+            mimage.fillAmount = Timenum / time;
             Invoke("DateTime", 0.1f);
         }
         else

@@ -207,11 +207,11 @@ public class Skill3_2 : Skill
     /// </summary>
     void SetMonsterHpScale(bool c)
     {
-        System.Collections.ArrayList bossList = BattleManager.GetInstance().getPlayer();
+        System.Collections.ArrayList players = BattleManager.GetInstance().getPlayer();
 
 
 
-        GameObject player = bossList[0] as GameObject;
+        GameObject player = players[0] as GameObject;
 
 
         BattleEntityAOI baoi = player.GetComponent<BattleEntityAOI>();
@@ -257,8 +257,8 @@ public class Skill3_2 : Skill
     void SetPower()
     {
         Player player = Player.GetInstance();
-        int Power = player.player_roleID - 1001;
-        int atk = (int)(player.Roledata[Power].data.role_Atk * player.Roledata[Power].data.role_SkillXishu_2 * (1 + soldier.AtkAddper));
+        int roleIndex = player.player_roleID - 1001;
+        int atk = (int)(player.Roledata[roleIndex].data.role_Atk * player.Roledata[roleIndex].data.role_SkillXishu_2 * (1 + soldier.AtkAddper));
 
         MinPower = (int)(atk * 0.9f);
         Maxower = (int)(atk * 1.1f);
@@ -302,9 +302,7 @@ public class Skill3_2 : Skill
         if (Timenum > 0.1f)
         {
 
-            string a = Timenum.ToString("F1");
-
-            mtext.text = a;
+            mtext.text = Timenum.ToString("F1");
 
             Timenum -= 0.1f;
 

@@ -146,9 +146,9 @@ public class Skill4_3 : Skill {
 	private void SetMonsterHpScale(bool or){
 		// Only the first entry of getPlayer is used as the centre of the 5-unit radius.
 		ArrayList players = BattleManager.GetInstance ().getPlayer ();
-		GameObject Player = players [0] as GameObject;
+		GameObject player = players [0] as GameObject;
 		
-		BattleEntityAOI aoi = Player.GetComponent<BattleEntityAOI> ();
+		BattleEntityAOI aoi = player.GetComponent<BattleEntityAOI> ();
 		ArrayList arrs = aoi.GetAOIList ();
 		
 		// The AOI list is rescanned once when it is empty, so newly nearby enemies are picked up.
@@ -164,7 +164,7 @@ public class Skill4_3 : Skill {
 				continue;
 			}
 			
-			if (Vector3.Distance(Player.transform.position,Monster.transform.position)<5) {
+			if (Vector3.Distance(player.transform.position,Monster.transform.position)<5) {
 				Monster.GetComponent<MostDead>().SetUIScale(or);
 			}
 		}
@@ -220,9 +220,9 @@ public class Skill4_3 : Skill {
 
 	private void SetGuaiHouTui(){
 		ArrayList players = BattleManager.GetInstance ().getPlayer ();
-		GameObject Player = players [0] as GameObject;
+		GameObject player = players [0] as GameObject;
 		
-		BattleEntityAOI aoi = Player.GetComponent<BattleEntityAOI> ();
+		BattleEntityAOI aoi = player.GetComponent<BattleEntityAOI> ();
 		ArrayList arrs = aoi.GetAOIList ();
 		
 		if (arrs.Count==0) {
@@ -237,7 +237,7 @@ public class Skill4_3 : Skill {
 				continue;
 			}
 			
-			if (Vector3.Distance(Player.transform.position,Monster.transform.position)<5) {
+			if (Vector3.Distance(player.transform.position,Monster.transform.position)<5) {
 				OnTestPosition onTest=Monster.GetComponent<OnTestPosition>();
 				Tweener tweener=Monster.transform.DOMove(onTest.Gettest().transform.position,0.2f);
 				tweener.SetEase(Ease.OutSine);
@@ -285,8 +285,7 @@ public class Skill4_3 : Skill {
 		// Ticks every 0.1 s, stepping Timenum down by 0.1. The bar is Timenum/time, so a 1.5x
 		// cooldown stays full until Timenum drops below time.
 		if (Timenum>0.1f) {
-			string tempstr=Timenum.ToString("F1");
-			mtext.text=tempstr;
+			mtext.text=Timenum.ToString("F1");
 			Timenum -= 0.1f;
 			mimage.fillAmount = Timenum/time;
 			Invoke("DateTime",0.1f);
