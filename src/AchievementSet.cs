@@ -52,7 +52,7 @@ public class AchievementSet : MonoBehaviour {
         achievementItem = new AchievementItem[player.achievementDate.Length];
         for (int i = 0; i < player.achievementDate.Length; i++)
         {
-            GameObject tempTask = Instantiate(prefab) as GameObject;
+            GameObject tempTask = Instantiate(prefab);
             switch(player.achievementDate[i].leafType)
             {
                 case LeafType.Other:

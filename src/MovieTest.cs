@@ -18,7 +18,7 @@ public class MovieTest : MonoBehaviour
 	void Start () {
         // For example, role 1003 gives index 2, which plays clip[2] and "2101.mp4".
         int id = Player.GetInstance().player_roleID - 1001;
-        movAudio.clip = clip[id] as AudioClip;
+        movAudio.clip = clip[id];
         movAudio.Play();
 
         str[0] = "1101.mp4";

@@ -77,7 +77,7 @@ public class ShopStore : MonoBehaviour
         shopItemArray = new ShopItem[player.shopDate.Length];
         for (int i = 0; i < player.shopDate.Length; i++)
         {
-            GameObject obj = Instantiate(shop) as GameObject;
+            GameObject obj = Instantiate(shop);
 
             bool isHot = false;
 
@@ -152,7 +152,7 @@ public class ShopStore : MonoBehaviour
         {
             for (int i = 0; i < (5 - all_1); i++)
             {
-                GameObject item = Instantiate(shop) as GameObject;
+                GameObject item = Instantiate(shop);
                 ShopItem shopItem = item.GetComponent<ShopItem>();
                 item.transform.SetParent(recommendedGrid.transform);
                 item.transform.localScale = Vector3.one;
@@ -165,7 +165,7 @@ public class ShopStore : MonoBehaviour
         {
             for (int i = 0; i < (5 - all_2); i++)
             {
-                GameObject item = Instantiate(shop) as GameObject;
+                GameObject item = Instantiate(shop);
                 ShopItem shopItem = item.GetComponent<ShopItem>();
                 item.transform.SetParent(fightingGrid.transform);
                 item.transform.localScale = Vector3.one;
@@ -178,7 +178,7 @@ public class ShopStore : MonoBehaviour
         {
             for (int i = 0; i < (5 - all_3); i++)
             {
-                GameObject item = Instantiate(shop) as GameObject;
+                GameObject item = Instantiate(shop);
                 ShopItem shopItem = item.GetComponent<ShopItem>();
                 item.transform.SetParent(bagGrid.transform);
                 item.transform.localScale = Vector3.one;

@@ -58,7 +58,7 @@ public class UIManager : SystemBase
         ResGameObject pUI = ObjectLoader.LoadGameObject("PigDream/PDUIPanel", true);
         // The root is a fresh clone; the loaded prefab resource is released right after copying,
         // so later code must use mUI, never pUI.
-        mUI = Object.Instantiate(pUI.pPrefab) as GameObject;
+        mUI = Object.Instantiate(pUI.pPrefab);
         mUI.name = "PDUIPanel";
         mUI.transform.localPosition = Vector3.zero;
         mUI.transform.localRotation = Quaternion.identity;
@@ -131,7 +131,7 @@ public class UIManager : SystemBase
         }
 
         // 实例化UI.
-        GameObject goUI = (GameObject)Object.Instantiate(pUI.pPrefab);
+        GameObject goUI = Object.Instantiate(pUI.pPrefab);
 
         // 释放原始的资源.
         pUI.Destroy();
