@@ -119,9 +119,7 @@ public class AchievementStatic : MonoBehaviour
 				//这个类型就使用count进行累加
                 for (int i = 0; i < player.achievementDate.Length; i++)
                 {
-                    // This compares against 0 instead of achievementType, so it relies on
-                    // KillMonsterNum being the first enum value.
-                    if (player.achievementDate[i].achievementType == 0)
+                    if (player.achievementDate[i].achievementType == AchievementNamespace.AchievementType.KillMonsterNum)
                     {
                         isReach = player.KillMonster(i);
                         if (isReach)
