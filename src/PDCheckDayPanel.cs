@@ -14,7 +14,7 @@ public class PDCheckDayPanel : CarUIBase
     protected override void OnCreate()
     {
         // Unlike the other panels, fields are reassigned and the click handler bound again on each
-        // Create, so repeated requests may stack handlers.
+        // Create; each binding replaces the one before.
         mPrempScript = transform.FindChild("BG/Prompt").GetComponent<PremptLerp>();
         mBtnClose = GetElement<CarUIButton>("BG/Btn_Close");
         mBtnClose.onBindEventClick(ButtonClick);
