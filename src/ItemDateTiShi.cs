@@ -32,18 +32,18 @@
 
 	private void OnClick()
 	{
-		string  nameRRR = "Image/Item/gezi";
-		    itemIcon.sprite = Resources.Load(nameRRR.Trim(), typeof(Sprite)) as Sprite;
+		string  iconPath = "Image/Item/gezi";
+		    itemIcon.sprite = Resources.Load(iconPath.Trim(), typeof(Sprite)) as Sprite;
 			this.itemName.text = string.Empty;
 			this.itemDes.text = string.Empty;
 			this.useButton.SetActive(false);
 			this.noUseButton.SetActive(true);
-			GameObject[] objectGameObject =GameObject.FindGameObjectsWithTag("Item");
+			GameObject[] tagged =GameObject.FindGameObjectsWithTag("Item");
 			 // Only the first object carrying the "Item" tag is tried. The pane stays blank if
 			 // that slot is empty.
-			 if(objectGameObject.Length == 0 || objectGameObject[0]==null)
+			 if(tagged.Length == 0 || tagged[0]==null)
 				return;
-		      Item item= objectGameObject[0].GetComponent<Item>();
+		      Item item= tagged[0].GetComponent<Item>();
 			 if (item.itemNum <= 0)
 				return;
 		      item.OnClick();
@@ -277,8 +277,7 @@
                      this.gridItem.UpdateShow();
                      if (this.itemNum <= 0)
                      {
-                        GameObject gameObject1 = this.item.gameObject;
-                        Item item = gameObject1.GetComponent<Item>();
+                        Item item = this.item.gameObject.GetComponent<Item>();
                         // If the slot now holds a different item, that item is selected. Otherwise
                         // the pane resets to the first slot.
                         if (item.itemNum > 0)
@@ -311,14 +310,14 @@
                 // items.
                 player.isBattle = false;
                 player.choice = -1;
-                PDPackagePanel p = UIManager.Instance.CreateUIManagerPanel<PDPackagePanel>("PDPackagePanel");
-                if (p != null && p.pIsShow)
-                { p.Hide(); }
+                PDPackagePanel packagePanel = UIManager.Instance.CreateUIManagerPanel<PDPackagePanel>("PDPackagePanel");
+                if (packagePanel != null && packagePanel.pIsShow)
+                { packagePanel.Hide(); }
                 AchievementStatic.instance.effect = effect;
                 AchievementStatic.instance.success = success;
-                // This relies on ChoiceItem.Start having registered itself. p is used here even if
-                // the earlier null check failed.
-                choiceItem = p.pChoiceItem;
+                // This relies on ChoiceItem.Start having registered itself. packagePanel is used here
+                // even if the earlier null check failed.
+                choiceItem = packagePanel.pChoiceItem;
                 choiceItem.UpdateImage();
             }
         }
@@ -343,8 +342,8 @@
 	    /// This matches the reset at the start of the auto-select, without picking a slot.
 	    /// </summary>
 	    public void Clear()
-	    {string  nameRRR = "Image/Item/gezi";
-		    itemIcon.sprite = Resources.Load(nameRRR.Trim(), typeof(Sprite)) as Sprite;
+	    {string  iconPath = "Image/Item/gezi";
+		    itemIcon.sprite = Resources.Load(iconPath.Trim(), typeof(Sprite)) as Sprite;
 			this.itemName.text = string.Empty;
 			this.itemDes.text = string.Empty;
 			this.useButton.SetActive(false);
