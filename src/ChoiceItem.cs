@@ -17,12 +17,12 @@ public class ChoiceItem: MonoBehaviour
     {
         // Requesting the bag panel here also links it back to this slot bar, so the Use button can
         // refresh these three slots after a battle item is picked.
-        PDPackagePanel p = UIManager.Instance.CreateUIManagerPanel<PDPackagePanel>("PDPackagePanel");
-        if (p != null)
+        PDPackagePanel packagePanel = UIManager.Instance.CreateUIManagerPanel<PDPackagePanel>("PDPackagePanel");
+        if (packagePanel != null)
         {
-            grid =p.pGridItem;
+            grid =packagePanel.pGridItem;
             itemDateTiShi =grid.gameObject.transform.parent.GetComponent<ItemDateTiShi>();
-            p.pChoiceItem = this;
+            packagePanel.pChoiceItem = this;
         }
         UpdateImage();
         // Index 0 of effect and success belongs to the slot bar view, and index 1 belongs to the
@@ -84,13 +84,13 @@ public class ChoiceItem: MonoBehaviour
             // the grid list only unselected fighting items.
             Player.GetInstance().choice = 0;
             Player.GetInstance().isBattle = true;
-            PDPackagePanel p = UIManager.Instance.CreateUIManagerPanel<PDPackagePanel>("PDPackagePanel");
-            if (p != null)
+            PDPackagePanel packagePanel = UIManager.Instance.CreateUIManagerPanel<PDPackagePanel>("PDPackagePanel");
+            if (packagePanel != null)
             {
                 // The detail pane is cleared first, so it does not keep showing an item from the
                 // previous bag view.
                 itemDateTiShi.Clear();
-                p.Show();
+                packagePanel.Show();
             }
             Effect();
         }
@@ -109,11 +109,11 @@ public class ChoiceItem: MonoBehaviour
         {
             Player.GetInstance().choice = 1;
             Player.GetInstance().isBattle = true;
-            PDPackagePanel p = UIManager.Instance.CreateUIManagerPanel<PDPackagePanel>("PDPackagePanel");
-            if (p != null)
+            PDPackagePanel packagePanel = UIManager.Instance.CreateUIManagerPanel<PDPackagePanel>("PDPackagePanel");
+            if (packagePanel != null)
             {
                 itemDateTiShi.Clear();
-                p.Show();
+                packagePanel.Show();
             }
             Effect();
         }
@@ -132,11 +132,11 @@ public class ChoiceItem: MonoBehaviour
         {
             Player.GetInstance().choice = 2;
             Player.GetInstance().isBattle = true;
-            PDPackagePanel p = UIManager.Instance.CreateUIManagerPanel<PDPackagePanel>("PDPackagePanel");
-            if (p != null)
+            PDPackagePanel packagePanel = UIManager.Instance.CreateUIManagerPanel<PDPackagePanel>("PDPackagePanel");
+            if (packagePanel != null)
             {
                 itemDateTiShi.Clear();
-                p.Show();
+                packagePanel.Show();
             }
             Effect();
         }
