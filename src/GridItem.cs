@@ -21,12 +21,12 @@ public class GridItem: MonoBehaviour
         itemObject = new GameObject[48];
         for (int i = 0; i < 48; i++)
         {
-            GameObject g = Instantiate(prepab, transform.position, transform.rotation) as GameObject;
-            g.transform.SetParent(gameObject.transform);
-            item[i] = g.GetComponent<Item>();
-            g.name = "Item" + i;
-            g.transform.localScale = Vector3.one;
-            itemObject[i] = g;
+            GameObject slot = Instantiate(prepab, transform.position, transform.rotation) as GameObject;
+            slot.transform.SetParent(gameObject.transform);
+            item[i] = slot.GetComponent<Item>();
+            slot.name = "Item" + i;
+            slot.transform.localScale = Vector3.one;
+            itemObject[i] = slot;
         }
         // These passes reorder children so that consecutive blocks of 4 slots (0-3, 4-7, ...) land
         // in a different visual sequence. The passes run in sequence and each SetSiblingIndex
@@ -106,7 +106,7 @@ public class GridItem: MonoBehaviour
     public void UpdateShow()
     {
         Player player = Player.GetInstance();
-        int nowNumTemp = 0;
+        int filled = 0;
         // Outside battle, slot i shows itemList[i] with itemNum[i]. itemList must hold at most 48
         // entries, or indexing item[] throws.
         if (!player.isBattle)
@@ -119,7 +119,7 @@ public class GridItem: MonoBehaviour
                 item[i].SetItemNum(player.itemNum[i]);
                 item[i].numObject.SetActive(isVisible);
                 item[i].Setxuanzhong(false);
-                nowNumTemp++;
+                filled++;
             }
         }
         else if(player.isBattle)
@@ -140,7 +140,7 @@ public class GridItem: MonoBehaviour
                         item[k].SetItemDate(itemdate);
                         item[k].SetItemNum(player.itemNum[i]);
                         item[k].Setxuanzhong(false);
-                        nowNumTemp++;
+                        filled++;
                         k++;
                     }         
                 }
@@ -149,7 +149,7 @@ public class GridItem: MonoBehaviour
        
         // Every slot after the last filled one is blanked, with count 0, so its OnClick ignores
         // taps.
-        for (int i = nowNumTemp; i < 48; i++)
+        for (int i = filled; i < 48; i++)
         {
             item[i].SetItemInage(false);
             item[i].SetItemNum(0);

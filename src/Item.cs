@@ -48,8 +48,8 @@
         }
         private void SetImage(string iconName)
         {
-            string rr= "Image/Item/"+ iconName;
-             icon.sprite = Resources.Load(rr.Trim(), typeof(Sprite)) as Sprite;
+            string path= "Image/Item/"+ iconName;
+             icon.sprite = Resources.Load(path.Trim(), typeof(Sprite)) as Sprite;
         }
         /// <summary>
         /// A count of zero or below hides the number badge instead of showing "0".
