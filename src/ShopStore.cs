@@ -15,10 +15,10 @@ public class ShopStore : MonoBehaviour
 
     private int zuanNum;
     private Player player;
-    private int all_1 = 0;
-    private int all_2 = 0;
-    private int all_3 = 0;
-    private int all_4 = 0;
+    private int recommendedCount = 0;
+    private int fightingCount = 0;
+    private int bagCount = 0;
+    private int diamondCount = 0;
 
 
     private ShopItem[] shopItemArray;
@@ -77,7 +77,7 @@ public class ShopStore : MonoBehaviour
         shopItemArray = new ShopItem[player.shopDate.Length];
         for (int i = 0; i < player.shopDate.Length; i++)
         {
-            GameObject obj = Instantiate(shop);
+            GameObject item = Instantiate(shop);
 
             bool isHot = false;
 
@@ -85,24 +85,24 @@ public class ShopStore : MonoBehaviour
             {
                 case LeafType.Recommended:
                     isHot = true;
-                    obj.transform.SetParent(recommendedGrid.transform);
-                    all_1++;
+                    item.transform.SetParent(recommendedGrid.transform);
+                    recommendedCount++;
                     break;
                 case LeafType.Fighting:
                     isHot = false;
-                    obj.transform.SetParent(fightingGrid.transform);
-                    all_2++;
+                    item.transform.SetParent(fightingGrid.transform);
+                    fightingCount++;
                     break;
                 case LeafType.Bag:
                     isHot = false;
-                    obj.transform.SetParent(bagGrid.transform);
+                    item.transform.SetParent(bagGrid.transform);
 
                     if (player.shopDate[i].itmeName == "体验好礼")
                     {
                         if (SingletonNoMono<SystemCaller>.Instance.NewHand_Function() == 0)
                         {
-                            Destroy(obj);
-                            all_3--;
+                            Destroy(item);
+                            bagCount--;
                         }
                     }
 
@@ -110,19 +110,19 @@ public class ShopStore : MonoBehaviour
                     {
                         if (SingletonNoMono<SystemCaller>.Instance.LimitGift_Function() == 0)
                         {
-                            Destroy(obj);
-                            all_3--;
+                            Destroy(item);
+                            bagCount--;
                         }
                     }
-                    all_3++;
+                    bagCount++;
                     break;
                 case LeafType.Diamond:
                     isHot = false;
-                    obj.transform.SetParent(diamondGrid.transform);
-                    all_4++;
+                    item.transform.SetParent(diamondGrid.transform);
+                    diamondCount++;
                     break;
                 case LeafType.No:
-                    Destroy(obj);
+                    Destroy(item);
                     break;
             }
 
@@ -134,11 +134,11 @@ public class ShopStore : MonoBehaviour
                 }
             }
 
-            if (obj != null)
+            if (item != null)
             {
-                shopItemArray[i] = obj.GetComponent<ShopItem>();
-                obj.transform.localPosition = Vector3.zero;
-                obj.transform.localScale = Vector3.one;
+                shopItemArray[i] = item.GetComponent<ShopItem>();
+                item.transform.localPosition = Vector3.zero;
+                item.transform.localScale = Vector3.one;
                 shopItemArray[i].SetInfo(player.shopDate[i].itemId, player.shopDate[i].num.ToString(), player.shopDate[i].price.ToString(), player.shopDate[i].moneyType, isHot);
             }
             else
@@ -148,9 +148,9 @@ public class ShopStore : MonoBehaviour
         }
 
 
-        if (all_1 < 5)
+        if (recommendedCount < 5)
         {
-            for (int i = 0; i < (5 - all_1); i++)
+            for (int i = 0; i < (5 - recommendedCount); i++)
             {
                 GameObject item = Instantiate(shop);
                 ShopItem shopItem = item.GetComponent<ShopItem>();
@@ -161,9 +161,9 @@ public class ShopStore : MonoBehaviour
             }
         }
 
-        if (all_2 < 5)
+        if (fightingCount < 5)
         {
-            for (int i = 0; i < (5 - all_2); i++)
+            for (int i = 0; i < (5 - fightingCount); i++)
             {
                 GameObject item = Instantiate(shop);
                 ShopItem shopItem = item.GetComponent<ShopItem>();
@@ -174,9 +174,9 @@ public class ShopStore : MonoBehaviour
             }
         }
 
-        if (all_3 < 5)
+        if (bagCount < 5)
         {
-            for (int i = 0; i < (5 - all_3); i++)
+            for (int i = 0; i < (5 - bagCount); i++)
             {
                 GameObject item = Instantiate(shop);
                 ShopItem shopItem = item.GetComponent<ShopItem>();
@@ -187,15 +187,15 @@ public class ShopStore : MonoBehaviour
             }
         }
 
-        if (all_4 < 5)
+        if (diamondCount < 5)
         {
 
         }
 
-        recommendedGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720f, all_1 * 180f);
-        fightingGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720f, all_2 * 180f);
-        bagGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720f, all_3 * 180f);
-        diamondGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720f, all_4 * 180f);
+        recommendedGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720f, recommendedCount * 180f);
+        fightingGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720f, fightingCount * 180f);
+        bagGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720f, bagCount * 180f);
+        diamondGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720f, diamondCount * 180f);
 
     }
 
@@ -232,8 +232,7 @@ public class ShopStore : MonoBehaviour
             // 判断背包是否已满
             if (player.FingItemNum(id) == 0 && player.CheckItem() || player.CheckItem() && player.FingItemNum(id) > 99 - num)
             {
-                string temp = "物品栏已满！";
-                premptLerp.IsLerp(temp);
+                premptLerp.IsLerp("物品栏已满！");
             }
             // 否则开始购买
             else if (player.UseZuan(buyPrice))
