@@ -24,10 +24,10 @@ public class AchievementSet : MonoBehaviour {
     
     private AchievementItem[] achievementItem;//子物体
     
-    private int all_1 = 0;//记录添加的条数
-    private int all_2 = 0;
-    private int all_3 = 0;
-    private int all_4 = 0;
+    private int otherCount = 0;//记录添加的条数
+    private int fightingCount = 0;
+    private int growUpCount = 0;
+    private int passThroughCount = 0;
 
 
     /// <summary>
@@ -52,41 +52,41 @@ public class AchievementSet : MonoBehaviour {
         achievementItem = new AchievementItem[player.achievementDate.Length];
         for (int i = 0; i < player.achievementDate.Length; i++)
         {
-            GameObject tempTask = Instantiate(prefab);
+            GameObject item = Instantiate(prefab);
             switch(player.achievementDate[i].leafType)
             {
                 case LeafType.Other:
-                    all_1++;
-                    tempTask.transform.SetParent(otherGrid.transform);
+                    otherCount++;
+                    item.transform.SetParent(otherGrid.transform);
                     break;
                 case LeafType.Fighting:
-                    all_2++;
-                    tempTask.transform.SetParent(fightingGrid.transform);
+                    fightingCount++;
+                    item.transform.SetParent(fightingGrid.transform);
                     break;
                 case LeafType.GrowUp:
-                    all_3++;
-                    tempTask.transform.SetParent(growUpGrid.transform);
+                    growUpCount++;
+                    item.transform.SetParent(growUpGrid.transform);
                     break;
                 case LeafType.PassThrough:
-                    all_4++;
-                    tempTask.transform.SetParent(passThroughGrid.transform);
+                    passThroughCount++;
+                    item.transform.SetParent(passThroughGrid.transform);
                     break;
                 // An unknown leafType leaves the item with no parent, so it is not placed in any
                 // grid.
                 default:
                     break;
             }
-            tempTask.transform.localScale = Vector3.one;
-            tempTask.transform.localPosition = Vector3.zero;
-            achievementItem[i] = tempTask.GetComponent<AchievementItem>();
+            item.transform.localScale = Vector3.one;
+            item.transform.localPosition = Vector3.zero;
+            achievementItem[i] = item.GetComponent<AchievementItem>();
             
         }
         // Each grid is 720 wide and 180 tall per entry; for example, 5 entries give a height of
         // 900.
-        otherGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, all_1 * 180);
-        fightingGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, all_2 * 180);
-        growUpGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, all_3 * 180);
-        passThroughGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, all_4 * 180);
+        otherGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, otherCount * 180);
+        fightingGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, fightingCount * 180);
+        growUpGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, growUpCount * 180);
+        passThroughGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, passThroughCount * 180);
     }
 
     public void SetAchievement()
@@ -226,7 +226,7 @@ public class AchievementSet : MonoBehaviour {
         {
             if (player.itemDate[i].ID == rewardItemId)
             {
-                name = string.Format("获得{0}个{1}", num, player.itemDate[i].ItemName); ;
+                name = string.Format("获得{0}个{1}", num, player.itemDate[i].ItemName);
             }
         }
         text.text = player.zuan.ToString();
