@@ -301,8 +301,8 @@ public class AchievementStatic : MonoBehaviour
                 {
                     if (player.itemDate[j].ID == player.achievementDate[i].rewardItem)
                     {
-                        string str1 = "Image/Item/" + player.itemDate[j].ItemIcon;
-                        image.sprite = Resources.Load(str1.Trim(), typeof(Sprite)) as Sprite;
+                        string iconPath = "Image/Item/" + player.itemDate[j].ItemIcon;
+                        image.sprite = Resources.Load(iconPath.Trim(), typeof(Sprite)) as Sprite;
                         break;
                     }
 

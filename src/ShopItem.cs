@@ -107,21 +107,21 @@ public class ShopItem : CarUIBase
     // 设置礼包已购买状态
     void SetGiftLimit()
     {
-        int GiftType = -1;
+        int giftType = -1;
 
         switch (id)
         {
             case 500038:
-                GiftType = 1;
+                giftType = 1;
                 break;
             case 500039:
-                GiftType = 6;
+                giftType = 6;
                 break;
         }
 
-        if (GiftType == 6 || GiftType == 1)
+        if (giftType == 6 || giftType == 1)
         {
-            if (Player.GetInstance().mGiftPurchaseLimit[GiftType - 1] == 1)
+            if (Player.GetInstance().mGiftPurchaseLimit[giftType - 1] == 1)
             {
                 mBtnShop.gameObject.SetActive(false);
             }
