@@ -196,9 +196,9 @@ public class PDMainPanel : CarUIBase
 		for (int i = 0; i < mPlayer.CheckDayCanGet.Length; i++) {
 			if (mPlayer.CheckDayCanGet [i] && !mPlayer.CheckDayGeted [i]) {
 				if (mPlayer.Xinshou2) {
-					PDCheckDayPanel go = UIManager.Instance.CreateUIManagerPanel<PDCheckDayPanel> ("PDCheckDayPanel");
-					if (go != null) {
-						go.Show ();
+					PDCheckDayPanel panel = UIManager.Instance.CreateUIManagerPanel<PDCheckDayPanel> ("PDCheckDayPanel");
+					if (panel != null) {
+						panel.Show ();
 					}
 				}
 				break;
@@ -240,19 +240,19 @@ public class PDMainPanel : CarUIBase
 			UnityEngine.SceneManagement.SceneManager.LoadScene ("GuanKa");
 
 		} else if (go == mBtnShop.gameObject) {
-			PDShopPanel go1=UIManager.Instance.CreateUIManagerPanel<PDShopPanel>("PDShopPanel");
-			if(go1!=null){
-				go1.Show();
+			PDShopPanel panel=UIManager.Instance.CreateUIManagerPanel<PDShopPanel>("PDShopPanel");
+			if(panel!=null){
+				panel.Show();
 			}
 		} else if (go == mBtnPackage.gameObject) {
-			PDPackagePanel go2=UIManager.Instance.CreateUIManagerPanel<PDPackagePanel>("PDPackagePanel");
-			if(go2!=null){
-				go2.Show();
+			PDPackagePanel panel=UIManager.Instance.CreateUIManagerPanel<PDPackagePanel>("PDPackagePanel");
+			if(panel!=null){
+				panel.Show();
 			}
 		}else if(go==mBtnAchievement.gameObject){
-			PDAchievePanel go3=UIManager.Instance.CreateUIManagerPanel<PDAchievePanel>("PDAchievePanel");
-			if(go3!=null){
-				go3.Show();
+			PDAchievePanel panel=UIManager.Instance.CreateUIManagerPanel<PDAchievePanel>("PDAchievePanel");
+			if(panel!=null){
+				panel.Show();
 			}
 		}else if(go==mBtnRole.gameObject){
 
@@ -261,18 +261,18 @@ public class PDMainPanel : CarUIBase
 				UIManager.Instance.GiftClickSingle (8, null);
 			}
 
-			PDRolePanel go4=UIManager.Instance.CreateUIManagerPanel<PDRolePanel>("PDRolePanel");
-			if(go4!=null){
-				go4.Show();
+			PDRolePanel panel=UIManager.Instance.CreateUIManagerPanel<PDRolePanel>("PDRolePanel");
+			if(panel!=null){
+				panel.Show();
 			}
 		}else if(go==mBtnRight.gameObject){
 			SetRight();
 		}else if(go==mBtnLeft.gameObject){
 			SetLeft();
 		}else if(go==mBtnCheck.gameObject){
-			PDCheckDayPanel go5=UIManager.Instance.CreateUIManagerPanel<PDCheckDayPanel>("PDCheckDayPanel");
-			if(go5!=null){
-				go5.Show();
+			PDCheckDayPanel panel=UIManager.Instance.CreateUIManagerPanel<PDCheckDayPanel>("PDCheckDayPanel");
+			if(panel!=null){
+				panel.Show();
 			}
 		}else if(go==mBtnJieSuo.gameObject){
 			Player mPlayer = Player.GetInstance ();
@@ -308,14 +308,14 @@ public class PDMainPanel : CarUIBase
 				UIManager.Instance.ShowTip (ConfirmBuyRole, null, TipType.ConfirmCancle, "是否购买该角色");
 			}
 		}else if(go==mBtnSet.gameObject){
-			PDSetPanel go6=UIManager.Instance.CreateUIManagerPanel<PDSetPanel>("PDSetPanel");
-			if(go6!=null){
-				go6.Show();
+			PDSetPanel panel=UIManager.Instance.CreateUIManagerPanel<PDSetPanel>("PDSetPanel");
+			if(panel!=null){
+				panel.Show();
 			}
 		}else if(go==mBtnComplaint.gameObject){
-			PDComplaintPanel go7=UIManager.Instance.CreateUIManagerPanel<PDComplaintPanel>("PDComplaintPanel");
-			if(go7!=null){
-				go7.Show();
+			PDComplaintPanel panel=UIManager.Instance.CreateUIManagerPanel<PDComplaintPanel>("PDComplaintPanel");
+			if(panel!=null){
+				panel.Show();
 			}
 		}else if(go==mBtnActivity.gameObject){
 			if((SingletonNoMono<SystemCaller>.Instance.GameAct_Function()==1)){
