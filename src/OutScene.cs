@@ -13,10 +13,10 @@ public class OutScene :  MonoBehaviour {
 	public void  OutScenes()
 	{
 		// PDMainPanel is hidden, when one is returned, before the scene in name loads.
-		PDMainPanel pd=UIManager.Instance.CreateUIManagerPanel<PDMainPanel>("PDMainPanel");
-		if(pd!=null)
+		PDMainPanel mainPanel=UIManager.Instance.CreateUIManagerPanel<PDMainPanel>("PDMainPanel");
+		if(mainPanel!=null)
 		{
-			pd.Hide();
+			mainPanel.Hide();
 		}
 
 		Application.LoadLevel(name);

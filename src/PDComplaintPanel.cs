@@ -12,7 +12,7 @@ public class PDComplaintPanel : CarUIBase
 
      CarUIButton mBtnSuccessClose;
 
-     CarUIText mEmaliText;
+     CarUIText mEmailText;
 
     InputField mContentText;
 
@@ -37,9 +37,9 @@ public class PDComplaintPanel : CarUIBase
             mBtnClose = GetElement<CarUIButton>("Button_Close");
             mBtnClose.onBindEventClick(ButtonClick);
         }
-        if (mEmaliText == null)
+        if (mEmailText == null)
         {
-            mEmaliText = GetElement<CarUIText>("Image (2)/Email");
+            mEmailText = GetElement<CarUIText>("Image (2)/Email");
         }
 
         if (mContentText == null)
@@ -94,7 +94,7 @@ public class PDComplaintPanel : CarUIBase
 
         // The contact address is read on every show, and both input fields are cleared so earlier
         // entries never persist.
-        mEmaliText.SetText(SingletonNoMono<SystemCaller>.Instance.TouShuQQEmail());
+        mEmailText.SetText(SingletonNoMono<SystemCaller>.Instance.TouShuQQEmail());
 
         mContentText.text = string.Empty;
         mPhoneText.text = string.Empty;
