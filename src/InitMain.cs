@@ -78,10 +78,10 @@ public class InitMain : MonoBehaviour
             
             
         }
-        PDShopPanel ps = UIManager.Instance.CreateUIManagerPanel<PDShopPanel>("PDShopPanel");
-        if (ps != null)
+        PDShopPanel shopPanel = UIManager.Instance.CreateUIManagerPanel<PDShopPanel>("PDShopPanel");
+        if (shopPanel != null)
         {
-            ps.UpdateStoreJustOnce();
+            shopPanel.UpdateStoreJustOnce();
         }
         // Always rebuilt from the scene objects W1001 to W1005, whatever was assigned in the
         // inspector.
@@ -287,10 +287,10 @@ public class InitMain : MonoBehaviour
     {
         // Role IDs 1001 to 1005 map to indices 0 to 4; other IDs fall outside ation and jiaose.
         SetAction(Player.GetInstance().player_roleID - 1001);
-        int num = Player.GetInstance().player_roleID - 1001;
+        int roleIndex = Player.GetInstance().player_roleID - 1001;
         for (int i = 0; i < 5; i++)
         {
-            if (num == i)
+            if (roleIndex == i)
             {
                 jiaose[i].SetActive(true);
             }
@@ -343,16 +343,14 @@ public class InitMain : MonoBehaviour
     private void StopAction1()
     {
         // The hero is the one whose animation SetAction started last.
-        int num = actionNum;
-        ation[num].SetBool("Daiji1", false);
+        ation[actionNum].SetBool("Daiji1", false);
         // The next idle animation starts after 4 to 7 seconds.
         int randomnum = UnityEngine.Random.Range(4, 8);
         Invoke("SetActionAgain", randomnum);
     }
     private void StopAction2()
     {
-        int num = actionNum;
-        ation[num].SetBool("Daiji2", false);
+        ation[actionNum].SetBool("Daiji2", false);
         int randomnum = UnityEngine.Random.Range(4, 8);
         Invoke("SetActionAgain", randomnum);
     }
