@@ -80,12 +80,12 @@ public class LetterSpacing : BaseMeshEffect
 
         for (int lineIdx = 0; lineIdx < lines.Length; lineIdx++)
         {
-            string line_s = lines[lineIdx];
+            string line = lines[lineIdx];
             // Centred and right-aligned lines are pulled back by half or all of their total added
             // width, so they stay anchored. Example: 5 chars at offset 3, centred, gives (4*3)*0.5
             // = 6.
-            float lineOffset = ((line_s.Length - 1) * letterOffset) * alignmentFactor;
-            for (int charIdx = 0; charIdx < line_s.Length; charIdx++)
+            float lineOffset = ((line.Length - 1) * letterOffset) * alignmentFactor;
+            for (int charIdx = 0; charIdx < line.Length; charIdx++)
             {
                 // Each character is assumed to be a quad emitted as 6 triangle-stream vertices,
                 // indexed in step with the characters of the source string.

@@ -12,7 +12,7 @@ public class MainQieHuan : MonoBehaviour
 
     private float numDown;
     private float numUp;
-    private float number;
+    private float distance;
 
     void Start()
     {
@@ -77,14 +77,14 @@ public class MainQieHuan : MonoBehaviour
             // dragging right calls SetYou; exactly 120 is ignored.
             if (numDown > numUp)
             {
-               number = numDown - numUp;
-               if(number>120)
+               distance = numDown - numUp;
+               if(distance>120)
                SetZhuo();
 
             }
             else {
-                number = numUp - numDown;
-               if(number>120)
+                distance = numUp - numDown;
+               if(distance>120)
                 SetYou();
 
             }

@@ -13,7 +13,7 @@ public class MovieTest : MonoBehaviour
     public AudioClip[] clip;
     public Renderer rend;
 
-    private string[] str = new string[5];
+    private string[] movies = new string[5];
 
 	void Start () {
         // For example, role 1003 gives index 2, which plays clip[2] and "2101.mp4".
@@ -21,15 +21,15 @@ public class MovieTest : MonoBehaviour
         movAudio.clip = clip[id];
         movAudio.Play();
 
-        str[0] = "1101.mp4";
-        str[1] = "3101.mp4";
-        str[2] = "2101.mp4";
-        str[3] = "4101.mp4";
-        str[4] = "5101.mp4";
+        movies[0] = "1101.mp4";
+        movies[1] = "3101.mp4";
+        movies[2] = "2101.mp4";
+        movies[3] = "4101.mp4";
+        movies[4] = "5101.mp4";
 
         // Playback covers the screen until it ends or is tapped; the async load of "test" is only
         // started after this call returns.
-        Handheld.PlayFullScreenMovie(str[id], Color.black, FullScreenMovieControlMode.CancelOnInput);
+        Handheld.PlayFullScreenMovie(movies[id], Color.black, FullScreenMovieControlMode.CancelOnInput);
         Application.LoadLevelAsync("test");
         
 	}
