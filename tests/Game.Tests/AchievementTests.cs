@@ -19,14 +19,14 @@ public class AchievementTests : GameTest
     /// </summary>
     static AchievementSet OpenAchievements()
     {
-        GameObject p = UiTree.Panel<PDAchievePanel>("PDAchievePanel", "BG/Close");
-        AchievementSet set = UiTree.Add<AchievementSet>(p, "BG/Goods");
-        set.otherGrid = UiTree.Node(p, "BG/Goods/Other/Grid");
-        set.fightingGrid = UiTree.Node(p, "BG/Goods/Fighting/Grid");
-        set.growUpGrid = UiTree.Node(p, "BG/Goods/GrowUp/Grid");
-        set.passThroughGrid = UiTree.Node(p, "BG/Goods/PassThrough/Grid");
-        set.premptLerp = UiTree.Prompt(p, "BG/Prompt");
-        set.text = UiTree.Add<Text>(p, "BG/Zuan");
+        GameObject panel = UiTree.Panel<PDAchievePanel>("PDAchievePanel", "BG/Close");
+        AchievementSet set = UiTree.Add<AchievementSet>(panel, "BG/Goods");
+        set.otherGrid = UiTree.Node(panel, "BG/Goods/Other/Grid");
+        set.fightingGrid = UiTree.Node(panel, "BG/Goods/Fighting/Grid");
+        set.growUpGrid = UiTree.Node(panel, "BG/Goods/GrowUp/Grid");
+        set.passThroughGrid = UiTree.Node(panel, "BG/Goods/PassThrough/Grid");
+        set.premptLerp = UiTree.Prompt(panel, "BG/Prompt");
+        set.text = UiTree.Add<Text>(panel, "BG/Zuan");
         GameObject row = UiTree.Prefab("Achievement");
         AchievementItem item = row.AddComponent<AchievementItem>();
         item.image = UiTree.Add<Image>(row, "Icon");
