@@ -230,8 +230,7 @@
                              numTemp += (int)(itemDate.BaoAward[i].per * 10000);
                             if (num < numTemp)
                             {
-					          string itemIDString = itemDate.BaoAward[i].id;
-                                  switch (itemIDString)
+                                  switch (itemDate.BaoAward[i].id)
                                   {
                                       // Only IDs on this list are granted. A matched award with
                                       // any other ID consumes the box with no reward and a null
