@@ -43,7 +43,7 @@ public class MovieTest : MonoBehaviour
     /// <summary>
     /// Waits two frames after the movie so the log runs once playback has handed control back.
     /// </summary>
-    IEnumerator playMovice()
+    IEnumerator playMovie()
     {
         Handheld.PlayFullScreenMovie("logo_video.mp4", Color.black, FullScreenMovieControlMode.CancelOnInput);
         yield return new WaitForEndOfFrame();

@@ -30,10 +30,10 @@ public class PDStartPanel : CarUIBase
 
     private void Start()
     {
-        StartCoroutine(DealyShowGameStartPanel());
+        StartCoroutine(DelayShowGameStartPanel());
     }
 
-    IEnumerator DealyShowGameStartPanel()
+    IEnumerator DelayShowGameStartPanel()
     {
         // Waits until the end of the first frame after Start before opening any panel.
         yield return new WaitForEndOfFrame();
@@ -69,7 +69,7 @@ public class PDStartPanel : CarUIBase
                 // 打开开始界面
                 if (SingletonNoMono<SystemCaller>.Instance.DropD_Function() == 1)
                 {
-                    StartCoroutine(this.DealyShow());
+                    StartCoroutine(this.DelayShow());
                 }
             });
         }
@@ -79,7 +79,7 @@ public class PDStartPanel : CarUIBase
         }
     }
 
-    private IEnumerator DealyShow()
+    private IEnumerator DelayShow()
     {
         yield return new WaitForSeconds(0.1f);
         UIManager.Instance.GiftClickSingle(9, null);

@@ -29,7 +29,7 @@ public class TouchEffect : MonoBehaviour
         
             // The effect is positioned in the local space of ToucheffectPartent, so it must be a
             // child of that rect.
-            Toucheffect.transform.localPosition = GetPostion();
+            Toucheffect.transform.localPosition = GetPosition();
             //重置特效
             Toucheffect.SetActive(false);
             //开始播放特效
@@ -37,7 +37,7 @@ public class TouchEffect : MonoBehaviour
         }
     }
 
-    private Vector3 GetPostion()
+    private Vector3 GetPosition()
     {
         Vector2 pos;
         //获取本地位置
