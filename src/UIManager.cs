@@ -277,7 +277,7 @@ public class UIManager : SystemBase
     /// <param name="_ingame">游戏中提供(1),游戏外提供(0)的道具</param>
     public List<int> PackageFilter(List<int> p_filter, int Offset = 0,int _ingame = 0)
     {
-        List<int> ID = new List<int>();
+        List<int> kept = new List<int>();
         foreach (var i in p_filter)
         {
             // Zero entries are placeholders and are skipped before the config lookup.
@@ -301,7 +301,7 @@ public class UIManager : SystemBase
                     continue;
                     
                 }
-                ID.Add(i);
+                kept.Add(i);
             }
             // 道具如果免费则不顾及1-2级的条件
             else if (ConfigDataT<GiftData>.dataMap[i].type == 4)
@@ -318,11 +318,11 @@ public class UIManager : SystemBase
                 {
                     continue;
                 }
-                ID.Add(i);
+                kept.Add(i);
             }
 
         }
-        return ID;
+        return kept;
     }
 
     /// <summary>
