@@ -119,9 +119,7 @@ public class AchievementStatic : MonoBehaviour
 				//这个类型就使用count进行累加
                 for (int i = 0; i < player.achievementDate.Length; i++)
                 {
-                    // This compares against 0 instead of achievementType, so it relies on
-                    // KillMonsterNum being the first enum value.
-                    if (player.achievementDate[i].achievementType == 0)
+                    if (player.achievementDate[i].achievementType == AchievementNamespace.AchievementType.KillMonsterNum)
                     {
                         isReach = player.KillMonster(i);
                         if (isReach)
@@ -303,8 +301,8 @@ public class AchievementStatic : MonoBehaviour
                 {
                     if (player.itemDate[j].ID == player.achievementDate[i].rewardItem)
                     {
-                        string str1 = "Image/Item/" + player.itemDate[j].ItemIcon;
-                        image.sprite = Resources.Load(str1.Trim(), typeof(Sprite)) as Sprite;
+                        string iconPath = "Image/Item/" + player.itemDate[j].ItemIcon;
+                        image.sprite = Resources.Load(iconPath.Trim(), typeof(Sprite)) as Sprite;
                         break;
                     }
 

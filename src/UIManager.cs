@@ -58,7 +58,7 @@ public class UIManager : SystemBase
         ResGameObject pUI = ObjectLoader.LoadGameObject("PigDream/PDUIPanel", true);
         // The root is a fresh clone; the loaded prefab resource is released right after copying,
         // so later code must use mUI, never pUI.
-        mUI = Object.Instantiate(pUI.pPrefab) as GameObject;
+        mUI = Object.Instantiate(pUI.pPrefab);
         mUI.name = "PDUIPanel";
         mUI.transform.localPosition = Vector3.zero;
         mUI.transform.localRotation = Quaternion.identity;
@@ -131,7 +131,7 @@ public class UIManager : SystemBase
         }
 
         // 实例化UI.
-        GameObject goUI = (GameObject)Object.Instantiate(pUI.pPrefab);
+        GameObject goUI = Object.Instantiate(pUI.pPrefab);
 
         // 释放原始的资源.
         pUI.Destroy();
@@ -277,7 +277,7 @@ public class UIManager : SystemBase
     /// <param name="_ingame">游戏中提供(1),游戏外提供(0)的道具</param>
     public List<int> PackageFilter(List<int> p_filter, int Offset = 0,int _ingame = 0)
     {
-        List<int> ID = new List<int>();
+        List<int> kept = new List<int>();
         foreach (var i in p_filter)
         {
             // Zero entries are placeholders and are skipped before the config lookup.
@@ -301,7 +301,7 @@ public class UIManager : SystemBase
                     continue;
                     
                 }
-                ID.Add(i);
+                kept.Add(i);
             }
             // 道具如果免费则不顾及1-2级的条件
             else if (ConfigDataT<GiftData>.dataMap[i].type == 4)
@@ -318,11 +318,11 @@ public class UIManager : SystemBase
                 {
                     continue;
                 }
-                ID.Add(i);
+                kept.Add(i);
             }
 
         }
-        return ID;
+        return kept;
     }
 
     /// <summary>
