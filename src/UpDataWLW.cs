@@ -65,7 +65,7 @@ public class UpDataWLW : MonoBehaviour {
             role = new GameObject[5];
             for (int i =0; i < role.Length; i ++)
             {
-                role[i] = GameObject.Find(string.Format("scene/Roles/W100{0}", (i+1)));
+                role[i] = GameObject.Find(string.Format("scene/Roles/W100{0}", (i+1))).gameObject;
             }
         }
 
